@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// Both Unity callbacks are empty, so this component does nothing at runtime.
+/// </summary>
+public class BonusSena : MonoBehaviour
+{
+    private void Start()
+    {
+        
+    }
+
+    private void Update()
+    {
+        
+    }
+}

@@ -1,0 +1,1966 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+/// <summary>
+/// Runs one bingo machine: four cards, a 30-ball draw plus three more balls, up to nine bought
+/// extras, prize payment, the jackpot and cash-out. Credit and jackpot are kept in dbase.
+/// </summary>
+public class HotBingo : MonoBehaviour
+{
+    public CultureInfo ci = CultureInfo.CreateSpecificCulture("PT-BR");
+
+    public Transform game;
+
+    public Piao piao;
+
+    public GameObject fundo1;
+
+    public GameObject fundo2;
+
+    public GameObject fundo3;
+
+    public GameObject fundo4;
+
+    public GameObject Cartela_1;
+
+    public GameObject Cartela_2;
+
+    public GameObject Cartela_3;
+
+    public GameObject Cartela_4;
+
+    public Text txtBola;
+
+    public Text txte_price;
+
+    public GameObject frameExtra;
+
+    public GameObject btnJoga;
+
+    public GameObject btnTurbo;
+
+    public GameObject btnAposta;
+
+    public GameObject btnTroca;
+
+    public GameObject btnAuto;
+
+    public GameObject btnMenu;
+
+    public GameObject pgtScreen;
+
+    public Text pgtCredito;
+
+    public Text pgtDinheiro;
+
+    public bool sPgt;
+
+    private ServerGame server;
+
+    public int[] bolas = new int[60];
+
+    public int[] numeros = new int[90];
+
+    public string pais;
+
+    public int cliques;
+
+    public int comprou;
+
+    public double acumMin;
+
+    [Header("Objects")]
+    public Database dbase;
+
+    public double acupor;
+
+    public double eFix;
+
+    public int waiter;
+
+    public int cartelas = 4;
+
+    public bool cart1a;
+
+    public bool cart2a;
+
+    public bool cart3a;
+
+    public bool cart4a;
+
+    public bool modoAuto;
+
+    public GameObject clone;
+
+    public GameObject bola1;
+
+    public GameObject bola2;
+
+    public GameObject bola3;
+
+    public GameObject bola4;
+
+    public GameObject bola5;
+
+    public GameObject bola6;
+
+    public GameObject bola7;
+
+    public GameObject bola8;
+
+    public GameObject bola9;
+
+    public GameObject startPos;
+
+    public myPathHot cScript;
+
+    public Transform lastClone;
+
+    public int vez;
+
+    public int sorteadas;
+
+    public bool naometoque;
+
+    public bool novarodada;
+
+    public GameObject globo;
+
+    public GameObject boca;
+
+    public GameObject bolao;
+
+    public Animator bolaoAnim;
+
+    public Animator cloneAnim;
+
+    public Animator cloneAnim2;
+
+    public bool limpar;
+
+    public Transform fim;
+
+    public Transform fim2;
+
+    public Transform fim3;
+
+    public Transform fim4;
+
+    public bool invocou;
+
+    public float posF;
+
+    public float posF2;
+
+    public float posF3;
+
+    public float posF4;
+
+    public GameObject extra;
+
+    public Text txtAcumulado;
+
+    public Text txtAposta;
+
+    public CartelaHot Cartela1;
+
+    public CartelaHot Cartela2;
+
+    public CartelaHot Cartela3;
+
+    public CartelaHot Cartela4;
+
+    public int credito;
+
+    public int aposta;
+
+    public int valorAposta;
+
+    public bool TemExtra;
+
+    public GameObject[] Extras;
+
+    public int extracnt;
+
+    public Text txtBingo;
+
+    public Text txtDupla;
+
+    public Text txtLinha;
+
+    public Text txtCanto;
+
+    public Text txtInfo;
+
+    public Text txtCredito;
+
+    public bool pagando;
+
+    public GameObject tampa;
+
+    public Text txtJoga;
+
+    public Text txtAuto;
+
+    public Text txtTurbo;
+
+    public int premio;
+
+    public int premioPiao;
+
+    public bool turbo;
+
+    [Header("AudioSource")]
+    public AudioSource sndBola;
+
+    public AudioSource sndExtra;
+
+    public Transform extraFim1;
+
+    public Transform extraFim2;
+
+    public Transform extraFim3;
+
+    public Transform extraFim4;
+
+    public Transform extraFim5;
+
+    public Transform extraFim6;
+
+    public Transform extraFim7;
+
+    public Transform extraFim8;
+
+    public Transform extraFim9;
+
+    public GameObject extraX1;
+
+    public GameObject extraX2;
+
+    public GameObject extraX3;
+
+    public GameObject extraX4;
+
+    public GameObject extraX5;
+
+    public GameObject extraX6;
+
+    public GameObject extraX7;
+
+    public GameObject extraX8;
+
+    public GameObject extraX9;
+
+    public AudioSource beep;
+
+    public bool compro1;
+
+    public bool compro2;
+
+    public bool compro3;
+
+    public bool compro4;
+
+    public bool compro5;
+
+    public bool compro6;
+
+    public bool compro7;
+
+    public bool compro8;
+
+    public bool compro9;
+
+    public RaffleManager raffleManager;
+
+    private bool cardsStarted;
+
+    private bool Jogou;
+
+    private bool comproux;
+
+    public Animator bola1anim;
+
+    public Animator bola2anim;
+
+    public List<List<int>> cards = new List<List<int>>();
+
+    private void cancelaExtra()
+    {
+        // Refreshed so that the balls beyond those already drawn are available.
+        bolas = raffleManager.GetAllRaffledNumbers().ToArray();
+        extra.SetActive(true);
+        if (!compro1)
+        {
+            // Each unbought slot shows the ball it would have drawn. Slot k reads bolas[sorteadas
+            // + k], the index doExtra would have written, so bolas must reach sorteadas + 9.
+            int cor = bolas[sorteadas + 1];
+            clone = Instantiate(Extras[0], extraFim1.position, extraFim1.rotation);
+            AdjustCloneScale(clone);
+            myPathHot score = clone.GetComponent<myPathHot>();
+            score.cor = cor;
+            clone.tag = "clone";
+            extraX1.SetActive(true);
+        }
+        if (!compro2)
+        {
+            int cor2 = bolas[sorteadas + 2];
+            clone = Instantiate(Extras[1], extraFim2.position, extraFim2.rotation);
+            AdjustCloneScale(clone);
+            myPathHot score2 = clone.GetComponent<myPathHot>();
+            score2.cor = cor2;
+            clone.tag = "clone";
+            extraX2.SetActive(true);
+        }
+        if (!compro3)
+        {
+            int cor3 = bolas[sorteadas + 3];
+            clone = Instantiate(Extras[2], extraFim3.position, extraFim3.rotation);
+            AdjustCloneScale(clone);
+            myPathHot score3 = clone.GetComponent<myPathHot>();
+            score3.cor = cor3;
+            clone.tag = "clone";
+            extraX3.SetActive(true);
+        }
+        if (!compro4)
+        {
+            int cor4 = bolas[sorteadas + 4];
+            clone = Instantiate(Extras[3], extraFim4.position, extraFim4.rotation);
+            AdjustCloneScale(clone);
+            myPathHot score4 = clone.GetComponent<myPathHot>();
+            score4.cor = cor4;
+            clone.tag = "clone";
+            extraX4.SetActive(true);
+        }
+        if (!compro5)
+        {
+            int cor5 = bolas[sorteadas + 5];
+            clone = Instantiate(Extras[4], extraFim5.position, extraFim5.rotation);
+            AdjustCloneScale(clone);
+            myPathHot score5 = clone.GetComponent<myPathHot>();
+            score5.cor = cor5;
+            clone.tag = "clone";
+            extraX5.SetActive(true);
+        }
+        if (!compro6)
+        {
+            int cor6 = bolas[sorteadas + 6];
+            clone = Instantiate(Extras[5], extraFim6.position, extraFim6.rotation);
+            AdjustCloneScale(clone);
+            myPathHot score6 = clone.GetComponent<myPathHot>();
+            score6.cor = cor6;
+            clone.tag = "clone";
+            extraX6.SetActive(true);
+        }
+        if (!compro7)
+        {
+            int cor7 = bolas[sorteadas + 7];
+            clone = Instantiate(Extras[6], extraFim7.position, extraFim7.rotation);
+            AdjustCloneScale(clone);
+            myPathHot score7 = clone.GetComponent<myPathHot>();
+            score7.cor = cor7;
+            clone.tag = "clone";
+            extraX7.SetActive(true);
+        }
+        if (!compro8)
+        {
+            int cor8 = bolas[sorteadas + 8];
+            clone = Instantiate(Extras[7], extraFim8.position, extraFim8.rotation);
+            AdjustCloneScale(clone);
+            myPathHot score8 = clone.GetComponent<myPathHot>();
+            score8.cor = cor8;
+            clone.tag = "clone";
+            extraX8.SetActive(true);
+        }
+        if (!compro9)
+        {
+            int cor9 = bolas[sorteadas + 9];
+            clone = Instantiate(Extras[8], extraFim9.position, extraFim9.rotation);
+            AdjustCloneScale(clone);
+            myPathHot score9 = clone.GetComponent<myPathHot>();
+            score9.cor = cor9;
+            clone.tag = "clone";
+            extraX9.SetActive(true);
+        }
+         frameExtra.SetActive(false);
+        txte_price.text = string.Empty;
+    }
+    private void AdjustCloneScale(GameObject clone)
+    {
+        // Parent first, then scale. SetParent keeps the world scale by changing the local scale,
+        // so the fixed local scale has to be set afterwards.
+        clone.transform.SetParent(game);
+        clone.transform.localScale = Vector3.one * 0.006483411f;
+    }
+
+    private void setTxtAcumulado(bool aberto)
+    {
+        bool flag = aberto;
+        if (flag)
+        {
+        }
+    }
+
+    private void desableButton()
+    {
+        // Joga and Turbo are locked only while a round is running. Auto stays usable in auto mode
+        // so it can be switched off.
+        bool flag = limpar;
+        if (flag)
+        {
+            btnJoga.GetComponent<Button>().interactable = false;
+            btnTurbo.GetComponent<Button>().interactable = false;
+        }
+        bool flag2 = !modoAuto;
+        if (flag2)
+        {
+            btnAuto.GetComponent<Button>().interactable = false;
+        }
+        btnAposta.GetComponent<Button>().interactable = false;
+        btnTroca.GetComponent<Button>().interactable = false;
+    }
+
+    private void enableButton()
+    {
+        btnAuto.GetComponent<Button>().interactable = true;
+        bool flag = modoAuto;
+        // Bet and card change stay locked in auto mode.
+        if (!flag)
+        {
+            btnAposta.GetComponent<Button>().interactable = true;
+            btnTroca.GetComponent<Button>().interactable = true;
+        }
+    }
+
+    private void reset()
+    {
+        // Every spawned ball is tagged "clone", so this removes all of them.
+        GameObject[] array = GameObject.FindGameObjectsWithTag("clone");
+        foreach (GameObject obj in array)
+        {
+            Destroy(obj);
+        }
+        frameExtra.SetActive(false);
+        txte_price.text = string.Empty;
+        turbo = false;
+        extracnt = 0;
+        naometoque = false;
+        novarodada = true;
+        limpar = false;
+        sorteadas = 0;
+        // End points go back to the x they had at Start.
+        Vector3 position = fim.position;
+        position.x = posF;
+        fim.position = position;
+        position = fim2.position;
+        position.x = posF2;
+        fim2.position = position;
+        position = fim3.position;
+        position.x = posF3;
+        fim3.position = position;
+        position = fim4.position;
+        position.x = posF4;
+        fim4.position = position;
+        vez = 0;
+        Cartela1.reset();
+        Cartela2.reset();
+        Cartela3.reset();
+        Cartela4.reset();
+        TemExtra = false;
+        invocou = false;
+        txtJoga.text = "Joga";
+        txtTurbo.text = "Turbo";
+        extraX1.SetActive(false);
+        extraX2.SetActive(false);
+        extraX3.SetActive(false);
+        extraX4.SetActive(false);
+        extraX5.SetActive(false);
+        extraX6.SetActive(false);
+        extraX7.SetActive(false);
+        extraX8.SetActive(false);
+        extraX9.SetActive(false);
+        varcolorHot.pausa = false;
+        varcolorHot.parou = false;
+        varcolorHot.mult = 0;
+        premioPiao = 0;
+        compro1 = false;
+        compro2 = false;
+        compro3 = false;
+        compro4 = false;
+        compro5 = false;
+        compro6 = false;
+        compro7 = false;
+        compro8 = false;
+        compro9 = false;
+        extra.SetActive(false);
+        Jogou = false;
+    }
+
+
+    private void limpaClones()
+    {
+    }
+
+    private void numera()
+    {
+        server.resetActivity();
+        if (!cardsStarted) return;
+        // New cards are dealt only outside a payout.
+        if (!pagando)
+        {
+            StartCoroutine(setNumeros());
+        }
+    }
+
+    private IEnumerator setNumeros()
+    {
+        int[] num = new int[90];
+        int[] sorted = new int[15];
+        int[] sorted2 = new int[15];
+        int[] sorted3 = new int[15];
+        int[] sorted4 = new int[15];
+        shuffle(numeros);
+        yield return new WaitForSeconds(0.05f);
+        // The 90 numbers are shuffled and the first 60 are cut into four cards of 15. The cards
+        // never share a number because they come from separate slices of one permutation.
+        for (int i = 0; i < 90; i++)
+        {
+            num[i] = numeros[i];
+        }
+        for (int i2 = 0; i2 < 15; i2++)
+        {
+
+            sorted[i2] = num[i2];
+            sorted2[i2] = num[i2 + 15];
+            sorted3[i2] = num[i2 + 30];
+            sorted4[i2] = num[i2 + 45];
+            bolas[i2] = num[i2];
+            bolas[i2 + 15] = num[i2 + 15];
+            bolas[i2 + 30] = num[i2 + 30];
+            bolas[i2 + 45] = num[i2 + 45];
+        }
+        // bolas gets the same 60 numbers in a different random order.
+        shuffle(bolas);
+        // Card numbers are placed in ascending order.
+        sorted = (from n in sorted
+                  orderby n
+                  select n).ToArray<int>();
+        sorted2 = (from n in sorted2
+                   orderby n
+                   select n).ToArray<int>();
+        sorted3 = (from n in sorted3
+                   orderby n
+                   select n).ToArray<int>();
+        sorted4 = (from n in sorted4
+                   orderby n
+                   select n).ToArray<int>();
+        for (int i3 = 0; i3 < 15; i3++)
+        {
+            Cartela1.setNum(i3, sorted[i3]);
+            Cartela2.setNum(i3, sorted2[i3]);
+            Cartela3.setNum(i3, sorted3[i3]);
+            Cartela4.setNum(i3, sorted4[i3]);
+        }
+        Cartela1.reset();
+        Cartela2.reset();
+        Cartela3.reset();
+        Cartela4.reset();
+
+        cards.Clear();
+        cards.Add(ArrayToIntList(sorted));
+        cards.Add(ArrayToIntList(sorted2));
+        cards.Add(ArrayToIntList(sorted3));
+        cards.Add(ArrayToIntList(sorted4));
+        // The raffle manager receives the cards before input is unlocked.
+        raffleManager.SetCards(cards);
+
+        // Set last, because every input handler returns early until the cards exist.
+        cardsStarted = true;
+    }
+
+    private List<int> ArrayToIntList(int[] array)
+    {
+        List<int> list = new List<int>();
+        for (int i = 0; i < array.Length; i++)
+        {
+            list.Add(array[i]);
+        }
+        return list;
+    }
+
+    private IEnumerator sortea()
+    {
+
+        // The draw from the raffle manager replaces the ball order set up in setNumeros. It is
+        // given the total stake and the card count.
+        bolas = raffleManager.StartRaffle(valorAposta, cartelas).ToArray();
+        // Jackpot eligibility needs all four cards in play and a per-card bet of 3 or more. This
+        // is the same rule atualizaAposta shows on screen.
+        bool acu = cartelas == 4 && aposta > 2;
+        Cartela1.isAcumulado = acu;
+        Cartela2.isAcumulado = acu;
+        Cartela3.isAcumulado = acu;
+        Cartela4.isAcumulado = acu;
+
+        limpar = true;
+        boca.SetActive(true);
+        globo.SetActive(false);
+        bolao.SetActive(true);
+        pagando = true;
+        naometoque = true;
+        novarodada = false;
+        txtInfo.text = "0";
+        desableButton();
+        // Balls 1 to 30 are drawn with the jackpot flag set on every card. The flag is cleared
+        // before balls 31 to 33, so the jackpot can only be won within the first 30 balls.
+        while (sorteadas < 30)
+        {
+            int sort = 1 + sorteadas;
+            txtBola.text = sort.ToString();
+            if (varcolorHot.pausa)
+            {
+                while (varcolorHot.pausa)
+                {
+                    yield return new WaitForSeconds(0.5f);
+                }
+            }
+            // StartCoroutine runs doClone straight away up to its first yield, and that part
+            // includes sorteadas++. This is what moves the loop on; without it the condition would
+            // never change.
+            StartCoroutine(doClone());
+            bool flag = !turbo;
+            if (flag)
+            {
+                yield return new WaitForSeconds(0.15f);
+            }
+            else
+            {
+                if (Application.isMobilePlatform)
+                {
+                    yield return new WaitForSeconds(0.09f);
+                }
+                else
+                {
+                    yield return new WaitForSeconds(0.04f);
+                }
+            }
+        }
+        Cartela1.isAcumulado = false;
+        Cartela2.isAcumulado = false;
+        Cartela3.isAcumulado = false;
+        Cartela4.isAcumulado = false;
+        while (sorteadas < 33)
+        {
+
+            StartCoroutine(doClone());
+            // Read after doClone has already raised sorteadas, so this shows the same 1-based
+            // count the first loop shows before its call.
+            int sort = sorteadas;
+            txtBola.text = sort.ToString();
+            bool flag2 = !turbo;
+            if (flag2)
+            {
+                yield return new WaitForSeconds(0.1f);
+            }
+            else
+            {
+                yield return new WaitForSeconds(0.04f);
+            }
+
+        }
+        yield return new WaitForSeconds(1f);
+        boca.SetActive(false);
+        txtBola.text = string.Empty;
+        globo.SetActive(true);
+        bolao.SetActive(false);
+        yield return new WaitForSeconds(0.1f);
+        // verExtra decides whether extras are offered; when none are, it starts doPagamento
+        // itself.
+        StartCoroutine(verExtra());
+        yield return new WaitForSeconds(1f);
+        naometoque = false;
+        novarodada = true;
+        // Joga and Turbo come back only after the offer check. During an offer they already act as
+        // Cancela and Extra.
+        btnJoga.GetComponent<Button>().interactable = true;
+        btnTurbo.GetComponent<Button>().interactable = true;
+    }
+
+    private IEnumerator verExtra()
+    {
+        TemExtra = false;
+        // An extra is offered while any card reports one and fewer than nine have been bought.
+        bool flag = Cartela1.temExtra() && extracnt < 9 || (Cartela2.temExtra() && extracnt < 9 ||
+                                                                (Cartela3.temExtra() && extracnt < 9 || Cartela4.temExtra() && extracnt < 9));
+        if (flag)
+        {
+            bool flag2 = extracnt <= 9;
+            if (flag2)
+            {
+                // Auto mode never offers extras, so the round goes straight to payment.
+                bool flag3 = !modoAuto;
+                if (flag3)
+                {
+                    // invocou keeps extraInf from being scheduled more than once per offer.
+                    bool flag4 = !invocou;
+                    if (flag4)
+                    {
+                        invocou = true;
+                        InvokeRepeating("extraInf", 1f, 1f);
+                        beep.Play();
+                    }
+                    TemExtra = true;
+                    desableButton();
+                    txtTurbo.text = "Extra";
+                    txtJoga.text = "Cancela";
+                    btnJoga.GetComponent<Button>().interactable = true;
+                    btnTurbo.GetComponent<Button>().interactable = true;
+                    yield return new WaitForSeconds(0.5f);
+                    txte_price.text = extraPrice().ToString();
+                    frameExtra.SetActive(true);
+                }
+                else
+                {
+                    TemExtra = false;
+                    CancelInvoke("extraInf");
+                    invocou = false;
+                    txtTurbo.text = "Turbo";
+                    txtJoga.text = "Joga";
+                    txte_price.text = string.Empty;
+                    frameExtra.SetActive(false);
+                }
+            }
+            else
+            {
+                TemExtra = false;
+                CancelInvoke("extraInf");
+                invocou = false;
+                txtTurbo.text = "Turbo";
+                txtJoga.text = "Joga";
+                txte_price.text = string.Empty;
+                frameExtra.SetActive(false);
+            }
+        }
+        else
+        {
+            TemExtra = false;
+            CancelInvoke("extraInf");
+            invocou = false;
+            txtTurbo.text = "Turbo";
+            txtJoga.text = "Joga";
+            txte_price.text = string.Empty;
+            frameExtra.SetActive(false);
+        }
+        bool flag5 = extracnt == 0;
+        // The extra panel is toggled only before the first purchase; later offers leave it as it
+        // is.
+        if (flag5)
+        {
+            extra.SetActive(TemExtra);
+            frameExtra.SetActive(TemExtra);
+        }
+        // Payment starts here only after the full 33-ball draw and only when no offer is open.
+        bool flag6 = !TemExtra && sorteadas >= 33;
+        if (flag6)
+        {
+            StartCoroutine(doPagamento());
+        }
+    }
+
+    private IEnumerator doPagamento()
+    {
+
+        // Each card's premio is per unit of bet, so it is scaled by aposta.
+        SetPremio(Cartela1.premio * aposta + Cartela2.premio * aposta + Cartela3.premio * aposta + Cartela4.premio * aposta);
+        raffleManager.FinishGame(premio);
+        bool flag = premio > 0;
+
+        if (flag)
+        {
+            // A jackpot win on any card resets the stored jackpot and restarts the display from
+            // acum6ini.
+            if (Cartela1.pagouAcumulado || Cartela2.pagouAcumulado || Cartela3.pagouAcumulado || Cartela4.pagouAcumulado)
+            {
+                dbase.ResetAcumulado();
+                acumMin = dbase.acum6ini;
+            }
+
+            txtInfo.text = premio.ToString();
+            yield return new WaitForSeconds(2f);
+            int tmppg2 = 0;
+            int tmppg3 = premio;
+            // The prize is recorded and the saved prize is cleared before counting starts. credito
+            // is written to the database only after the loop ends.
+            dbase.IncreasePremiadoBingo(premio);
+
+            ResetPremio();
+            // Counts the prize into credit in visible steps: 1000 while more than 10000 remains,
+            // 100 above 1000 and 10 above 100, plus 1 on every tick. For example, 12000 drops to
+            // 10999 on the first tick.
+            while (tmppg3 > 0)
+            {
+
+                bool flag2 = tmppg3 > 10000;
+                if (flag2)
+                {
+                    tmppg3 -= 1000;
+                    tmppg2 += 1000;
+                    credito += 1000;
+                }
+                else
+                {
+                    bool flag3 = tmppg3 > 1000;
+                    if (flag3)
+                    {
+                        tmppg3 -= 100;
+                        tmppg2 += 100;
+                        credito += 100;
+                    }
+                    else
+                    {
+                        bool flag4 = tmppg3 > 100;
+                        if (flag4)
+                        {
+                            tmppg3 -= 10;
+                            tmppg2 += 10;
+                            credito += 10;
+                        }
+                    }
+                }
+                bool flag5 = tmppg3 > 0;
+                if (flag5)
+                {
+                    tmppg3--;
+                    tmppg2++;
+                    credito++;
+                }
+
+                yield return new WaitForSeconds(0.03f);
+
+                txtInfo.text = tmppg3.ToString() + "\t PAGO: " + tmppg2.ToString();
+                txtCredito.text = credito.ToString();
+            }
+
+            dbase.SetCreditoBingo(credito);
+            txtInfo.text = tmppg2.ToString();
+            yield return new WaitForSeconds(1f);
+            txtInfo.text = "0";
+            pagando = false;
+            txtTurbo.text = "Turbo";
+            txtJoga.text = "Joga";
+            txte_price.text = string.Empty;
+            frameExtra.SetActive(false);
+            enableButton();
+        }
+        else{
+            if(modoAuto){
+                yield return new WaitForSeconds(1f);
+            }
+            enableButton();
+            pagando = false;
+            txtTurbo.text = "Turbo";
+            txtJoga.text = "Joga";
+            txte_price.text = string.Empty;
+            frameExtra.SetActive(false);
+        }
+    }
+
+    private void extraInf()
+    {
+    }
+
+    public IEnumerator onServer()
+    {
+        yield return new WaitForSeconds(0.5f);
+        int retorno = (int)server.getValor();
+        // Positive values are external credit; -7 requests the cash-out flow.
+        if (retorno > 0)
+        {
+            credito += retorno;
+            dbase.InsertCreditsBingoFromExternal(retorno);
+            server.resetValor();
+        }
+        else if (retorno == -7)
+        {
+            server.resetValor();
+            RetirarPagamento();
+        }
+        yield break;
+    }
+
+    private void Start()
+    {
+        pgtScreen = GameObject.Find("pagamento");
+        pgtScreen.SetActive(false);
+        server = GetComponent<ServerGame>();
+
+        // piao uses the same raffle manager.
+        raffleManager = new HotBingoRaffleManager();
+        raffleManager.AccumulatedActive = false;
+
+        piao.raffleManager = (HotBingoRaffleManager)raffleManager;
+        
+        pais = PlayerPrefs.GetString("Country", string.Empty);
+        // The culture for dates and currency follows the saved country; any other value keeps the
+        // pt-BR default.
+        bool flag = pais == "Brazil";
+        if (flag)
+        {
+            ci = CultureInfo.CreateSpecificCulture("pt-BR");
+        }
+        else
+        {
+            bool flag2 = pais == "Portugal";
+            if (flag2)
+            {
+                ci = CultureInfo.CreateSpecificCulture("pt-PT");
+            }
+            else
+            {
+                bool flag3 = pais == "Spain";
+                if (flag3)
+                {
+                    ci = CultureInfo.CreateSpecificCulture("es-ES");
+                }
+                else
+                {
+                    bool flag4 = pais == "France";
+                    if (flag4)
+                    {
+                        ci = CultureInfo.CreateSpecificCulture("fr-FR");
+                    }
+                    else
+                    {
+                        bool flag5 = pais == "England";
+                        if (flag5)
+                        {
+                            ci = CultureInfo.CreateSpecificCulture("en-GB");
+                        }
+                        else
+                        {
+                            bool flag6 = pais == "Germany";
+                            if (flag6)
+                            {
+                                ci = CultureInfo.CreateSpecificCulture("de-DE");
+                            }
+                        }
+                    }
+                }
+            }
+        }
+        variaveis.path = Application.persistentDataPath + "/entrada.xml";
+        variaveis.path2 = Application.persistentDataPath + "/saidas.xml";
+        dbase = new Database();
+        GetDbValues();
+
+        lastClone = startPos.transform;
+        boca.SetActive(false);
+        txtBola.text = string.Empty;
+        bolao.SetActive(false);
+        bolas = new int[60];
+        numeros = new int[90];
+        for (int i = 0; i < 90; i++)
+        {
+            numeros[i] = i + 1;
+        }
+        // End point positions, which reset restores.
+        posF = fim.position.x;
+        posF2 = fim2.position.x;
+        posF3 = fim3.position.x;
+        posF4 = fim4.position.x;
+        extra.SetActive(false);
+        txte_price.text = string.Empty;
+        frameExtra.SetActive(false);
+        setTxtAcumulado(false);
+        aposta = 1;
+        cartelas = 4;
+        valorAposta = aposta * cartelas;
+        Cartela1.setAposta(aposta);
+        Cartela2.setAposta(aposta);
+        Cartela3.setAposta(aposta);
+        Cartela4.setAposta(aposta);
+        cart1a = true;
+        cart2a = true;
+        cart3a = true;
+        cart4a = true;
+        fundo1.SetActive(false);
+        fundo2.SetActive(false);
+        fundo3.SetActive(false);
+        fundo4.SetActive(false);
+        extraX1.SetActive(false);
+        extraX2.SetActive(false);
+        extraX3.SetActive(false);
+        extraX4.SetActive(false);
+        extraX5.SetActive(false);
+        extraX6.SetActive(false);
+        extraX7.SetActive(false);
+        extraX8.SetActive(false);
+        extraX9.SetActive(false);
+        // Input stays blocked until this finishes.
+        StartCoroutine(setNumeros());
+    }
+
+    private void setAposta()
+    {
+        server.resetActivity();
+        if (!cardsStarted) return;
+        bool flag = !pagando;
+        if (flag)
+        {
+            bool flag2 = modoAuto;
+            bool flag3 = !flag2;
+            if (flag3)
+            {
+                // The bet per card cycles from 1 to 20, then back to 1.
+                bool flag4 = aposta < 20;
+                if (flag4)
+                {
+                    aposta++;
+                }
+                else
+                {
+                    aposta = 1;
+                }
+                atualizaAposta();
+            }
+        }
+    }
+
+    private void atualizaAposta()
+    {
+        bool flag = !pagando;
+        if (flag)
+        {
+            Cartela1.setAposta(aposta);
+            Cartela2.setAposta(aposta);
+            Cartela3.setAposta(aposta);
+            Cartela4.setAposta(aposta);
+            // Total stake: aposta 3 on four cards is 12.
+            valorAposta = aposta * cartelas;
+            txtAposta.text = valorAposta.ToString();
+            // Prize table per card: bingo 1000×, double 100×, line 4× and corner 1× the bet. At
+            // aposta 3 this gives 3000, 300, 12 and 3.
+            int int_static = 1000 * aposta;
+            int int_static2 = 100 * aposta;
+            int int_static3 = 4 * aposta;
+            int int_static4 = aposta;
+            txtBingo.text = int_static.ToString();
+            txtDupla.text = int_static2.ToString();
+            txtLinha.text = int_static3.ToString();
+            txtCanto.text = int_static4.ToString();
+            bool activeAcumulado;
+            // The jackpot applies only with four cards and a bet above 2. Otherwise the jackpot
+            // text turns red and is covered.
+            if (cartelas == 4 && aposta > 2)
+            {
+                activeAcumulado = true;
+                txtAcumulado.color = Color.white;
+            }
+            else
+            {
+                activeAcumulado = false;
+                txtAcumulado.color = Color.red;
+            }
+            tampa.SetActive(!activeAcumulado);
+            raffleManager.AccumulatedActive = activeAcumulado;
+            Cartela1.reset();
+            Cartela2.reset();
+            Cartela3.reset();
+            Cartela4.reset();
+            Cartela1.isAcumulado = activeAcumulado;
+            Cartela2.isAcumulado = activeAcumulado;
+            Cartela3.isAcumulado = activeAcumulado;
+            Cartela4.isAcumulado = activeAcumulado;
+        }
+    }
+
+    private void joga()
+    {
+        server.resetActivity();
+        if (!cardsStarted) return;
+
+        // While the payout screen is up, Joga confirms the cash-out, which leaves no credit for a
+        // round.
+        if (sPgt)
+        {
+            RetirarPagamento();
+        }
+        cliques = 0;
+        bool flag = !varcolorHot.pausa;
+        if (flag)
+        {
+            bool flag2 = !limpar && !pagando;
+            if (flag2)
+            {
+                bool flag3 = valorAposta <= credito;
+                if (flag3)
+                {
+                    Jogou = true;
+                    // The stake is taken and saved before the draw, and it feeds the jackpot.
+                    credito -= valorAposta;
+                    dbase.SetCreditoBingo(credito);
+                    
+                    SetAcumulado(valorAposta);
+                    StartCoroutine(sortea());
+                }
+                else
+                {
+                    bool flag4 = !modoAuto;
+                    if (flag4)
+                    {
+                    }
+                }
+            }
+            else
+            {
+                // When the round is over and nothing is being paid, Joga clears the board; the
+                // next Joga starts a round.
+                bool flag5 = !naometoque && !pagando;
+                if (flag5)
+                {
+                    reset();
+                }
+                else
+                {
+                    // During an extra offer Joga acts as Cancela: unbought extras are revealed and
+                    // payment starts.
+                    bool tEmExtra = TemExtra;
+                    if (tEmExtra)
+                    {
+                        TemExtra = false;
+                        cancelaExtra();
+                        CancelInvoke("extraInf");
+                        StartCoroutine(doPagamento());
+                    }
+                }
+            }
+        }
+        else
+        {
+            // While the spinner is paused, Joga stops it. The spinner prize is the total stake
+            // times varcolorHot.mult.
+            varcolorHot.pararpiao = true;
+            premioPiao = valorAposta * varcolorHot.mult;
+        }
+
+    }
+
+
+    private void onKey()
+    {
+        bool flag = dbase.GetCreditosPorTeclado();
+        if (flag)
+        {
+            // Coin keys work only when keyboard credits are enabled in the database.
+            bool keyDown = Input.GetKeyDown(KeyCode.P);
+            if (keyDown)
+            {
+                poeCredito(100);
+            }
+            bool keyDown2 = Input.GetKeyDown(KeyCode.X);
+            if (keyDown2)
+            {
+                poeCredito(50);
+            }
+        }
+        bool keyDown3 = Input.GetKeyDown(KeyCode.T);
+        if (keyDown3)
+        {
+        }
+        bool keyDown4 = Input.GetKeyDown(KeyCode.Alpha4);
+        if (keyDown4)
+        {
+            StartCoroutine(VerLeitura());
+        }
+        // Holding Y and N opens the menu; Y alone also toggles card 1 further down.
+        bool flag2 = Input.GetKey(KeyCode.Y) && Input.GetKey(KeyCode.N);
+        if (flag2)
+        {
+            showMenu();
+        }
+        bool keyDown5 = Input.GetKeyDown(KeyCode.R);
+        if (keyDown5)
+        {
+            RetirarPagamento();
+        }
+        // Button hotkeys follow the button's interactable state, so they obey the same locks.
+        bool flag3 = Input.GetKeyDown(KeyCode.F) && btnTurbo.GetComponent<Button>().interactable;
+        if (flag3)
+        {
+            Extra();
+        }
+        bool flag4 = Input.GetKeyDown(KeyCode.V) && btnAuto.GetComponent<Button>().interactable;
+        if (flag4)
+        {
+            btAuto();
+        }
+        bool flag5 = Input.GetKeyDown(KeyCode.G) && btnAposta.GetComponent<Button>().interactable;
+        if (flag5)
+        {
+            setAposta();
+        }
+        bool flag6 = Input.GetKeyDown(KeyCode.B) && btnJoga.GetComponent<Button>().interactable;
+        if (flag6)
+        {
+            joga();
+        }
+
+        bool keyDown6 = Input.GetKeyDown(KeyCode.Y);
+        if (keyDown6)
+        {
+            abre_fecha(0);
+        }
+        bool keyDown7 = Input.GetKeyDown(KeyCode.J);
+        if (keyDown7)
+        {
+            abre_fecha(1);
+        }
+        bool keyDown8 = Input.GetKeyDown(KeyCode.H);
+        if (keyDown8)
+        {
+            abre_fecha(2);
+        }
+        bool keyDown9 = Input.GetKeyDown(KeyCode.M);
+        if (keyDown9)
+        {
+            abre_fecha(3);
+        }
+        bool flag7 = Input.GetKeyDown(KeyCode.N) && btnTroca.GetComponent<Button>().interactable;
+        if (flag7)
+        {
+            numera();
+        }
+    }
+
+    private IEnumerator VerLeitura()
+    {
+        // Payment runs before leaving; the scene changes one second later.
+        StartCoroutine(doPagamento());
+        yield return new WaitForSeconds(1f);
+        SceneManager.LoadScene("leitura");
+    }
+
+
+    public void poeCredito(int valor)
+    {
+        server.resetActivity();
+        // Converts the inserted amount into credits using the machine's value per credit.
+        valor /= dbase.GetCentavosBingo();
+        eFix += valor;
+
+        if (waiter <= 0)
+        {
+            // Every coin resets the wait to 33 steps, and only one preFix chain runs at a time.
+            // Coins that arrive close together are therefore credited by one FixEntrada call.
+            waiter = 33;
+
+            StartCoroutine(preFix());
+        }
+        else
+        {
+            waiter = 33;
+        }
+    }
+
+    public IEnumerator preFix()
+    {
+        bool flag = waiter < 1;
+        if (flag)
+        {
+            bool flag2 = eFix > 0.0;
+            if (flag2)
+            {
+                FixEntrada();
+            }
+            print("ja chamou essa merda: " + eFix);
+            waiter = 0;
+            yield break;
+        }
+        // Each step waits about one frame, so the credit is added roughly 33 frames after the last
+        // coin.
+        yield return new WaitForSeconds(0.001f);
+        waiter--;
+        print("resta: " + waiter);
+        callPrefix();
+        yield break;
+    }
+
+    public void callPrefix()
+    {
+        StartCoroutine(preFix());
+    }
+
+    public void FixEntrada()
+    {
+        bool flag = eFix > 0.0;
+        if (flag)
+        {
+            // Only the whole part is credited; eFix is then zeroed, so any fraction is dropped.
+            credito += (int)eFix;
+            dbase.InsertCreditsBingoFromExternal((int)eFix);
+            eFix = 0.0;
+        }
+    }
+
+    private void pagamentoClick()
+    {
+        cliques++;
+        // The payout screen opens on the third click; joga and Extra set the count back to zero.
+        bool flag = cliques >= 3 && !sPgt;
+        if (flag)
+        {
+            RetirarPagamento();
+        }
+    }
+
+    private void cancelarPagamento()
+    {
+        cliques = 0;
+        sPgt = false;
+        pgtScreen.SetActive(sPgt);
+    }
+
+    private void RetirarPagamento()
+    {
+        server.resetActivity();
+        // Cash-out takes two steps: the first call shows the payout screen, and a second call
+        // while it is shown empties the credit. Nothing happens with zero credit.
+        bool flag = !sPgt && credito > 0;
+        if (flag)
+        {
+            desableButton();
+            btnTurbo.GetComponent<Button>().interactable = false;
+            DateTime now = DateTime.Now;
+            string arg = now.ToString("d", ci) + " - " + now.ToString("t", ci);
+            DateTime dateTime = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+            sPgt = true;
+            pgtScreen.SetActive(sPgt);
+            pgtCredito.text = "CREDITOS: " + credito;
+            // Money value of the credit: 250 credits at 10 per credit is 25.00, formatted in the
+            // currency of ci.
+            double num = credito * dbase.GetCentavosBingo() / 100.0;
+            string text = num.ToString("C", ci);
+            pgtDinheiro.text = text;
+        }
+        else
+        {
+            bool flag2 = sPgt && credito > 0;
+            if (flag2)
+            {
+                dbase.CashOutBingo();
+                credito = 0;
+                GetDbValues();
+                cliques = 0;
+                sPgt = false;
+                pgtScreen.SetActive(sPgt);
+                enableButton();
+                btnTurbo.GetComponent<Button>().interactable = true;
+            }
+        }
+    }
+
+    private void Update()
+    {
+        // A new onServer coroutine starts every frame, and each one reads the server value after
+        // its own 0.5 s delay.
+        StartCoroutine(onServer());
+        onKey();
+        // acumMin is held in hundredths of the currency unit.
+        double value = acumMin / 100.0;
+        txtAcumulado.text = value.ToString("C", ci);
+        txtCredito.text = credito.ToString();
+        txtAposta.text = valorAposta.ToString();
+    }
+
+    private int extraPrice()
+    {
+        int num = Cartela1.valorExtra() + Cartela2.valorExtra() + Cartela3.valorExtra() + Cartela4.valorExtra();
+        num *= aposta;
+        // Minimum price when no card gives an extra value. For example, values 2, 0, 5, 0 at
+        // aposta 3 give 21; all zeros at aposta 3 give 3.
+        bool flag = num <= 0;
+        if (flag)
+        {
+            num = aposta;
+        }
+        return num;
+    }
+
+    private void Extra()
+    {
+        server.resetActivity();
+        if (!cardsStarted) return;
+        cliques = 0;
+        cExtra();
+    }
+
+    private void cExtra()
+    {
+        int num = extraPrice();
+        bool flag = comproux;
+        if (!flag)
+        {
+            bool tEmExtra = TemExtra;
+            if (tEmExtra)
+            {
+                // Affordability counts the prize won so far, so credito can go below zero here
+                // while a prize is pending.
+                bool flag2 = credito + premio >= num;
+                if (flag2)
+                {
+                    // comproux blocks another purchase until doExtra has finished its closing
+                    // wait.
+                    comproux = true;
+                    credito -= num;
+                    dbase.SetCreditoBingo(credito);
+                    SetAcumulado(num);
+
+                    StartCoroutine(doExtra());
+                }
+            }
+            else
+            {
+                bool flag3 = !pagando;
+                if (flag3)
+                {
+                    // With no offer open, this button is Turbo: faster balls for one round.
+                    turbo = true;
+                    joga();
+                }
+            }
+        }
+    }
+
+    private void setCompra(int n)
+    {
+        switch (n)
+        {
+            case 0:
+                compro1 = true;
+                break;
+            case 1:
+                compro2 = true;
+                break;
+            case 2:
+                compro3 = true;
+                break;
+            case 3:
+                compro4 = true;
+                break;
+            case 4:
+                compro5 = true;
+                break;
+            case 5:
+                compro6 = true;
+                break;
+            case 6:
+                compro7 = true;
+                break;
+            case 7:
+                compro8 = true;
+                break;
+            case 8:
+                compro9 = true;
+                break;
+        }
+    }
+
+    private IEnumerator doExtra()
+    {
+        frameExtra.SetActive(false);
+        txte_price.text = string.Empty;
+        bool flag = extracnt <= 9;
+        if (flag)
+        {
+            int price = extraPrice();
+            sndExtra.Play();
+            // sorteadas is raised before writing, so the extra lands at the count before purchase
+            // plus one. This is the same slot cancelaExtra reads for the first unbought extra.
+            sorteadas++;
+            bolas[sorteadas] = raffleManager.RaffleExtra(price);
+            int bni = bolas[sorteadas];
+            // Marks the slot by the count before extracnt is raised, so slot 0 is the first extra
+            // bought.
+            setCompra(extracnt);
+            globo.SetActive(false);
+            boca.SetActive(true);
+            int sort = sorteadas;
+            txtBola.text = sort.ToString();
+            bolao.SetActive(true);
+            bolaoAnim.SetInteger("state", bni);
+            yield return new WaitForSeconds(0.5f);
+            clone = Instantiate(Extras[extracnt], startPos.transform.position, startPos.transform.rotation);
+            myPathHot cs0 = clone.GetComponent<myPathHot>();
+            cs0.cor = bni;
+            cs0.girar = false;
+            cs0.terminou = false;
+            clone.tag = "clone";
+            extracnt++;
+            AdjustCloneScale(clone);
+            bool flag2 = cart1a;
+            if (flag2)
+            {
+                Cartela1.check(bni);
+            }
+            bool flag3 = cart2a;
+            if (flag3)
+            {
+                Cartela2.check(bni);
+            }
+            bool flag4 = cart3a;
+            if (flag4)
+            {
+                Cartela3.check(bni);
+            }
+            bool flag5 = cart4a;
+            if (flag5)
+            {
+                Cartela4.check(bni);
+            }
+            globo.SetActive(true);
+            boca.SetActive(false);
+            bolao.SetActive(false);
+            txtBola.text = string.Empty;
+            // Offers are checked again after each extra; when no more are offered, verExtra starts
+            // payment.
+            StartCoroutine(verExtra());
+        }
+        else
+        {
+            TemExtra = false;
+        }
+        SetPremio(Cartela1.premio * aposta + Cartela2.premio * aposta + Cartela3.premio * aposta + Cartela4.premio * aposta);
+        txtInfo.text = premio.ToString();
+        yield return new WaitForSeconds(1f);
+        comproux = false;
+    }
+
+    private IEnumerator doClone()
+    {
+
+        // sorteadas is the index of the ball being shown; once raised below, it is the count of
+        // balls drawn.
+        int bni = bolas[sorteadas];
+        bolaoAnim.SetInteger("state", bni);
+        // Launches alternate between two sides, and the second side's path runs left.
+        bool flag = vez == 0;
+        if (flag)
+        {
+            bola1anim.SetInteger("state", bni);
+            vez = 1;
+            // The ball prefab depends on the draw position: under 15, under 28, under 30, under
+            // 32, then the last prefab.
+            bool flag2 = sorteadas < 15;
+            if (flag2)
+            {
+                clone = Instantiate(bola1, startPos.transform.position, startPos.transform.rotation);
+            }
+            else
+            {
+                bool flag3 = sorteadas < 28;
+                if (flag3)
+                {
+                    clone = Instantiate(bola3, startPos.transform.position, startPos.transform.rotation);
+                }
+                else
+                {
+                    bool flag4 = sorteadas < 30;
+                    if (flag4)
+                    {
+                        clone = Instantiate(bola5, startPos.transform.position, startPos.transform.rotation);
+                    }
+                    else
+                    {
+                        bool flag5 = sorteadas < 32;
+                        if (flag5)
+                        {
+                            clone = Instantiate(bola7, startPos.transform.position, startPos.transform.rotation);
+                        }
+                        else
+                        {
+                            clone = Instantiate(bola9, startPos.transform.position, startPos.transform.rotation);
+                        }
+                    }
+                }
+            }
+            // The clone goes to sibling index 1 and the big ball goes last, so the big ball is
+            // drawn on top.
+            bolao.transform.SetAsLastSibling();
+            clone.transform.SetSiblingIndex(1);
+            AdjustCloneScale(clone);
+            myPathHot cs0 = clone.GetComponent<myPathHot>();
+            cs0.cor = bni;
+            cs0.setCor(bni);
+            bool flag6 = turbo;
+            if (flag6)
+            {
+                cs0.speed = 40f;
+            }
+            cs0.terminou = false;
+            sndBola.Play();
+        }
+        else
+        {
+            bola2anim.SetInteger("state", bni);
+            vez = 0;
+            bool flag7 = sorteadas < 15;
+            if (flag7)
+            {
+                clone = Instantiate(bola2, startPos.transform.position, startPos.transform.rotation);
+            }
+            else
+            {
+                bool flag8 = sorteadas < 28;
+                if (flag8)
+                {
+                    clone = Instantiate(bola4, startPos.transform.position, startPos.transform.rotation);
+                }
+                else
+                {
+                    bool flag9 = sorteadas < 30;
+                    if (flag9)
+                    {
+                        clone = Instantiate(bola6, startPos.transform.position, startPos.transform.rotation);
+                    }
+                    else
+                    {
+                        bool flag10 = sorteadas < 32;
+                        if (flag10)
+                        {
+                            clone = Instantiate(bola8, startPos.transform.position, startPos.transform.rotation);
+                        }
+                        else
+                        {
+                            clone = Instantiate(bola9, startPos.transform.position, startPos.transform.rotation);
+                        }
+                    }
+                }
+            }
+            clone.transform.SetSiblingIndex(1);
+            bolao.transform.SetAsLastSibling();
+            AdjustCloneScale(clone);
+            myPathHot cs2 = clone.GetComponent<myPathHot>();
+            cs2.esquerda = true;
+            cs2.cor = bni;
+            cs2.setCor(bni);
+            bool flag11 = turbo;
+            if (flag11)
+            {
+                cs2.speed = 40f;
+            }
+            else
+            {
+                sndBola.Play();
+            }
+            cs2.terminou = false;
+        }
+        clone.tag = "clone";
+        // Only cards in play are marked.
+        bool flag12 = cart1a;
+        if (flag12)
+        {
+            Cartela1.check(bni);
+        }
+        bool flag13 = cart2a;
+        if (flag13)
+        {
+            Cartela2.check(bni);
+        }
+        bool flag14 = cart3a;
+        if (flag14)
+        {
+            Cartela3.check(bni);
+        }
+        bool flag15 = cart4a;
+        if (flag15)
+        {
+            Cartela4.check(bni);
+        }
+        // Raised before the first yield, because sortea's loops depend on this happening at once.
+        sorteadas++;
+        // The prize is recomputed one physics step later.
+        yield return new WaitForFixedUpdate();
+        SetPremio(Cartela1.premio * aposta + Cartela2.premio * aposta + Cartela3.premio * aposta + Cartela4.premio * aposta);
+        txtInfo.text = premio.ToString();
+    }
+
+    private void shuffle(int[] texts)
+    {
+        // Fisher–Yates shuffle. Random.Range with int bounds excludes the upper bound, so each
+        // index swaps with itself or a later one, and every order is equally likely.
+        for (int i = 0; i < texts.Length; i++)
+        {
+            int num = texts[i];
+            int num2 = UnityEngine.Random.Range(i, texts.Length);
+            texts[i] = texts[num2];
+            texts[num2] = num;
+        }
+    }
+
+    public void SetAcumulado(int n)
+    {
+        double num = n;
+        bool flag = acumMin < dbase.acum6max;
+        if (flag)
+        {
+            // Adds acupor percent of the stake; a stake of 12 with acupor 5 adds 0.6. The cap is
+            // checked before adding, so one addition can take acumMin past acum6max.
+            acumMin += num / 100.0 * acupor;
+        }
+        dbase.SetAcumulado(5, acumMin);
+        raffleManager.AccumulatedReward = (int)acumMin;
+        // Cards multiply their prize by aposta at payment, so the jackpot is divided by it here.
+        // For example, acumMin 1000.4 at aposta 3 gives ceil 1001 / 3 = 333, which pays 999.
+        double num2 = Math.Ceiling(acumMin) / (double)aposta;
+        Cartela1.setAcumulado((int)num2);
+        Cartela2.setAcumulado((int)num2);
+        Cartela3.setAcumulado((int)num2);
+        Cartela4.setAcumulado((int)num2);
+    }
+
+    public void GetDbValues()
+    {
+        dbase.GetAdmin();
+        // Stored credit is truncated to whole credits.
+        credito = (int)dbase.GetCreditoBingo();
+        acumMin = dbase.GetAcumulado(5);
+        acupor = dbase.acupor;
+        raffleManager.AccumulatedReward = (int)acumMin;
+    }
+
+    private void jogaAuto()
+    {
+        // Called every 0.3 s, and switching the text makes the label blink. Each call also
+        // schedules atraso.
+        bool flag = txtAuto.text == string.Empty;
+        if (flag)
+        {
+            txtAuto.text = "Joga\nAuto";
+        }
+        else
+        {
+            txtAuto.text = string.Empty;
+        }
+        bool flag2 = modoAuto;
+        if (flag2)
+        {
+            StartCoroutine(atraso());
+        }
+    }
+
+    private IEnumerator atraso()
+    {
+        // Each scheduled call runs joga 5 s later. joga's own state checks decide whether it
+        // starts a round, clears a finished one or does nothing.
+        yield return new WaitForSeconds(5f);
+        bool flag = modoAuto && !varcolorHot.pausa;
+        if (flag)
+        {
+            joga();
+        }
+        yield break;
+    }
+
+    private void btAuto()
+    {
+        server.resetActivity();
+        if (!cardsStarted) return;
+        modoAuto = !modoAuto;
+        bool flag = modoAuto;
+        if (flag)
+        {
+            // Turning auto on plays a round at once.
+            joga();
+            InvokeRepeating("jogaAuto", 0f, 0.3f);
+        }
+        else
+        {
+            // The Auto button stays disabled until enableButton runs after payment.
+            btnAuto.GetComponent<Button>().interactable = false;
+            CancelInvoke("jogaAuto");
+            txtAuto.text = "Joga\nAuto";
+        }
+    }
+
+    private int contaCartela()
+    {
+        int num = 0;
+        bool flag = cart1a;
+        if (flag)
+        {
+            num++;
+        }
+        bool flag2 = cart2a;
+        if (flag2)
+        {
+            num++;
+        }
+        bool flag3 = cart3a;
+        if (flag3)
+        {
+            num++;
+        }
+        bool flag4 = cart4a;
+        if (flag4)
+        {
+            num++;
+        }
+        return num;
+    }
+
+    private void abre_fecha(int cn)
+    {
+        server.resetActivity();
+        // Cards are locked after a paid play until reset, in auto mode and during payment.
+        if (Jogou || modoAuto) return;
+        bool flag3 = pagando;
+        if (flag3) return;
+        bool flag4 = cn == 0;
+        if (flag4)
+        {
+            // At least one card always stays in play.
+            bool flag5 = cart1a && contaCartela() > 1;
+            if (flag5)
+            {
+                cart1a = false;
+                Cartela_1.SetActive(false);
+                fundo1.SetActive(true);
+                cartelas--;
+            }
+            else
+            {
+                bool flag6 = !cart1a;
+                if (flag6)
+                {
+                    cart1a = true;
+                    Cartela_1.SetActive(true);
+                    fundo1.SetActive(false);
+                    cartelas++;
+                }
+            }
+        }
+        bool flag7 = cn == 1;
+        if (flag7)
+        {
+            // With the payout screen shown, this key closes it instead of toggling card 2.
+            bool tsPgt = sPgt;
+            if (tsPgt)
+            {
+                cancelarPagamento();
+                return;
+            }
+            bool flag8 = cart2a && contaCartela() > 1;
+            if (flag8)
+            {
+                cart2a = false;
+                Cartela_2.SetActive(false);
+                fundo2.SetActive(true);
+                cartelas--;
+            }
+            else
+            {
+                bool flag9 = !cart2a;
+                if (flag9)
+                {
+                    cart2a = true;
+                    Cartela_2.SetActive(true);
+                    fundo2.SetActive(false);
+                    cartelas++;
+                }
+            }
+        }
+        bool flag10 = cn == 2;
+        if (flag10)
+        {
+            bool flag11 = cart3a && contaCartela() > 1;
+            if (flag11)
+            {
+                cart3a = false;
+                Cartela_3.SetActive(cart3a);
+                fundo3.SetActive(!cart3a);
+                cartelas--;
+            }
+            else
+            {
+                bool flag12 = !cart3a;
+                if (flag12)
+                {
+                    cart3a = true;
+                    Cartela_3.SetActive(cart3a);
+                    fundo3.SetActive(!cart3a);
+                    cartelas++;
+                }
+            }
+        }
+        bool flag13 = cn == 3;
+        if (flag13)
+        {
+            bool flag14 = cart4a && contaCartela() > 1;
+            if (flag14)
+            {
+                cart4a = false;
+                Cartela_4.SetActive(false);
+                fundo4.SetActive(true);
+                cartelas--;
+            }
+            else
+            {
+                bool flag15 = !cart4a;
+                if (flag15)
+                {
+                    cart4a = true;
+                    Cartela_4.SetActive(true);
+                    fundo4.SetActive(false);
+                    cartelas++;
+                }
+            }
+        }
+        Cartela1.reset();
+        Cartela2.reset();
+        Cartela3.reset();
+        Cartela4.reset();
+        atualizaAposta();
+        valorAposta = aposta * cartelas;
+    }
+
+    private void showMenu()
+    {
+        if (!cardsStarted) return;
+        // Payment of any pending prize starts before the game is finished and the menu is loaded.
+        StartCoroutine(doPagamento());
+        raffleManager.FinishGame();
+        SceneUtils.LoadGameMenu(true);
+    }
+
+    private void OnSetCredits(DatabaseHandler.OnSetCreditsEvent evt)
+    {
+        credito = evt.Value;
+    }
+
+    private void ResetPremio()
+    {
+        premio = 0;
+        SavePremio();
+    }
+
+    public void SetPremio(int valor)
+    {
+        premio = valor;
+        SavePremio();
+    }
+
+    /// <summary>
+    /// The pending prize is saved on every change.
+    /// </summary>
+    private void SavePremio()
+    {
+        PlayerPrefs.SetInt("premio", premio);
+        PlayerPrefs.Save();
+    }
+}

@@ -1,0 +1,25 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class PiscaBingoHot : MonoBehaviour {
+
+	void Start () {
+		// Every 0.3 s after a 2 s delay: blinks white while piscabingo is set, otherwise shows
+		// steady yellow.
+		InvokeRepeating("blink", 2f, 0.3f);
+	}
+
+	public Text flashingText;
+    public bool ativo;
+	public void blink(){
+		if(varcolorHot.piscabingo){
+			flashingText.color = Color.white;	
+			ativo = !ativo;
+			flashingText.gameObject.SetActive (ativo);
+		}
+		else {
+			flashingText.color = Color.yellow;
+			flashingText.gameObject.SetActive (true);
+		}
+	}
+}
