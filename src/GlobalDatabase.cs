@@ -1,4 +1,3 @@
-using Halloween.Databases;
 using System;
 using System.Collections;
 using UnityEngine;
