@@ -72,7 +72,8 @@ public class StartupTests
     [Fact]
     public void AnExceptionKeepsThePrizeSendsTheLogAndShowsTheExceptionScene()
     {
-        using var h = new Harness("{\"username\":\"operador\",\"dispositivo\":\"SHORT01\",\"hallo-premio\":500,\"hallo-credito\":100}");
+        using var h = new Harness("{\"username\":\"operador\",\"dispositivo\":\"SHORT01\",\"hallo-credito\":100}");
+        PlayerPrefs.SetInt("hallo-premio", 500);
         h.Type("wait 1");
         Assert.Equal("Exception", h.ActiveScene);
         Assert.Equal(600, PlayerPrefs.GetInt("hallo-credito"));
