@@ -1,9 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using UserInterface;
-using UserInterface.Loan;
 using UnityEngine.SceneManagement;
-using EvbeVia.UserInterface;
 
 /// <summary>
 /// Title shown by this popup is chosen through TitleToShow.

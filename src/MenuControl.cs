@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
-using GamesManager;
+using static GamesManager;
 using Skin;
 
 public class MenuControl : MonoBehaviour {
@@ -76,7 +76,7 @@ public class MenuControl : MonoBehaviour {
                         Skin.Manager.Instance.GameLines = 25; // classico 25 como padrao caso não informe linhas.
                     }
                     name = (GamesManager.GameName) Enum.Parse(typeof(GamesManager.GameName), type);
-                    Game game = GamesManager.GamesManager.Instance.GetGameByName(name);
+                    Game game = GamesManager.Instance.GetGameByName(name);
                     if (game.SlotGame)
                     {
                         Skin.Manager.Instance.CurrentGame = (Skin.GameName) Enum.Parse(typeof(Skin.GameName), game.Name.ToString());
@@ -105,7 +105,7 @@ public class MenuControl : MonoBehaviour {
             Skin.Manager.Instance.GameLines = 25; // classico 25 como padrao caso não informe linhas.
         }
         name = (GamesManager.GameName)Enum.Parse(typeof(GamesManager.GameName), type);
-        Game game = GamesManager.GamesManager.Instance.GetGameByName(name);
+        Game game = GamesManager.Instance.GetGameByName(name);
         if (game.SlotGame)
         {
             Skin.Manager.Instance.CurrentGame = (Skin.GameName)Enum.Parse(typeof(Skin.GameName), game.Name.ToString());

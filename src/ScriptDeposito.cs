@@ -32,9 +32,9 @@ public class ScriptDeposito : MonoBehaviour
 
     private string base64String = string.Empty; // Sua string Base64
 
-    private string postUrl = "https://admin.payments.example/public/api/pix/gerar-pix";
-    private string postUrlQrcode = "https://admin.payments.example/public/api/pix/gerar-qrcode";
-    private string postUrlTransfere = "https://admin.payments.example/public/api/pix/transfere-pix";
+    [SerializeField] private string postUrl = "https://admin.payments.example/public/api/pix/gerar-pix";
+    [SerializeField] private string postUrlQrcode = "https://admin.payments.example/public/api/pix/gerar-qrcode";
+    [SerializeField] private string postUrlTransfere = "https://admin.payments.example/public/api/pix/transfere-pix";
 
     private string payload = string.Empty;
     private MenuScript scriptMenu;
