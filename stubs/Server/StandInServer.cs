@@ -222,7 +222,8 @@ public static class StandInServer
             return Text("OK");
         });
 
-        // Marks the device's PIX transfers paid, and queues its pending deposits as credit.
+        // Marks PIX paid for an id as the PIX screen sends it (cpf and idprod: the username): its
+        // transfers are paid, and its pending deposits are queued as credit for a device of that id.
         app.MapPost("/operator/pix/paid", (HttpRequest r) =>
         {
             var id = Q(r, "id");
