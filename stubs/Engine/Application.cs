@@ -150,7 +150,7 @@ namespace UnityEngine
     public static class SystemInfo
     {
         public static string operatingSystem { get { return Environment.OSVersion.ToString(); } }
-        public static string deviceUniqueIdentifier { get { return Environment.MachineName; } }
+        public static string deviceUniqueIdentifier { get { return Convert.ToHexString(System.Security.Cryptography.SHA1.HashData(System.Text.Encoding.UTF8.GetBytes(Environment.MachineName))).ToLowerInvariant(); } }
         public static string deviceModel { get { return "PC"; } }
         public static string deviceName { get { return Environment.MachineName; } }
         public static int systemMemorySize { get; set; } = 8192;

@@ -91,7 +91,7 @@ namespace UnityEngine.UI
         [Serializable] public class OnChangeEvent : UnityEvent<string> { }
         public enum ContentType { Standard, Autocorrected, IntegerNumber, DecimalNumber, Alphanumeric, Name, EmailAddress, Password, Pin, Custom }
         string value = "";
-        public string text { get { return value; } set { if (this.value == (value ?? "")) return; this.value = value ?? ""; onValueChanged.Invoke(this.value); } }
+        public string text { get { return value; } set { if (this.value == (value ?? "")) return; this.value = value ?? ""; if (textComponent != null) textComponent.text = this.value; onValueChanged.Invoke(this.value); } }
         public SubmitEvent onEndEdit { get; set; } = new SubmitEvent();
         public OnChangeEvent onValueChanged { get; set; } = new OnChangeEvent();
         public ContentType contentType { get; set; }
@@ -103,6 +103,7 @@ namespace UnityEngine.UI
         public void ActivateInputField() { isFocused = true; }
         public void DeactivateInputField() { isFocused = false; }
         public void SetTextWithoutNotify(string v) { value = v ?? ""; }
+        public virtual void OnSubmit(BaseEventData eventData) { }
     }
 
     public class Dropdown : Selectable
@@ -121,6 +122,7 @@ namespace UnityEngine.UI
         public List<OptionData> options { get; set; } = new List<OptionData>();
         public DropdownEvent onValueChanged { get; set; } = new DropdownEvent();
         public Text captionText { get; set; }
+        public Text itemText { get; set; }
         public int value
         {
             get { return selected; }
