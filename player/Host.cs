@@ -45,6 +45,7 @@ public class Host
                 case "key": Input.Press(Key(parts, 1)); Frames(2); return "";
                 case "hold":
                     float seconds = Seconds(parts, 2);
+                    if (parts.Length > 1 && !Enum.TryParse(parts[1], true, out KeyCode _)) return Hold(Named(parts, 1), seconds);
                     Input.Press(Key(parts, 1), Math.Max(1, (int)Math.Round(seconds / Time.FrameStep)));
                     Runtime.Run(seconds); Frames(1); return "";
                 case "click": return Click(Named(parts, 1));
@@ -97,6 +98,17 @@ public class Host
         Runtime.Message(go, "OnMouseDown");
         Runtime.Message(go, "OnMouseUp");
         Runtime.Message(go, "OnMouseUpAsButton");
+        Frames(1);
+        return "";
+    }
+
+    /// <summary>Keeps the pointer pressed on the object that long, as a finger on a touch screen.</summary>
+    static string Hold(GameObject go, float seconds)
+    {
+        var data = new PointerEventData(EventSystem.current) { pointerPress = go };
+        foreach (var h in go.GetComponents<IPointerDownHandler>()) h.OnPointerDown(data);
+        Runtime.Run(seconds);
+        foreach (var h in go.GetComponents<IPointerUpHandler>()) h.OnPointerUp(data);
         Frames(1);
         return "";
     }

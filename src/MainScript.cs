@@ -17,7 +17,7 @@ public class MainScript : MonoBehaviour
 
 	bool CanDouble {
 		get {
-			return false;
+			return this.canDouble;
 		}
 		set {
 			this.canDouble = value;
@@ -472,7 +472,17 @@ public class MainScript : MonoBehaviour
 	{
 		lastActivity = 0;
 		if (!sPgt && credito > 0 && !jogando && !jogaAuto && !pgAgendado) {
+			sPgt = true;
+			pgtScreen.SetActive (sPgt);
+			pgtCredito.text = "CREDITOS: " + credito.ToString ();
+			pgtDinheiro.text = ((double)credito / 100.0).ToString ("C", ci);
 		} else if (sPgt && credito > 0 && !jogando && !jogaAuto && !pgAgendado) {
+			SetDbValues ();
+			dbase.CashOut ();
+			credito = 0;
+			cliques = 0;
+			sPgt = false;
+			pgtScreen.SetActive (sPgt);
 		}
 	}
 
@@ -2696,7 +2706,7 @@ private IEnumerator SincronizarMeuParametros ()
 
 	private void SavePremio ()
 	{
-		PlayerPrefs.SetInt ("premio", premio);
+		PlayerPrefs.SetInt ("hallo-premio", premio);
 		PlayerPrefs.Save ();
 	}
 

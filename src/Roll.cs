@@ -17,6 +17,7 @@ public class Roll : MonoBehaviour {
 
     private void Awake() {
         spriteRenderer = GetComponent<SpriteRenderer>();
+        Sprites = Skin.Manager.Instance.CurrentGameConfig.Rolls;
         // Hidden until StartAnimation, and hidden again by StopAnimation.
         spriteRenderer.enabled = false;
     }

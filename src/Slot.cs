@@ -83,6 +83,7 @@ public class Slot : MonoBehaviour
     {
         originalHeight = transform.localScale.y;
         spriteRenderer = GetComponent<SpriteRenderer>();
+        Sprites = Manager.Instance.CurrentGameConfig.Slots;
     }
 
     public void StartWinAnimation()

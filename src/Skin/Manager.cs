@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 namespace Skin
@@ -26,11 +27,37 @@ namespace Skin
     /// </summary>
     public class GameConfig
     {
+        private const int SLOT_COUNT = 10;
+
         public GameName Name { get; private set; }
+
+        /// <summary>
+        /// The reel symbols, one SlotSprites a symbol, in the order of the generator's values.
+        /// </summary>
+        public List<SlotSprites> Slots { get; private set; }
+
+        /// <summary>
+        /// The frames a spinning reel shows.
+        /// </summary>
+        public List<Sprite> Rolls { get; private set; }
 
         public GameConfig(GameName name)
         {
             Name = name;
+
+            Sprite[] sprites = new Sprite[SLOT_COUNT * 5];
+            for (int i = 0; i < sprites.Length; i++)
+                sprites[i] = Resources.Load<Sprite>("Games/" + name + "/Slots/" + i);
+
+            Slots = new List<SlotSprites>();
+            Rolls = new List<Sprite>();
+            for (int index = 0; index < sprites.Length;)
+            {
+                SlotSprites slotSprites = new SlotSprites();
+                slotSprites.Load(sprites, ref index);
+                Slots.Add(slotSprites);
+                Rolls.Add(Resources.Load<Sprite>("Games/" + name + "/Rolls/" + Rolls.Count));
+            }
         }
     }
 
