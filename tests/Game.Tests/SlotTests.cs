@@ -57,6 +57,16 @@ public class SlotTests
             Assert.Equal(credit, Credit(h));
         }
         Assert.Equal(credit, GlobalDatabase.Instance.Credits);
+        Assert.DoesNotContain(h.Logs, l => l.StartsWith("Exception"));
+    }
+
+    [Fact]
+    public void ABlockedDeviceLeavesTheSlotForBloqueado()
+    {
+        using var h = Open("AmazoniaFantasy", game: Skin.GameName.AmazoniaFantasy);
+        h.Operator("device?id=TERM01&status=OFF");
+        h.Type("wait 7");
+        Assert.Equal("Bloqueado", h.ActiveScene);
     }
 
     [Fact]
