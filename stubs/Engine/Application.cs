@@ -121,7 +121,6 @@ namespace UnityEngine
         public static void Save()
         {
             if (file == null) return;
-            var floats = values.Where(kv => kv.Value is float).Select(kv => kv.Key).ToList();
             var text = JsonSerializer.Serialize(values.ToDictionary(kv => kv.Key, kv => kv.Value is float f ? (object)(double)f : kv.Value));
             File.WriteAllText(file, text);
         }

@@ -48,12 +48,9 @@ namespace UnityEngine
             foreach (var k in release.Where(r => r.Value <= Time.frameCount).Select(r => r.Key).ToList())
             {
                 release.Remove(k); held.Remove(k);
-                upNext.Add(k);
+                up.Add(k);
             }
-            foreach (var k in upNext) up.Add(k);
-            upNext.Clear();
         }
-        static readonly HashSet<KeyCode> upNext = new HashSet<KeyCode>();
 
         internal static void Reset() { held.Clear(); down.Clear(); up.Clear(); release.Clear(); queued.Clear(); axes.Clear(); typed = nextTyped = ""; }
 

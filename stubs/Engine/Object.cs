@@ -368,7 +368,7 @@ namespace UnityEngine
 
         static GameObject CloneTree(GameObject src, Transform parent, Dictionary<object, object> map, List<GameObject> created, bool isRoot)
         {
-            var go = Runtime.CreateQuiet(isRoot ? src.name + "(Clone)" : src.name);
+            var go = new GameObject(isRoot ? src.name + "(Clone)" : src.name);
             go.tag = src.tag; go.layer = src.layer; go.activeSelfValue = src.activeSelfValue;
             map[src] = go;
             map[src.transform] = go.transform;

@@ -53,8 +53,6 @@ namespace UnityEngine
             else go.sceneValue = SceneManager.GetActiveScene();
         }
 
-        internal static GameObject CreateQuiet(string name) { return new GameObject(name); }
-
         internal static IEnumerable<GameObject> Live() { return objects.Where(g => !g.destroyed && !g.isAsset).ToList(); }
 
         internal static IEnumerable<Object> FindObjects(Type type)
