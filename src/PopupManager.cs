@@ -23,8 +23,14 @@ public class PopupManager : MonoBehaviour
 
     private bool waitingSetCredits;
 
+    private void Awake()
+    {
+        RaffleManager.OnGameFinished += RaffleManager_OnGameFinished;
+    }
+
     private void OnDestroy()
     {
+        RaffleManager.OnGameFinished -= RaffleManager_OnGameFinished;
     }
 
     /// <summary>
