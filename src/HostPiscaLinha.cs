@@ -1,7 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Halloween.DataEntities;
-using Halloween.Databases;
 
 public class HostPiscaLinha : MonoBehaviour
 {

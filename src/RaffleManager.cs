@@ -250,7 +250,7 @@ public abstract class RaffleManager
     }
 
     /// <summary>What the round may still pay while the rate stays under MaxRate and the mode's change.</summary>
-    private int AllowedGain(float offset)
+    protected int AllowedGain(float offset)
     {
         float maxRate = StatsParameters.MaxRate + ActualLuckMode.LuckMode.MaxRateChange + offset;
         return Mathf.FloorToInt(TotalSpent * maxRate) - InstantTotalGain;
@@ -274,7 +274,7 @@ public abstract class RaffleManager
     }
 
     /// <summary>The best prize of each playing card for these balls, added up.</summary>
-    private int RoundValue(IEnumerable<int> balls)
+    protected int RoundValue(IEnumerable<int> balls)
     {
         HashSet<int> drawn = new HashSet<int>(balls);
         int total = 0;

@@ -48,6 +48,7 @@ namespace UnityEngine
         public bool IsInTransition(int layer) { return false; }
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) { return new AnimatorStateInfo { name = state, normalizedTime = (Time.time - enteredAt) * speed }; }
         public void Rebind() { parameters.Clear(); }
+        public void ForceStateNormalizedTime(float normalizedTime) { enteredAt = Time.time - normalizedTime; }
     }
 
     public sealed class AudioSource : Behaviour
@@ -58,7 +59,10 @@ namespace UnityEngine
         public bool loop { get; set; }
         public bool mute { get; set; }
         public bool playOnAwake { get; set; }
-        public bool isPlaying { get; private set; }
+        bool playing;
+        float startedAt;
+        /// <summary>A clip plays for its length (or until stopped, when it loops); without a clip nothing plays.</summary>
+        public bool isPlaying { get { return playing && clip != null && (loop || Time.time - startedAt < clip.length); } private set { playing = value; startedAt = Time.time; } }
         public float time { get; set; }
         public void Play() { isPlaying = true; }
         public void Play(ulong delay) { isPlaying = true; }

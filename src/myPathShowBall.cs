@@ -1,0 +1,4 @@
+/// <summary>The ball of Show Ball.</summary>
+public class myPathShowBall : CaminhoBola
+{
+}

@@ -1,0 +1,4 @@
+/// <summary>The ball of Turbo 90.</summary>
+public class myPathTurbo : CaminhoBola
+{
+}
