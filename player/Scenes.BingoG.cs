@@ -88,6 +88,8 @@ public static partial class Scenes
             piao.AddComponent<Animator>();
             var spinner = piao.AddComponent<Piao>();
             spinner.piao = piao;
+            // A touch on the spinner stops it.
+            piao.AddComponent<Button>().onClick.AddListener(() => spinner.SendMessage("btParar"));
             hotBingo.piao = spinner;
             piao.SetActive(false);
         }

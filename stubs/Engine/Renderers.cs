@@ -59,10 +59,9 @@ namespace UnityEngine
         public bool loop { get; set; }
         public bool mute { get; set; }
         public bool playOnAwake { get; set; }
-        bool playing;
-        float startedAt;
-        /// <summary>A clip plays for its length (or until stopped, when it loops); without a clip nothing plays.</summary>
-        public bool isPlaying { get { return playing && clip != null && (loop || Time.time - startedAt < clip.length); } private set { playing = value; startedAt = Time.time; } }
+        bool playing; float playedAt;
+        /// <summary>Playing until the clip's length has passed (a looping source until stopped); without a clip, not playing.</summary>
+        public bool isPlaying { get { return playing && clip != null && (loop || Time.time - playedAt < clip.length); } private set { playing = value; playedAt = Time.time; } }
         public float time { get; set; }
         public void Play() { isPlaying = true; }
         public void Play(ulong delay) { isPlaying = true; }
