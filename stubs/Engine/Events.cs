@@ -57,6 +57,8 @@ namespace UnityEngine.EventSystems
 
     public class UIBehaviour : MonoBehaviour { }
 
+    public class StandaloneInputModule : UIBehaviour { public bool forceModuleActive { get; set; } }
+
     public class EventSystem : UIBehaviour
     {
         public static EventSystem current { get; set; }

@@ -85,7 +85,7 @@ namespace UnityEngine.UI
 
     public class ToggleGroup : UIBehaviour { public bool allowSwitchOff { get; set; } }
 
-    public class InputField : Selectable
+    public class InputField : Selectable, IPointerClickHandler
     {
         [Serializable] public class SubmitEvent : UnityEvent<string> { }
         [Serializable] public class OnChangeEvent : UnityEvent<string> { }
@@ -102,6 +102,9 @@ namespace UnityEngine.UI
         public int caretPosition { get; set; }
         public void ActivateInputField() { isFocused = true; }
         public void DeactivateInputField() { isFocused = false; }
+        /// <summary>Selecting (or clicking) the field focuses it; the field selected before loses focus.</summary>
+        public override void Select() { (EventSystem.current?.currentSelectedGameObject?.GetComponent<InputField>())?.DeactivateInputField(); base.Select(); ActivateInputField(); }
+        public void OnPointerClick(PointerEventData eventData) { if (IsInteractable()) Select(); }
         public void SetTextWithoutNotify(string v) { value = v ?? ""; }
         public virtual void OnSubmit(BaseEventData eventData) { }
     }
@@ -156,7 +159,12 @@ namespace UnityEngine.UI
         public float horizontalNormalizedPosition { get; set; }
     }
 
-    public class CanvasScaler : UIBehaviour { public Vector2 referenceResolution { get; set; } = new Vector2(1920, 1080); }
+    public class CanvasScaler : UIBehaviour
+    {
+        public enum ScaleMode { ConstantPixelSize, ScaleWithScreenSize, ConstantPhysicalSize }
+        public ScaleMode uiScaleMode { get; set; }
+        public Vector2 referenceResolution { get; set; } = new Vector2(1920, 1080);
+    }
     public class GraphicRaycaster : UIBehaviour { }
     public class LayoutGroup : UIBehaviour { }
     public class HorizontalLayoutGroup : LayoutGroup { }

@@ -217,6 +217,18 @@ namespace UnityEngine
         public static T Load<T>(string path) where T : Object, new() { return new T { name = path }; }
     }
 
+    /// <summary>A text file asset; the player fills its text from the files shipped with the program.</summary>
+    public class TextAsset : Object { public string text { get; set; } = ""; }
+
+    /// <summary>A camera whose world units are screen pixels.</summary>
+    public class Camera : Behaviour
+    {
+        public static Camera main { get { var go = GameObject.FindGameObjectWithTag("MainCamera"); return go == null ? null : go.GetComponent<Camera>(); } }
+        public int pixelWidth { get { return Screen.width; } }
+        public int pixelHeight { get { return Screen.height; } }
+        public Vector3 WorldToScreenPoint(Vector3 position) { return position; }
+    }
+
     public sealed class AudioClip : Object { public float length { get; set; } = 1; }
     public class Material : Object { public Color color { get; set; } = Color.white; public Material() { } public Material(Material m) { } }
     public class Font : Object { }
