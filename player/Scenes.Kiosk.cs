@@ -79,6 +79,7 @@ public static partial class Scenes
         Set(config, "content", content);
         Localized(content, "txtConfig", "Configurações", "Settings");
         Set(config, "priceText", Label(content, "txtPrecoConfig", ""));
+        Set(config, "versionText", Label(content, "versionText", ""));
         Set(config, "timePriceStep", 0.5f);
         Set(config, "countryButtons", Countries.Select((c, i) =>
         {
@@ -103,8 +104,8 @@ public static partial class Scenes
         Set(Make<SystemBlockerManager>("SystemBlockerManager"), "configUI", config);
 
         var menuWeb = Child(canvas, "menuWeb").AddComponent<MenuWeb>();
-        foreach (var link in new[] { "www.google.com", "www.youtube.com" })
-            Button(menuWeb.gameObject, "link " + link, link, () => menuWeb.enterInternet(link));
+        var links = new[] { "www.google.com", "www.youtube.com" };
+        for (int i = 0; i < links.Length; i++) { var link = links[i]; Button(menuWeb.gameObject, "link" + i, link, () => menuWeb.enterInternet(link)); }
         Button(menuWeb.gameObject, "btnSairMenuWeb", "SAIR", menuWeb.exitMenu);
         menuWeb.gameObject.SetActive(false);
         config.menuWeb = menuWeb.gameObject;

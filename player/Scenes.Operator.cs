@@ -24,13 +24,16 @@ public static partial class Scenes
 
     static void Parametros()
     {
-        var root = Make<ScriptParametros>("parametros").gameObject;
+        var script = Make<ScriptParametros>("parametros");
+        var root = script.gameObject;
         root.tag = "parametros";
-        Child(root, "slDificul").AddComponent<Slider>().maxValue = 100;
-        Child(root, "sldPer").AddComponent<Slider>().maxValue = 100;
-        foreach (var name in new[] { "TextRet", "TextPerAcu", "TextSigla" }) Label(root, name, "");
+        (script.sldDif = Child(root, "slDificul").AddComponent<Slider>()).maxValue = 100;
+        (script.sldPerce = Child(root, "sldPer").AddComponent<Slider>()).maxValue = 100;
+        script.txtRet = Label(root, "TextRet", "");
+        script.txtPer = Label(root, "TextPerAcu", "");
+        script.txtSigla = Label(root, "TextSigla", "");
         for (int i = 1; i <= 3; i++)
             foreach (var kind in new[] { "Min", "Atu", "Max" })
-                Child(root, "TextAcum" + i + kind).AddComponent<InputField>();
+                Set(script, "txtAcu" + i + kind, Child(root, "TextAcum" + i + kind).AddComponent<InputField>());
     }
 }

@@ -1,0 +1,50 @@
+// Part H: the operator's screens: readings with the server's last entries and exits, Security,
+// ScriptParametros (N saves, Y reloads, B leaves) and StatisticsUIslot.
+using UnityEngine;
+using Xunit;
+
+public class OperatorTests
+{
+    [Fact]
+    public void ReadingsOpenTheServersLastEntriesAndExitsAndBReturns()
+    {
+        using var h = new Harness("{\"username\":\"operador\",\"dispositivo\":\"TERM01\"}");
+        h.Operator("credit?id=TERM01&amount=10");
+        h.Operator("credit?id=TERM01&amount=-7");
+        h.Type("wait 8", "scene GameClassico", "wait 1", "key Alpha4", "wait 1.5");
+        Assert.Contains("txtEntrada: 2000", h.Show());
+        Assert.Contains("txtBalanco: 2000", h.Show());
+        h.Type("key Y", "wait 1");
+        Assert.Contains("txtValor0: R$ 10,00", h.Show());
+        h.Type("key B", "wait 1", "key N", "wait 1");
+        Assert.Contains("txtValor0: PAGAMENTO REMOTO", h.Show());
+        h.Type("key B", "wait 1");
+        Assert.Equal("leitura", h.ActiveScene);
+    }
+
+    [Fact]
+    public void SecurityTakesOnlyTheConfigurationPasswordAndWipesTheData()
+    {
+        using var h = new Harness("{\"username\":\"operador\",\"dispositivo\":\"KIOSK01\"}");
+        h.Type("wait 1", "scene Main", "wait 1", "click btnZerar", "type senhaSeguranca 1234", "click btnValidar");
+        Assert.Contains("erro: SENHA INVÁLIDA!", h.Show());
+        Assert.True(PlayerPrefs.HasKey("dispositivo"));
+        h.Type("type senhaSeguranca reset", "click btnValidar", "wait 1");
+        Assert.False(PlayerPrefs.HasKey("dispositivo"));
+        Assert.Equal("Main", h.ActiveScene);
+    }
+
+    [Fact]
+    public void ParametersSaveWithNReloadWithYAndLeaveWithB()
+    {
+        using var h = new Harness("{\"username\":\"operador\",\"dispositivo\":\"TERM01\",\"hallo-entrada\":300,\"hallo-saida\":200,\"hallo-credito\":40}");
+        h.Type("wait 1", "scene parametros", "wait 0.5", "type TextAcum1Atu 33", "key N", "type TextAcum1Atu 99", "key Y");
+        Assert.Contains("TextAcum1Atu: [33.00]", h.Show());
+        Assert.Equal("33", PlayerPrefs.GetString("hallo-Acum1"));
+        h.Type("key B", "wait 0.5");
+        Assert.DoesNotContain("TextAcum1Atu", h.Show());
+
+        h.Type("scene estatisticas");
+        Assert.Contains("rateText: Taxa: 80.00%", h.Show());
+    }
+}
