@@ -59,6 +59,7 @@ namespace UnityEngine.UI
     {
         public bool interactable { get; set; } = true;
         public Graphic targetGraphic { get; set; }
+        public SpriteState spriteState { get; set; }
         public Image image { get { return targetGraphic as Image ?? GetComponent<Image>(); } set { targetGraphic = value; } }
         public virtual void Select() { EventSystem.current?.SetSelectedGameObject(gameObject); }
         public bool IsInteractable() { return interactable && enabled; }

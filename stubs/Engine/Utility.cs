@@ -14,5 +14,7 @@ namespace UnityEngine
     public static class GUIUtility
     {
         public static string systemCopyBuffer { get; set; } = "";
+        public static void ScaleAroundPivot(Vector2 scale, Vector2 pivot) { }
+        public static void RotateAroundPivot(float angle, Vector2 pivot) { }
     }
 }
