@@ -1,0 +1,47 @@
+// Part I: the other bill-acceptor driver (AutoDetectSerialPort), on a line of the bill-acceptor
+// stand-in that the test opens itself, since the driver takes only the ports the system lists.
+using System.IO.Ports;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+public class DeviceTests
+{
+    static object Call(object target, string method, params object[] args)
+    {
+        return target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, args);
+    }
+
+    static object Field(object target, string field, object value = null)
+    {
+        var f = target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic);
+        if (value != null) f.SetValue(target, value);
+        return f.GetValue(target);
+    }
+
+    [Fact]
+    public void AcceptorDriverFramesItsCommandsAndCreditsANoteChannel()
+    {
+        using var h = new Harness();
+        h.Type("wait 1");
+        using var device = new BillAcceptor(Path.GetTempPath(), "COM-test-" + Environment.ProcessId);
+        using var line = new SerialPort(device.Link, 9600);
+        line.Open();
+        var driver = new GameObject("noteiroSSP").AddComponent<AutoDetectSerialPort>();
+        Field(driver, "serialPort", line);
+
+        Assert.Equal(0xAEE7, driver.CalculateCRC16(System.Text.Encoding.ASCII.GetBytes("123456789")));
+        Call(driver, "enviar", (byte)0x11, new byte[0]);
+        Assert.Equal("7F-80-01-11-65-82", BitConverter.ToString((byte[])Field(driver, "package")));
+
+        // After the restart that the first OK reply causes: OK, note credited on channel 3.
+        Field(driver, "reiniciado", true);
+        device.Write(0x7F, 0x80, 0x03, 0xF0, 0xEE, 0x03, 0xC6, 0x4C);
+        h.Type("wait 1");
+        Assert.Equal(10, Field(driver, "credito"));
+        Assert.Contains("Log: Seu saldo: 10", h.Logs);
+        // Four commands went out in turn half a second later (02, 0A, 07, then 57 for the note):
+        Assert.Equal("7F-80-01-57-F2-03", BitConverter.ToString((byte[])Field(driver, "package")));
+        UnityEngine.Object.Destroy(driver.gameObject);
+    }
+}
