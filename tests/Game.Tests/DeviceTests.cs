@@ -37,6 +37,7 @@ public class DeviceTests
         // After the restart that the first OK reply causes: OK, note credited on channel 3.
         Field(driver, "reiniciado", true);
         device.Write(0x7F, 0x80, 0x03, 0xF0, 0xEE, 0x03, 0xC6, 0x4C);
+        SpinWait.SpinUntil(() => line.BytesToRead == 8, 2000);
         h.Type("wait 1");
         Assert.Equal(10, Field(driver, "credito"));
         Assert.Contains("Log: Seu saldo: 10", h.Logs);
