@@ -41,9 +41,46 @@ namespace Skin
         /// </summary>
         public List<Sprite> Rolls { get; private set; }
 
+        /// <summary>
+        /// The strawberry screen: its background and the sheet of the fruits' frames.
+        /// </summary>
+        public class MorangoSprites
+        {
+            public Sprite Background;
+            public List<Sprite> Spritesheet;
+        }
+
+        /// <summary>
+        /// The wheel screen: background, the wheel and the stop button.
+        /// </summary>
+        public class RoletaSprites
+        {
+            public Sprite Background;
+            public Sprite Roleta;
+            public Sprite Stop;
+        }
+
+        /// <summary>
+        /// The pay table pages.
+        /// </summary>
+        public class TabelaSprites
+        {
+            public List<Sprite> Tabelas;
+        }
+
+        public MorangoSprites Morango { get; private set; }
+
+        public RoletaSprites Roleta { get; private set; }
+
+        public TabelaSprites Tabela { get; private set; }
+
         public GameConfig(GameName name)
         {
             Name = name;
+            string path = "Games/" + name + "/";
+            Morango = new MorangoSprites { Background = Resources.Load<Sprite>(path + "Morango/Background"), Spritesheet = new List<Sprite>(Resources.LoadAll<Sprite>(path + "Morango/Spritesheet")) };
+            Roleta = new RoletaSprites { Background = Resources.Load<Sprite>(path + "Roleta/Background"), Roleta = Resources.Load<Sprite>(path + "Roleta/Roleta"), Stop = Resources.Load<Sprite>(path + "Roleta/Stop") };
+            Tabela = new TabelaSprites { Tabelas = new List<Sprite>(Resources.LoadAll<Sprite>(path + "Tabela/Tabelas")) };
 
             Sprite[] sprites = new Sprite[SLOT_COUNT * 5];
             for (int i = 0; i < sprites.Length; i++)

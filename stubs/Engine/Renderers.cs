@@ -12,6 +12,7 @@ namespace UnityEngine
         public int sortingOrder { get; set; }
         public string sortingLayerName { get; set; } = "Default";
         public Material material { get; set; } = new Material();
+        public Bounds bounds { get { return new Bounds(transform.position, Vector3.one); } }
     }
 
     public sealed class SpriteRenderer : Renderer

@@ -215,6 +215,8 @@ namespace UnityEngine
     public static class Resources
     {
         public static T Load<T>(string path) where T : Object, new() { return new T { name = path }; }
+        /// <summary>A sheet: 16 blank sprites named as Unity names the slices of one, path_0 to path_15.</summary>
+        public static T[] LoadAll<T>(string path) where T : Object, new() { var all = new T[16]; for (int i = 0; i < all.Length; i++) all[i] = new T { name = path + "_" + i }; return all; }
     }
 
     public sealed class AudioClip : Object { public float length { get; set; } = 1; }

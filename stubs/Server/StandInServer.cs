@@ -222,6 +222,13 @@ public static class StandInServer
             return Text("OK");
         });
 
+        app.MapPost("/operator/bonus", (HttpRequest r) =>
+        {
+            if (s.Find(Q(r, "id")) is not { } d || !int.TryParse(Q(r, "status"), out var n)) return Results.Text("NA", statusCode: 404);
+            d.BonusStatus = n;
+            return Text("OK");
+        });
+
         // Marks PIX paid for an id as the PIX screen sends it (cpf and idprod: the username): its
         // transfers are paid, and its pending deposits are queued as credit for a device of that id.
         app.MapPost("/operator/pix/paid", (HttpRequest r) =>
