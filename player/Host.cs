@@ -54,7 +54,9 @@ public class Host
                 case "show": return Show();
                 case "scene":
                     if (parts.Length < 2) return "scene needs a name\n";
-                    SceneManager.LoadNow(line.Trim().Substring(6).Trim());
+                    string scene = line.Trim().Substring(6).Trim();
+                    if (scene.StartsWith("+")) SceneManager.LoadNow(scene.Substring(1), LoadSceneMode.Additive);
+                    else SceneManager.LoadNow(scene);
                     Frames(1); return "";
                 case "quit": Runtime.Quit(); return "";
                 default: return "unknown command: " + parts[0] + " (key, hold, click, type, wait, show, scene, quit)\n";
