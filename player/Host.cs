@@ -49,6 +49,7 @@ public class Host
                     Input.Press(Key(parts, 1), Math.Max(1, (int)Math.Round(seconds / Time.FrameStep)));
                     Runtime.Run(seconds); Frames(1); return "";
                 case "click": return Click(Named(parts, 1));
+                case "drag": return Drag(Named(parts, 1), Seconds(parts, 2));
                 case "type": return Type(Named(parts, 1), parts.Length > 2 ? parts[2] : "");
                 case "wait": Runtime.Run(Seconds(parts, 1)); return "";
                 case "show": return Show();
@@ -59,7 +60,7 @@ public class Host
                     else SceneManager.LoadNow(scene);
                     Frames(1); return "";
                 case "quit": Runtime.Quit(); return "";
-                default: return "unknown command: " + parts[0] + " (key, hold, click, type, wait, show, scene, quit)\n";
+                default: return "unknown command: " + parts[0] + " (key, hold, click, drag, type, wait, show, scene, quit)\n";
             }
         }
         catch (ArgumentException e) { return e.Message + "\n"; }
@@ -111,6 +112,18 @@ public class Host
         foreach (var h in go.GetComponents<IPointerDownHandler>()) h.OnPointerDown(data);
         Runtime.Run(seconds);
         foreach (var h in go.GetComponents<IPointerUpHandler>()) h.OnPointerUp(data);
+        Frames(1);
+        return "";
+    }
+
+    /// <summary>Rubs the pressed pointer over the object that long, as a finger scratching it.</summary>
+    static string Drag(GameObject go, float seconds)
+    {
+        Input.mousePosition = go.transform.position;
+        Input.SetAxis("Mouse X", 1); Input.SetAxis("Mouse Y", 1);
+        Input.Press(KeyCode.Mouse0, Math.Max(1, (int)Math.Round(seconds / Time.FrameStep)));
+        Runtime.Run(seconds);
+        Input.SetAxis("Mouse X", 0); Input.SetAxis("Mouse Y", 0);
         Frames(1);
         return "";
     }

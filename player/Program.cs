@@ -10,7 +10,7 @@ public static class Program
         CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
         var host = new Host(Settings.From(args));
         host.Start();
-        Console.WriteLine("Started. Commands: key, hold, click, type, wait, show, scene, quit.");
+        Console.WriteLine("Started. Commands: key, hold, click, drag, type, wait, show, scene, quit.");
         string line;
         while (!host.Quit && (line = Console.ReadLine()) != null)
             Console.Write(host.Execute(line));

@@ -148,6 +148,8 @@ public class BonusTests : System.IDisposable
         Assert.True(Loaded("Raspadinha"));
         Assert.Contains("travar_bonus_bau.php", h.Operator("calls", false));
         var gen = GeneratorRaspadinha.GetInstance();
+        h.Type("drag tampSlots(Clone) 5.5");
+        Assert.Equal(8, Object.FindObjectsOfType<RasparScript>().Length);
         h.Type("click btnJogarRasp", "wait 1");
         Assert.Single(gen.premios);
         int premio = gen.nBonus * 100;
