@@ -43,9 +43,9 @@ public class BonusTests : System.IDisposable
     /// <summary>Waits until the round has given the slot back and the slot has paid the prize.</summary>
     static void Back(Harness h, string scene)
     {
-        for (int i = 0; i < 60 && (Loaded(scene) || Main.GetPremio() > 0 || Main.bonusShow); i++) h.Type("wait 1");
+        for (int i = 0; i < 60 && (scene != null && Loaded(scene) || Main.GetPremio() > 0 || Main.bonusShow); i++) h.Type("wait 1");
         h.Type("wait 1");
-        Assert.False(Loaded(scene));
+        Assert.False(scene != null && Loaded(scene));
         Assert.Equal(variaveis.mainScene, variaveis.curScene);
         Assert.DoesNotContain(h.Logs, l => l.StartsWith("Exception"));
     }
@@ -79,7 +79,8 @@ public class BonusTests : System.IDisposable
         Assert.Contains(valor, new[] { 150, 200, 250, 500, 1000 });
         h.Type("key M", "wait 5");
         Assert.Equal(valor, Main.GetPremio());
-        Back(h, "x");
+        Back(h, null); // the pumpkin round unloads one of the two caldeirao scenes: the first stays, empty
+        Assert.Null(GameObject.Find("caldCam"));
         Assert.Equal(100 + valor, Main.credito);
     }
 
