@@ -29,10 +29,9 @@ public static partial class Scenes
         return go;
     }
 
-    static GameObject Sound(GameObject parent, string name)
+    static void Sounds(GameObject parent, params string[] names)
     {
-        Child(parent, name).AddComponent<AudioSource>();
-        return parent;
+        foreach (var name in names) Child(parent, name).AddComponent<AudioSource>();
     }
 
     static void Caldeirao()
@@ -40,7 +39,7 @@ public static partial class Scenes
         var cam = Tagged(null, "caldCam", "caldeirao");
         cam.AddComponent<scriptCaldeira>();
         cam.AddComponent<AudioSource>();
-        Sound(cam, "soundEscolha");
+        Sounds(cam, "soundEscolha");
         for (int i = 0; i < 5; i++)
         {
             var caldeira = Tagged(cam, "caldera_" + i, "caldeirao");
@@ -57,7 +56,7 @@ public static partial class Scenes
     {
         var cam = Tagged(null, "morangoCam", "morango");
         cam.AddComponent<ScriptMorangoShow>();
-        Sound(Sound(Sound(cam, "sndFim"), "sndPremio"), "bgm");
+        Sounds(cam, "sndFim", "sndPremio", "bgm");
         Child(cam, "morsel");
         var items = new System.Collections.Generic.List<SpriteRenderer>();
         for (int i = 0; i < 12; i++)
@@ -92,7 +91,7 @@ public static partial class Scenes
     {
         var cam = Tagged(null, "dadosCam", "dado");
         cam.AddComponent<ScriptDados>();
-        Sound(cam, "soundEscolha");
+        Sounds(cam, "soundEscolha");
         for (int i = 1; i <= 5; i++)
         {
             var dado = Tagged(cam, "dado_" + i, "dado");
@@ -113,7 +112,7 @@ public static partial class Scenes
     {
         var cam = Tagged(null, "dobraCam", "morango");
         cam.AddComponent<ScriptDobra>();
-        Sound(Sound(cam, "sndFim"), "sndPremio");
+        Sounds(cam, "sndFim", "sndPremio");
         for (int i = 0; i < 4; i++)
         {
             Tagged(cam, "morango_" + i, "morango").AddComponent<Animator>();
@@ -149,7 +148,7 @@ public static partial class Scenes
         var main = cam.AddComponent<ScriptMainRasp>();
         Set(main, "posTampa", posTampa);
         Child(cam, "tabCam").AddComponent<Camera>();
-        Sound(cam, "Sons");
+        Sounds(cam, "Sons");
         Set(main, "efeitos", new[] { Blank<AudioClip>("borda"), Blank<AudioClip>("raspar"), Blank<AudioClip>("ganho"), Blank<AudioClip>("fim") });
         var ganho = Child(cam, "txtGanho");
         Set(main, "txtGanho", ganho.AddComponent<TMPro.TextMeshProUGUI>());

@@ -1,6 +1,6 @@
 // The host's part: the slot scenes (GameClassico, GameNovo, Tiger, AmazoniaFantasy) with the
 // objects MainScript finds by name and tag, the operator menu of the slot, `leitura`, and the
-// bonus scenes the slot loads additively (empty until their part comes in).
+// bonus scenes the slot loads additively (registered empty here; Scenes.Bonus.cs builds them, Sinuca stays empty).
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -30,10 +30,10 @@ public class BonusTests : System.IDisposable
     static MainScript Main { get { return Object.FindObjectOfType<MainScript>(); } }
 
     /// <summary>The spin's outcome: a prize and a bonus (index of bonusToCall) that the slot calls.</summary>
-    static void Trigger(Harness h, int bonus, int premio, int vezes = 1)
+    static void Trigger(Harness h, int bonus, int premio)
     {
         Main.SetPremio(premio);
-        Main.bonusToCall[bonus] = vezes;
+        Main.bonusToCall[bonus] = 1;
         Main.CallBonus();
         h.Type("wait 1.5");
     }
@@ -119,7 +119,9 @@ public class BonusTests : System.IDisposable
         h.Type("key Y", "wait 1");
         Assert.Equal(variaveis.dobraScene, variaveis.curScene);
         h.Type("key N", "wait 1.5");
-        Assert.Contains(Main.GetPremio(), new[] { 0, 40 });
+        var dobra = Object.FindObjectOfType<ScriptDobra>();
+        bool ganhou = dobra.morango[dobra.morIndex].GetInteger("state") == 1;
+        Assert.Equal(ganhou ? 40 : 0, Main.GetPremio());
         h.Type("key B", "wait 3");
         Assert.Equal(variaveis.mainScene, variaveis.curScene);
         Assert.Null(GameObject.Find("dobraCam"));
