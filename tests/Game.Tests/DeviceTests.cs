@@ -1,5 +1,7 @@
-// Part I: the other bill-acceptor driver (AutoDetectSerialPort), on a line of the bill-acceptor
-// stand-in that the test opens itself, since the driver takes only the ports the system lists.
+// Part I: HardLock reading a bill from the bill-acceptor stand-in, in a player started as a user
+// starts it; the other bill-acceptor driver (AutoDetectSerialPort), on a line of the stand-in that
+// the test opens itself, since the driver takes only the ports the system lists.
+using System.Diagnostics;
 using System.IO.Ports;
 using System.Reflection;
 using UnityEngine;
@@ -17,6 +19,35 @@ public class DeviceTests
         var f = target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic);
         if (value != null) f.SetValue(target, value);
         return f.GetValue(target);
+    }
+
+    [Fact]
+    public void BillOnHardLocksLineLightsTheNoteiroWhileTheLockPanelStays()
+    {
+        using var h = new Harness();
+        var folder = Directory.CreateTempSubdirectory().FullName;
+        File.WriteAllText(Path.Combine(folder, "prefs.json"), "{\"username\":\"operador\",\"dispositivo\":\"TERM01\"}");
+        var device = new BillAcceptor(folder);
+        var start = new ProcessStartInfo("dotnet") { WorkingDirectory = folder, RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true };
+        foreach (var arg in new[] { Path.Combine(AppContext.BaseDirectory, "player.dll"), "--server", h.Address, "--prefs", "prefs.json" }) start.ArgumentList.Add(arg);
+        start.Environment["LD_PRELOAD"] = Path.Combine(AppContext.BaseDirectory, "modemlines.so");
+        using var player = Process.Start(start);
+        var logs = player.StandardError.ReadToEndAsync();
+
+        player.StandardInput.WriteLine("wait 0.2\nshow");
+        while (!player.StandardOutput.ReadLine().StartsWith("scenes:")) { }
+        device.Send("4");
+        player.StandardInput.WriteLine("wait 0.2\nshow\nquit");
+        Assert.True(player.WaitForExit(20000));
+        var shows = player.StandardOutput.ReadToEnd().Split("scenes:");
+
+        Assert.DoesNotContain("txtValor", shows[0]);
+        Assert.Contains("txtValor: R$ 0,00", shows[1]);
+        Assert.Contains("txtHardLock: HARDLOCK NÃO ENCONTRADO!", shows[1]);
+        Assert.Contains("[Log] Conectado a com COM0", logs.Result);
+        Assert.Contains("[Log] 4\n", logs.Result);
+        device.Dispose();
+        Directory.Delete(folder, true);
     }
 
     [Fact]
