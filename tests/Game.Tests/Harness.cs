@@ -47,6 +47,7 @@ public sealed class Harness : IDisposable
     {
         Host.Stop();
         server.StopAsync().Wait();
+        server.DisposeAsync().AsTask().Wait();
         File.Delete(prefs);
     }
 }
