@@ -45,8 +45,8 @@ public class Host
                 case "key": Input.Press(Key(parts, 1)); Frames(2); return "";
                 case "hold":
                     float seconds = Seconds(parts, 2);
-                    if (parts.Length > 1 && !Enum.TryParse(parts[1], true, out KeyCode _)) return Hold(Named(parts, 1), seconds);
-                    Input.Press(Key(parts, 1), Math.Max(1, (int)Math.Round(seconds / Time.FrameStep)));
+                    if (parts.Length > 1 && !parts[1].Contains('+') && !Enum.TryParse(parts[1], true, out KeyCode _)) return Hold(Named(parts, 1), seconds);
+                    foreach (var key in parts[1].Split('+')) Input.Press(Key(new[] { key }, 0), Math.Max(1, (int)Math.Round(seconds / Time.FrameStep)));
                     Runtime.Run(seconds); Frames(1); return "";
                 case "click": return Click(Named(parts, 1));
                 case "type": return Type(Named(parts, 1), parts.Length > 2 ? parts[2] : "");

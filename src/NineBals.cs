@@ -631,7 +631,7 @@ public class NineBals : MonoBehaviour
     public IEnumerator onServer()
     {
         yield return new WaitForSeconds(0.5f);
-        int retorno = this.server.getValor();
+        int retorno = (int)this.server.getValor();
         if (retorno > 0)
         {
             this.creditos += retorno;

@@ -903,10 +903,10 @@ public class SilverBall : MonoBehaviour
         // With the jackpot live, card jackpot marks stay off until the 30th ball.
         if (cartelas == 4 && aposta > 2)
         {
-            cart_script1.desativaAcumulado(value: true);
-            cart_script2.desativaAcumulado(value: true);
-            cart_script3.desativaAcumulado(value: true);
-            cart_script4.desativaAcumulado(value: true);
+            cart_script1.desativaAcumulado(true);
+            cart_script2.desativaAcumulado(true);
+            cart_script3.desativaAcumulado(true);
+            cart_script4.desativaAcumulado(true);
         }
         podeJogar = false;
         desableButton();
@@ -941,10 +941,10 @@ public class SilverBall : MonoBehaviour
             }
             if (sorteadas == 30)
             {
-                cart_script1.desativaAcumulado(value: false);
-                cart_script2.desativaAcumulado(value: false);
-                cart_script3.desativaAcumulado(value: false);
-                cart_script4.desativaAcumulado(value: false);
+                cart_script1.desativaAcumulado(false);
+                cart_script2.desativaAcumulado(false);
+                cart_script3.desativaAcumulado(false);
+                cart_script4.desativaAcumulado(false);
                 yield return new WaitForSeconds(0.1f);
             }
             doClone(bolas[curBall].ToString());

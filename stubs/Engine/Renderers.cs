@@ -58,7 +58,9 @@ namespace UnityEngine
         public bool loop { get; set; }
         public bool mute { get; set; }
         public bool playOnAwake { get; set; }
-        public bool isPlaying { get; private set; }
+        bool playing; float playedAt;
+        /// <summary>Playing until the clip's length has passed (a looping source until stopped); without a clip, not playing.</summary>
+        public bool isPlaying { get { return playing && clip != null && (loop || Time.time - playedAt < clip.length); } private set { playing = value; playedAt = Time.time; } }
         public float time { get; set; }
         public void Play() { isPlaying = true; }
         public void Play(ulong delay) { isPlaying = true; }

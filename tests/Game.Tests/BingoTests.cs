@@ -1,0 +1,130 @@
+// Part F: Nine Balls, Silver Ball and Faraó opened from the menu and played by their keys (TERM01:
+// keyboard credit on, one credit a cent): P/X credit, B play (and decline an extra), F turbo (and
+// buy an extra), G bet, Y/J/H/M cards, N new numbers, V auto, R pay, Y+N menu, 4 readings.
+using System.Linq;
+using System.Text.RegularExpressions;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class BingoTests
+{
+    const string Term01 = "{\"username\":\"operador\",\"dispositivo\":\"TERM01\"}";
+    static readonly int[][] Rows = { new[] { 0, 3, 6, 9, 12 }, new[] { 1, 4, 7, 10, 13 }, new[] { 2, 5, 8, 11, 14 } };
+    static readonly int[][] Sides = { new[] { 0, 1, 2, 3, 4 }, new[] { 0, 8, 9, 13, 14 }, new[] { 4, 5, 11, 12, 14 } };
+
+    static Harness Open(string game)
+    {
+        var h = new Harness(Term01);
+        h.Type("wait 1", "click btn" + game, "wait 1");
+        return h;
+    }
+
+    /// <summary>The operator's settings that let the raffle give a prize whenever the rate allows one.</summary>
+    static void Generous()
+    {
+        StatsParameters.MaxRate = 10;
+        foreach (var mode in new[] { StatsParameters.BadMode, StatsParameters.MediumMode, StatsParameters.NeutralMode, StatsParameters.LuckMode, StatsParameters.ModerateMode })
+            mode.PrizesProbability = 1;
+    }
+
+    static string Card(string game, int i) { return game == "NineBalls" ? "cartelaNine" + i : game == "SilverBall" ? "Cartela" + i : "cartela" + i + "Farao"; }
+
+    static int Number(string game, string label) { return int.Parse("0" + Regex.Match(GameObject.Find(game + "/" + label).GetComponent<Text>().text, @"\d+").Value); }
+
+    static int Credit(string game) { return Number(game, "txtCredito"); }
+
+    static string CellText(string game, int card, int cell) { return GameObject.Find(Card(game, card) + "_" + cell).GetComponentInChildren<Text>().text; }
+
+    /// <summary>The round's prize from the marked cells: lines (sides in Faraó) of every card, and the full card.</summary>
+    static int MarkedPrize(string game, int stake)
+    {
+        int total = 0;
+        for (int c = 1; c <= 4; c++)
+        {
+            var marked = Enumerable.Range(0, 15).Select(i => GameObject.Find(Card(game, c) + "_" + i).GetComponent<Animator>().GetInteger("state")).Select(s => s == 1 || s == 2).ToArray();
+            int lines = (game == "Farao" ? Sides : Rows).Count(line => line.All(i => marked[i]));
+            total += marked.All(m => m) ? 1000 : (game == "Farao" ? new[] { 0, 4, 70, 200 } : new[] { 0, 4, 100, 1000 })[lines];
+        }
+        return total * stake;
+    }
+
+    /// <summary>
+    /// Turbo rounds until one ends with a prize (and, if asked, an extra ball on offer: a line and another one short on a
+    /// card, one round in about twelve in Nine Balls); checks each round's charge, marks and prize.
+    /// </summary>
+    static int PlayUntilPrize(Harness h, string game, bool extra = false)
+    {
+        for (int round = 0; round < 150; round++)
+        {
+            int credit = Credit(game);
+            Generous();
+            h.Type("key F");
+            Assert.Equal(credit - 4, Credit(game));
+            h.Type("wait 5");
+            var balls = RaffleManager.Instance.GetAllRaffledNumbers().Take(33).ToList();
+            for (int c = 1; c <= 4; c++)
+                for (int i = 0; i < 15; i++)
+                    Assert.Equal(balls.Contains(int.Parse(CellText(game, c, i))), new[] { 1, 2 }.Contains(GameObject.Find(Card(game, c) + "_" + i).GetComponent<Animator>().GetInteger("state")));
+            int prize = MarkedPrize(game, 1);
+            Assert.Equal(prize, Number(game, "txtPremio"));
+            if (prize > 0 && (!extra || h.Show().Contains("btnTurboLabel: Extra"))) return prize;
+            Decline(h);
+        }
+        throw new Xunit.Sdk.XunitException("no prize in 150 rounds");
+    }
+
+    /// <summary>B: declines an extra (Silver Ball first shows the balls left), pays the prize and clears the board.</summary>
+    static void Decline(Harness h)
+    {
+        for (int i = 0; i < 3; i++)
+            if (h.Type("key B", "wait 2", "show").Contains("txtPremio: Aperte Jogar")) break;
+    }
+
+    [Theory]
+    [InlineData("NineBalls")]
+    [InlineData("SilverBall")]
+    [InlineData("Farao")]
+    public void ARoundChargesDrawsMarksAndPays(string game)
+    {
+        using var h = Open(game);
+        h.Type("key B", "wait 1");
+        Assert.Equal(0, RaffleManager.Instance.TotalSpent);
+        Assert.Equal(0, Credit(game));
+
+        h.Type("key P", "wait 2");
+        for (int round = 0; round < 2; round++)
+        {
+            int prize = PlayUntilPrize(h, game), credit = Credit(game);
+            Decline(h);
+            Assert.Equal(credit + prize, Credit(game));
+            Assert.Equal(Credit(game) * 1, GlobalDatabase.Instance.Credits);
+        }
+        Assert.DoesNotContain(h.Logs, l => l.StartsWith("Exception"));
+    }
+
+    [Theory]
+    [InlineData("NineBalls")]
+    [InlineData("SilverBall")]
+    [InlineData("Farao")]
+    public void AnExtraBallIsBoughtWithTurboAndDeclinedWithPlay(string game)
+    {
+        using var h = Open(game);
+        h.Type("key P", "key P", "wait 2");
+        PlayUntilPrize(h, game, extra: true);
+        int credit = Credit(game), spent = RaffleManager.Instance.TotalSpent;
+        int price = Number(game, game == "SilverBall" ? "txtExtraPrice" : "txtValor");
+        h.Type("key F", "wait 2");
+        System.Console.WriteLine(h.Show());
+        Assert.Equal(credit - price, Credit(game));
+        Assert.Equal(spent + price, RaffleManager.Instance.TotalSpent);
+        int ball = RaffleManager.Instance.GetAllRaffledNumbers()[33];
+        Assert.Contains(GameObject.FindGameObjectsWithTag("clone"), b => b.GetComponentInChildren<Animator>()?.GetInteger("state") == ball || b.GetComponentInChildren<Text>()?.text == ball.ToString());
+        int prize = MarkedPrize(game, 1);
+        Assert.Equal(prize, Number(game, "txtPremio"));
+
+        Decline(h);
+        Assert.Equal(credit - price + prize, Credit(game));
+        Assert.Contains("btnTurboLabel: Turbo", h.Show());
+    }
+}
