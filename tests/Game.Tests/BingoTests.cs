@@ -13,6 +13,8 @@ public class BingoTests
     static readonly int[][] Rows = { new[] { 0, 3, 6, 9, 12 }, new[] { 1, 4, 7, 10, 13 }, new[] { 2, 5, 8, 11, 14 } };
     static readonly int[][] Sides = { new[] { 0, 1, 2, 3, 4 }, new[] { 0, 8, 9, 13, 14 }, new[] { 4, 5, 11, 12, 14 } };
 
+    public static readonly TheoryData<string> Games = new TheoryData<string> { "NineBalls", "SilverBall", "Farao" };
+
     static Harness Open(string game)
     {
         var h = new Harness(Term01);
@@ -81,10 +83,7 @@ public class BingoTests
             if (h.Type("key B", "wait 2", "show").Contains("txtPremio: Aperte Jogar")) break;
     }
 
-    [Theory]
-    [InlineData("NineBalls")]
-    [InlineData("SilverBall")]
-    [InlineData("Farao")]
+    [Theory, MemberData(nameof(Games))]
     public void ARoundChargesDrawsMarksAndPays(string game)
     {
         using var h = Open(game);
@@ -103,10 +102,7 @@ public class BingoTests
         Assert.DoesNotContain(h.Logs, l => l.StartsWith("Exception"));
     }
 
-    [Theory]
-    [InlineData("NineBalls")]
-    [InlineData("SilverBall")]
-    [InlineData("Farao")]
+    [Theory, MemberData(nameof(Games))]
     public void AnExtraBallIsBoughtWithTurboAndDeclinedWithPlay(string game)
     {
         using var h = Open(game);
@@ -126,5 +122,103 @@ public class BingoTests
         Decline(h);
         Assert.Equal(credit - price + prize, Credit(game));
         Assert.Contains("btnTurboLabel: Turbo", h.Show());
+    }
+
+    [Theory, MemberData(nameof(Games))]
+    public void BetCardsNewNumbersAndAutoPlay(string game)
+    {
+        using var h = Open(game);
+        h.Type("key P", "wait 2", "key G", "wait 0.5");
+        Assert.Equal(8, Number(game, "txtValor"));
+        h.Type("key Y", "key J", "key H", "key M", "wait 0.5");
+        Assert.Equal(2, Number(game, "txtValor"));
+        Assert.NotNull(GameObject.Find(Card(game, 4)));
+        Assert.Null(GameObject.Find(Card(game, 1)));
+        h.Type("key Y", "wait 0.5");
+        Assert.Equal(4, Number(game, "txtValor"));
+        Assert.NotNull(GameObject.Find(Card(game, 1)));
+
+        var numbers = Enumerable.Range(0, 15).Select(i => CellText(game, 4, i)).ToList();
+        h.Type("key N", "wait 0.5");
+        Assert.NotEqual(numbers, Enumerable.Range(0, 15).Select(i => CellText(game, 4, i)));
+
+        h.Type("key V", "wait 20");
+        Assert.True(RaffleManager.Instance.TotalSpent >= 8);
+        h.Type("key V", "wait 12");
+        int spent = RaffleManager.Instance.TotalSpent;
+        h.Type("wait 12");
+        Assert.Equal(spent, RaffleManager.Instance.TotalSpent);
+    }
+
+    [Theory, MemberData(nameof(Games))]
+    public void CashOutInTwoStepsAndCreditByKeysAndRemotely(string game)
+    {
+        using var h = Open(game);
+        h.Type("key P", "key X", "wait 2");
+        Assert.Equal(150, Credit(game));
+        PlayerPrefs.SetInt("hallo-creditos_por_teclado", 0);
+        h.Type("key P", "wait 2");
+        Assert.Equal(150, Credit(game));
+
+        int saida = GlobalDatabase.Instance.Saida;
+        h.Type("key R", "wait 0.5");
+        Assert.Contains("pgtCredito: CREDITOS: 150", h.Show());
+        h.Type("key R", "wait 0.5");
+        Assert.Equal(0, Credit(game));
+        Assert.Equal(saida + 150, GlobalDatabase.Instance.Saida);
+        Assert.DoesNotContain("pgtCredito", h.Show());
+
+        h.Operator("credit?id=TERM01&amount=10");
+        h.Type("wait 4");
+        Assert.Equal(1000, Credit(game));
+        Assert.Equal(1000, GlobalDatabase.Instance.Credits);
+        h.Operator("credit?id=TERM01&amount=-7");
+        h.Type("wait 4");
+        Assert.Contains("pgtCredito: CREDITOS: 1000", h.Show());
+        h.Operator("credit?id=TERM01&amount=-7");
+        h.Type("wait 4");
+        Assert.Equal(0, Credit(game));
+        Assert.Equal(saida + 1150, GlobalDatabase.Instance.Saida);
+    }
+
+    [Theory, MemberData(nameof(Games))]
+    public void MenuAndReadingsPayThePendingPrizeFirst(string game)
+    {
+        using var h = Open(game);
+        h.Type("key P", "wait 2");
+        int prize = PlayUntilPrize(h, game), credit = Credit(game);
+        h.Type("hold Y+N 0.2", "wait 1");
+        Assert.Equal("GameMenu", h.ActiveScene);
+        Assert.Equal(credit + prize, GlobalDatabase.Instance.Credits);
+
+        h.Type("click btn" + game, "wait 1");
+        prize = PlayUntilPrize(h, game);
+        credit = Credit(game);
+        h.Type("key Alpha4", "wait 2");
+        Assert.Equal("leitura", h.ActiveScene);
+        Assert.Equal(credit + prize, GlobalDatabase.Instance.Credits);
+    }
+
+    [Fact]
+    public void StatisticsShowTheRaffleAndAHoldOpensItsSettings()
+    {
+        using var h = Open("NineBalls");
+        h.Type("key P", "wait 2", "key B", "wait 8", "key B", "wait 2", "key B", "wait 8");
+        var raffle = RaffleManager.Instance;
+        string mode = System.Array.IndexOf(new[] { "Bad", "Medium", "Neutral", "Luck", "Moderate" }, raffle.ActualLuckMode.LuckMode.Name) + 1 + " / " + (raffle.ActualLuckMode.LastGame - raffle.GameCount - 1);
+        Assert.Contains("gainText: Ganho: " + raffle.InstantTotalGain + "\nspentText: Gasto: 8\nrateText: Taxa: " + (int)(raffle.InstantGainRate * 100) + "%\nluckModeText: Modo: " + mode, h.Show().Replace("\r", ""));
+
+        h.Type("hold Mouse0 3.5");
+        Assert.Equal("RaffleSettings", h.ActiveScene);
+        Assert.Contains("credits: [" + GlobalDatabase.Instance.Credits + "]", h.Show());
+        h.Type("type minBalanceForPachinkoLetterO 123", "click btnSalvar", "wait 1");
+        Assert.Equal("Nine Balls", h.ActiveScene);
+        Assert.Equal(123, StatsParameters.MinBalanceForPachinkoLetterO);
+
+        h.Type("hold Mouse0 3.5", "click btnVoltar", "wait 1");
+        Assert.Equal("Nine Balls", h.ActiveScene);
+        h.Type("hold Mouse0 3.5", "click btnLimpar");
+        Assert.Equal(0, RaffleManager.Instance.TotalSpent);
+        Assert.False(PlayerPrefs.HasKey("Stats_Saved"));
     }
 }
