@@ -122,7 +122,7 @@ public class RaffleSettings : MonoBehaviour {
         // Credits are shown from GlobalDatabase.Instance but written straight to the "credito"
         // pref.
         PlayerPrefs.SetInt("credito", int.Parse(credits.text));
-        PlayerPrefs.SetString("Acum1Ini", accumulatedReward.text);
+        PlayerPrefs.SetString("hallo-Acum1Ini", accumulatedReward.text);
         StatsParameters.MaxPrizesRange = int.Parse(maxPrizesRange.text);
         StatsParameters.MinBalanceForPachinkoLetterO = int.Parse(minBalanceForPachinkoLetterO.text);
         StatsParameters.MinBalanceForBingoG1 = int.Parse(minBalanceForBingoG1.text);

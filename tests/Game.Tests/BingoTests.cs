@@ -211,11 +211,13 @@ public class BingoTests
         h.Type("hold Mouse0 3.5");
         Assert.Equal("RaffleSettings", h.ActiveScene);
         Assert.Contains("credits: [" + GlobalDatabase.Instance.Credits + "]", h.Show());
-        h.Type("type minBalanceForPachinkoLetterO 123", "click btnSalvar", "wait 1");
+        h.Type("type minBalanceForPachinkoLetterO 123", "type accumulatedReward 777", "click btnSalvar", "wait 1");
         Assert.Equal("Nine Balls", h.ActiveScene);
         Assert.Equal(123, StatsParameters.MinBalanceForPachinkoLetterO);
 
-        h.Type("hold Mouse0 3.5", "click btnVoltar", "wait 1");
+        h.Type("hold Mouse0 3.5");
+        Assert.Contains("accumulatedReward: [777]", h.Show());
+        h.Type("click btnVoltar", "wait 1");
         Assert.Equal("Nine Balls", h.ActiveScene);
         h.Type("hold Mouse0 3.5", "click btnLimpar");
         Assert.Equal(0, RaffleManager.Instance.TotalSpent);
