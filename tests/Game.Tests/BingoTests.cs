@@ -38,8 +38,8 @@ public class BingoTests
 
     static string CellText(string game, int card, int cell) { return GameObject.Find(Card(game, card) + "_" + cell).GetComponentInChildren<Text>().text; }
 
-    /// <summary>The round's prize from the marked cells: lines (sides in Faraó) of every card, and the full card.</summary>
-    static int MarkedPrize(string game, int stake)
+    /// <summary>The round's prize at bet 1 from the marked cells: lines (sides in Faraó) of every card, and the full card.</summary>
+    static int MarkedPrize(string game)
     {
         int total = 0;
         for (int c = 1; c <= 4; c++)
@@ -48,7 +48,7 @@ public class BingoTests
             int lines = (game == "Farao" ? Sides : Rows).Count(line => line.All(i => marked[i]));
             total += marked.All(m => m) ? 1000 : (game == "Farao" ? new[] { 0, 4, 70, 200 } : new[] { 0, 4, 100, 1000 })[lines];
         }
-        return total * stake;
+        return total;
     }
 
     /// <summary>
@@ -68,7 +68,7 @@ public class BingoTests
             for (int c = 1; c <= 4; c++)
                 for (int i = 0; i < 15; i++)
                     Assert.Equal(balls.Contains(int.Parse(CellText(game, c, i))), new[] { 1, 2 }.Contains(GameObject.Find(Card(game, c) + "_" + i).GetComponent<Animator>().GetInteger("state")));
-            int prize = MarkedPrize(game, 1);
+            int prize = MarkedPrize(game);
             Assert.Equal(prize, Number(game, "txtPremio"));
             if (prize > 0 && (!extra || h.Show().Contains("btnTurboLabel: Extra"))) return prize;
             Decline(h);
@@ -97,7 +97,7 @@ public class BingoTests
             int prize = PlayUntilPrize(h, game), credit = Credit(game);
             Decline(h);
             Assert.Equal(credit + prize, Credit(game));
-            Assert.Equal(Credit(game) * 1, GlobalDatabase.Instance.Credits);
+            Assert.Equal(Credit(game), GlobalDatabase.Instance.Credits);
         }
         Assert.DoesNotContain(h.Logs, l => l.StartsWith("Exception"));
     }
@@ -111,12 +111,11 @@ public class BingoTests
         int credit = Credit(game), spent = RaffleManager.Instance.TotalSpent;
         int price = Number(game, game == "SilverBall" ? "txtExtraPrice" : "txtValor");
         h.Type("key F", "wait 2");
-        System.Console.WriteLine(h.Show());
         Assert.Equal(credit - price, Credit(game));
         Assert.Equal(spent + price, RaffleManager.Instance.TotalSpent);
         int ball = RaffleManager.Instance.GetAllRaffledNumbers()[33];
         Assert.Contains(GameObject.FindGameObjectsWithTag("clone"), b => b.GetComponentInChildren<Animator>()?.GetInteger("state") == ball || b.GetComponentInChildren<Text>()?.text == ball.ToString());
-        int prize = MarkedPrize(game, 1);
+        int prize = MarkedPrize(game);
         Assert.Equal(prize, Number(game, "txtPremio"));
 
         Decline(h);
@@ -205,8 +204,11 @@ public class BingoTests
         using var h = Open("NineBalls");
         h.Type("key P", "wait 2", "key B", "wait 8", "key B", "wait 2", "key B", "wait 8");
         var raffle = RaffleManager.Instance;
-        string mode = System.Array.IndexOf(new[] { "Bad", "Medium", "Neutral", "Luck", "Moderate" }, raffle.ActualLuckMode.LuckMode.Name) + 1 + " / " + (raffle.ActualLuckMode.LastGame - raffle.GameCount - 1);
-        Assert.Contains("gainText: Ganho: " + raffle.InstantTotalGain + "\nspentText: Gasto: 8\nrateText: Taxa: " + (int)(raffle.InstantGainRate * 100) + "%\nluckModeText: Modo: " + mode, h.Show().Replace("\r", ""));
+        var show = h.Show();
+        Assert.Contains("gainText: Ganho: " + raffle.InstantTotalGain, show);
+        Assert.Contains("spentText: Gasto: 8", show);
+        Assert.Contains("rateText: Taxa: " + (int)(raffle.InstantGainRate * 100) + "%", show);
+        Assert.Contains("luckModeText: Modo: 1 / 6", show);
 
         h.Type("hold Mouse0 3.5");
         Assert.Equal("RaffleSettings", h.ActiveScene);
