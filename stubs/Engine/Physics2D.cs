@@ -1,13 +1,20 @@
-// Stand-in of Unity's 2D physics: Rigidbody2D, the 2D colliders and the collision message. A body
-// with gravity falls each frame until it reaches the top of a collider below it; then it stops
-// and both objects get OnCollisionEnter2D, so code that waits for a landing goes on.
+// Stand-in of Unity's 2D physics: Rigidbody2D, ConstantForce2D, the 2D colliders and the collision
+// message. A body with gravity falls each frame until it reaches the top of a collider below it;
+// then it stops and both objects get OnCollisionEnter2D, so code that waits for a landing goes on.
+// Other bodies and forces only keep their values. Also the legacy Animation, which keeps nothing.
 using System.Linq;
 
 namespace UnityEngine
 {
+    [System.Flags]
+    public enum RigidbodyConstraints2D { None = 0, FreezePositionX = 1, FreezePositionY = 2, FreezeRotation = 4, FreezePosition = 3, FreezeAll = 7 }
+
     public sealed class Rigidbody2D : Component
     {
         float gravity;
+        public bool isKinematic { get; set; }
+        public float mass { get; set; } = 1;
+        public RigidbodyConstraints2D constraints { get; set; }
         public Vector2 velocity { get; set; }
         public float gravityScale
         {
@@ -15,6 +22,11 @@ namespace UnityEngine
             set { gravity = value; Runtime.AfterLateUpdate -= Physics2D.Step; Runtime.AfterLateUpdate += Physics2D.Step; }
         }
     }
+
+    public sealed class ConstantForce2D : Behaviour { public Vector2 force { get; set; } }
+
+    /// <summary>The legacy Animation component (the cards hold one and call nothing on it).</summary>
+    public sealed class Animation : Behaviour { }
 
     public class Collider2D : Behaviour { }
     public sealed class BoxCollider2D : Collider2D { public Vector2 size { get; set; } = Vector2.one; }
@@ -54,3 +66,7 @@ namespace UnityEngine
         static float Top(Collider2D c) { return c.transform.position.y + (c is BoxCollider2D b ? b.size.y / 2 : 0); }
     }
 }
+
+// Stand-in of the Unity UI Extensions add-on's namespace: RaffleSettings names it and uses none of
+// its types; a namespace is only seen through a type in it.
+namespace UnityEngine.UI.Extensions { public static class UIExtensionsNamespace { } }
