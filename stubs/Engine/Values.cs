@@ -52,6 +52,7 @@ namespace UnityEngine
         public Vector3 normalized { get { var m = magnitude; return m > 1e-5f ? this / m : zero; } }
         public float this[int i] { get { return i == 0 ? x : i == 1 ? y : z; } set { if (i == 0) x = value; else if (i == 1) y = value; else z = value; } }
         public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
+        public static float Angle(Vector3 a, Vector3 b) { float d = a.magnitude * b.magnitude; return d < 1e-10f ? 0 : (float)(Math.Acos(Math.Clamp((a.x * b.x + a.y * b.y + a.z * b.z) / d, -1, 1)) * 180 / Math.PI); }
         public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
         public static Vector3 MoveTowards(Vector3 a, Vector3 b, float d) { var v = b - a; var m = v.magnitude; return m <= d || m == 0 ? b : a + v / m * d; }
         public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
@@ -207,6 +208,7 @@ namespace UnityEngine
         public Texture2D texture { get; private set; }
         public Rect rect { get; private set; }
         public Vector2 pivot { get; private set; }
+        public Rect textureRect { get { return rect; } }
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { texture = texture, rect = rect, pivot = pivot, name = texture?.name ?? "" }; }
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit) { return Create(texture, rect, pivot); }
     }
@@ -215,7 +217,12 @@ namespace UnityEngine
     public static class Resources
     {
         public static T Load<T>(string path) where T : Object, new() { return new T { name = path }; }
+        /// <summary>A sheet: 16 blank sprites named as Unity names the slices of one, path_0 to path_15.</summary>
+        public static T[] LoadAll<T>(string path) where T : Object, new() { var all = new T[16]; for (int i = 0; i < all.Length; i++) all[i] = new T { name = path + "_" + i }; return all; }
     }
+
+    /// <summary>A text file asset; the player fills its text from the files shipped with the program.</summary>
+    public class TextAsset : Object { public string text { get; set; } = ""; }
 
     public sealed class AudioClip : Object { public float length { get; set; } = 1; }
     public class Material : Object { public Color color { get; set; } = Color.white; public Material() { } public Material(Material m) { } }
