@@ -76,16 +76,18 @@ public static partial class Scenes
         Set(game, "bolao", Children(game.gameObject, "bolao", 1)[0]);
     }
 
-    /// <summary>The controller with ServerGame on its object, its buttons (keys B, F, G, N, V, Y+N), `pagamento`, `sndPainel` and the statistics overlay.</summary>
-    static T BingoGame<T>(string name) where T : MonoBehaviour
+    /// <summary>The controller with ServerGame on its object, its buttons (keys B, F, G, N, V, Y+N; the controller's handlers, when they are named otherwise), `pagamento`, `sndPainel` and the statistics overlay.</summary>
+    static T BingoGame<T>(string name, params string[] handlers) where T : MonoBehaviour
     {
         var root = new GameObject(name);
         root.AddComponent<ServerGame>();
         var game = root.AddComponent<T>();
+        int n = 0;
         foreach (var (button, text, handler, label) in new[] { ("btnJoga", "txtJoga", "btJoga", "Joga"), ("btnTurbo", "txtTurbo", "btTurbo", "Turbo"),
             ("btnAposta", null, "btAposta", "Aposta"), ("btnTroca", null, "btTroca", "Troca"), ("btnAuto", "txtAuto", "btAuto", "Joga\nAuto"), ("btnMenu", null, "btMenu", "Menu") })
         {
-            var b = Button(root, button, label, () => game.SendMessage(handler));
+            var called = handlers.Length > 0 ? handlers[n++] : handler;
+            var b = Button(root, button, label, () => game.SendMessage(called));
             Set(game, button, b.gameObject);
             if (text != null) Set(game, text, b.GetComponentInChildren<Text>());
         }
