@@ -1176,7 +1176,7 @@ public class ShowBall3 : MonoBehaviour
 
     private IEnumerator VerLeitura()
     {
-        StartCoroutine(paga());
+        for (IEnumerator pago = paga(); pago.MoveNext();) { }
         yield return new WaitForSeconds(1);
         SceneManager.LoadScene("leitura");
     }
@@ -1955,8 +1955,9 @@ public class ShowBall3 : MonoBehaviour
             return;
         }
 
-        // Any pending prize starts paying before the game leaves for the menu.
-        StartCoroutine(paga());
+        // Any pending prize is paid at once before the game leaves for the menu: the scene change
+        // would stop a coroutine before it credits.
+        for (IEnumerator pago = paga(); pago.MoveNext();) { }
 
         raffleManager.FinishGame();
         SceneUtils.LoadGameMenu(false);

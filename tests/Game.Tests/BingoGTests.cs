@@ -192,20 +192,23 @@ public class BingoGTests
 
     [Theory]
     [MemberData(nameof(Games))]
-    public void ReadingsAndMenuAfterARound(string scene)
+    public void ReadingsAndMenuPayWhatIsPending(string scene)
     {
         using var h = Open(scene);
-        h.Type("key P", "key P", "wait 2");
-        using var round = new Round();
-        h.Type("key B");
-        Settle(h, round, 196);
-        h.Type("key Alpha4", "wait 2");
-        Assert.Equal("leitura", h.ActiveScene);
-        h.Type("scene " + scene, "wait 1");
-        Assert.Equal(196 + round.Prize, Credit(h));
+        h.Type("key P", "key P", "wait 2", "key B", "wait 12");
+        // Hot Bingo and Turbo 90 have paid by now; Show Ball's prize waits for a press.
+        int credit = Credit(h), pending = scene == "Show Ball" ? Number(h, "txtPremio: ") : 0;
+        Assert.True(scene != "Show Ball" || pending > 0);
         h.Type("hold Y+N 0.2", "wait 1");
         Assert.Equal("GameMenu", h.ActiveScene);
-        Assert.Equal(196 + round.Prize, GlobalDatabase.Instance.Credits);
+        Assert.Equal(credit + pending, GlobalDatabase.Instance.Credits);
+
+        h.Type("click btn" + scene.Replace(" ", ""), "wait 1", "key B", "wait 12");
+        credit = Credit(h);
+        pending = scene == "Show Ball" ? Number(h, "txtPremio: ") : 0;
+        h.Type("key Alpha4", "wait 2");
+        Assert.Equal("leitura", h.ActiveScene);
+        Assert.Equal(credit + pending, GlobalDatabase.Instance.Credits);
     }
 
     [Fact]
