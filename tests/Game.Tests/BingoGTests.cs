@@ -159,7 +159,6 @@ public class BingoGTests
 
         h.Type("key V", "wait 6");
         Assert.True(Credit(h) < 200);
-        for (int i = 0; i < 20 && h.Show().Contains("btnAutoLabel: \n"); i++) h.Type("wait 0.1");
         h.Type("key V", "wait 15");
         int credit = Credit(h);
         h.Type("wait 8");
