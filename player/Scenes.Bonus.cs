@@ -2,24 +2,24 @@
 // objects carry the tag its script destroys on leaving (caldeirao, morango, roleta, dado, tabela,
 // rapadinha, bonusOnca); the scripts find the slot's MainScript on "Main Camera".
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 public static partial class Scenes
 {
     static void RegisterBonus()
     {
-        Register("caldeirao", Caldeirao);
-        Register("morango", Morango);
-        foreach (var name in new[] { "roleta", "roletaTiger", "roletaSapo" }) Register(name, Roleta);
-        Register("dados", Dados);
-        Register("dobra", Dobra);
-        Register("tabela", Tabela);
-        Register("Raspadinha", Raspadinha);
-        Register("BonusOnca", Onca);
-        Register("BonusTiger", Onca);
+        SceneManager.Register("caldeirao", Caldeirao);
+        SceneManager.Register("morango", Morango);
+        foreach (var name in new[] { "roleta", "roletaTiger", "roletaSapo" }) SceneManager.Register(name, Roleta);
+        SceneManager.Register("dados", Dados);
+        SceneManager.Register("dobra", Dobra);
+        SceneManager.Register("tabela", Tabela);
+        SceneManager.Register("Raspadinha", Raspadinha);
+        SceneManager.Register("BonusOnca", Onca);
+        SceneManager.Register("BonusTiger", Onca);
+        SceneManager.Register("Sinuca", () => { }); // MainScript loads it; its game is not in this version
     }
-
-    static void Register(string name, System.Action builder) { UnityEngine.SceneManagement.SceneManager.Register(name, builder); }
 
     /// <summary>A bonus object with the tag its script destroys when the round ends.</summary>
     static GameObject Tagged(GameObject parent, string name, string tag)

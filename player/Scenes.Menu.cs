@@ -9,10 +9,6 @@ using GameName = GamesManager.GameName;
 
 public static partial class Scenes
 {
-    /// <summary>The scenes the menu opens that later parts build: slot games, then bingo games.</summary>
-    static readonly string[] GameScenes = { "GameClassico", "GameNovo", "Tiger", "AmazoniaFantasy",
-        "Hot Bingo", "Turbo 90", "Show Ball", "Silver Ball", "Nine Balls", "Faraó" };
-
     /// <summary>The carousel's slot items: the game's name, with "-lines" where the item sets them.</summary>
     static readonly string[] SlotItems = { "Halloween-20", "HalloIV", "HalloweenEx", "Bucaneiros",
         "FrutinhaEx", "Pantanal", "Tiger", "AmazoniaFantasy" };

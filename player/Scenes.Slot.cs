@@ -6,14 +6,10 @@ using UnityEngine.UI;
 
 public static partial class Scenes
 {
-    static readonly string[] SlotBonusScenes = { "caldeirao", "morango", "roleta", "roletaTiger", "roletaSapo", "dados", "dobra", "tabela", "Raspadinha", "BonusOnca", "BonusTiger", "Sinuca" };
-
     static void RegisterSlot()
     {
         foreach (var name in new[] { "GameClassico", "GameNovo", "Tiger", "AmazoniaFantasy" })
             UnityEngine.SceneManagement.SceneManager.Register(name, () => SlotGame(name));
-        foreach (var name in SlotBonusScenes)
-            UnityEngine.SceneManagement.SceneManager.Register(name, () => { });
         UnityEngine.SceneManagement.SceneManager.Register("leitura", () => Make<VerLeitura>("leitura"));
     }
 
