@@ -20,7 +20,7 @@ namespace ZenFulcrum.EmbeddedBrowser
 
     public class Browser : MonoBehaviour
     {
-        List<string> history;
+        readonly List<string> history = new List<string>();
         int current = -1;
 
         public event Action<JSONNode> onFetch;
@@ -28,18 +28,18 @@ namespace ZenFulcrum.EmbeddedBrowser
         public CookieManager CookieManager { get; } = new CookieManager();
         public string Url { get { return current < 0 ? "" : history[current]; } }
         public bool CanGoBack { get { return current > 0; } }
-        public bool CanGoForward { get { return history != null && current < history.Count - 1; } }
+        public bool CanGoForward { get { return current < history.Count - 1; } }
 
         /// <summary>Loading the address already shown reloads it, as a browser does, adding no history.</summary>
         public void LoadURL(string url, bool force)
         {
-            if (history == null) history = new List<string>();
             if (url != Url)
             {
                 history.RemoveRange(current + 1, history.Count - current - 1);
                 history.Add(url);
+                current++;
             }
-            Go(history.Count - 1);
+            Go(current);
         }
 
         public void GoBack() { if (CanGoBack) Go(current - 1); }
