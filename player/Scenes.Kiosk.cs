@@ -146,6 +146,7 @@ public static partial class Scenes
         Button(content, "btnRecarregar", "RECARREGAR", browser.OnReloadButtonClick);
         Button(content, "btnInicio", "INÍCIO", browser.OnHomeButtonClick);
         Button(content, "btnIr", "IR", browser.OnGoButtonClick);
+        Set(browser, "timeLeftText", Label(content, "tempoRestante", ""));
         Child(content, "webViewMarker").transform.position = new Vector3(400, 500, 0);
         Set(browser, "webViewMarker", content.transform.Find("webViewMarker"));
         var webView = Child(browser.gameObject, "webView").AddComponent<StandaloneWebView>();

@@ -49,6 +49,7 @@ public class BrowserUI : MonoBehaviour
     private void OnEnable()
     {
         SessionManager.Instance.OnEndSession += OnEndSession;
+        SessionManager.Instance.OnTimeLeftUpdate += OnTimeLeftUpdate;
     }
 
     private void OnDisable()
@@ -56,6 +57,7 @@ public class BrowserUI : MonoBehaviour
         if (SessionManager.Instance)
         {
             SessionManager.Instance.OnEndSession -= OnEndSession;
+            SessionManager.Instance.OnTimeLeftUpdate -= OnTimeLeftUpdate;
         }
     }
 
@@ -66,6 +68,11 @@ public class BrowserUI : MonoBehaviour
     private void OnEndSession()
     {
         Hide();
+    }
+
+    private void OnTimeLeftUpdate(float timeLeft)
+    {
+        timeLeftText.text = TimeSpan.FromSeconds(timeLeft).ToString(@"hh\:mm\:ss");
     }
 
     private void OnCurrentUrlUpdate(string url)

@@ -340,9 +340,11 @@ public class Database{
 
 
 	public void InsertCreditsFromExternal(int amount) {
-		// Credits, the global entrada and the local hallo-entrada all grow by the same amount.
-		SetCredito (credito + amount);
+		// Credits, the global entrada and the local hallo-entrada all grow by the same amount, once:
+		// nothing is left pending for the game to add to hallo-entrada again.
+		SetCredito (GetCredito() + amount);
 		GlobalDatabase.Instance.IncreaseEntrada (amount);
+		GlobalDatabase.Instance.RescuePendingEntrada ();
 		entrada += amount;
 		PlayerPrefs.SetInt ("hallo-entrada", entrada);
 		PlayerPrefs.Save ();
@@ -353,7 +355,7 @@ public class Database{
 		amount *= GetCentavosBingo ();
 		GlobalDatabase.Instance.IncreaseEntrada (amount);
 
-		SetCredito (credito + amount);
+		SetCredito (GetCredito() + amount);
 		entrada += amount;
 		PlayerPrefs.SetInt ("hallo-entrada", entrada);
 		PlayerPrefs.Save ();
@@ -369,7 +371,7 @@ public class Database{
 
 	public void CashOut(){
 		// Saida is increased before SetCredito(0), which would clear the credito value it reads.
-		saida+=credito;
+		saida+=GetCredito();
 		PlayerPrefs.SetInt("hallo-saida",saida);
 		PlayerPrefs.Save();
 		GlobalDatabase.Instance.CashOut (credito);

@@ -202,6 +202,8 @@ public class HotBingo : MonoBehaviour
 
     public bool pagando;
 
+    private IEnumerator pagamento;
+
     public GameObject tampa;
 
     public Text txtJoga;
@@ -613,6 +615,7 @@ public class HotBingo : MonoBehaviour
         globo.SetActive(false);
         bolao.SetActive(true);
         pagando = true;
+        pagamento = null;
         naometoque = true;
         novarodada = false;
         txtInfo.text = "0";
@@ -769,7 +772,7 @@ public class HotBingo : MonoBehaviour
         bool flag6 = !TemExtra && sorteadas >= 33;
         if (flag6)
         {
-            StartCoroutine(doPagamento());
+            StartCoroutine(pagamento = doPagamento());
         }
     }
 
@@ -1136,7 +1139,7 @@ public class HotBingo : MonoBehaviour
                         TemExtra = false;
                         cancelaExtra();
                         CancelInvoke("extraInf");
-                        StartCoroutine(doPagamento());
+                        StartCoroutine(pagamento = doPagamento());
                     }
                 }
             }
@@ -1240,8 +1243,10 @@ public class HotBingo : MonoBehaviour
 
     private IEnumerator VerLeitura()
     {
-        // Payment runs before leaving; the scene changes one second later.
-        StartCoroutine(doPagamento());
+        // A pending prize is paid at once before leaving (the scene change would stop the payment
+        // before it credits): the payment under way goes on, else the round's is made.
+        if (pagando && pagamento == null) pagamento = doPagamento();
+        while (pagamento != null && pagamento.MoveNext()) { }
         yield return new WaitForSeconds(1f);
         SceneManager.LoadScene("leitura");
     }
@@ -1932,8 +1937,10 @@ public class HotBingo : MonoBehaviour
     private void showMenu()
     {
         if (!cardsStarted) return;
-        // Payment of any pending prize starts before the game is finished and the menu is loaded.
-        StartCoroutine(doPagamento());
+        // A pending prize is paid at once before leaving (the scene change would stop the payment
+        // before it credits): the payment under way goes on, else the round's is made.
+        if (pagando && pagamento == null) pagamento = doPagamento();
+        while (pagamento != null && pagamento.MoveNext()) { }
         raffleManager.FinishGame();
         SceneUtils.LoadGameMenu(true);
     }

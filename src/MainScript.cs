@@ -1258,6 +1258,7 @@ public class MainScript : MonoBehaviour
 			}
 			yield return new WaitForSeconds (1f);
 			this.pagaFake = this.premio;
+			dbase.IncreasePremiado (this.pagaFake);
 			while(this.pagaFake > 0){
 				if (this.nomeDaCena == "Tiger") {
 				GameObject.Find ("sndEfects").GetComponent<AudioSource> ().clip = efeitoTiger [0];
@@ -1277,7 +1278,6 @@ public class MainScript : MonoBehaviour
 				this.pagaFake--;
 			}
 			dbase.SetCredito (this.credito);
-			dbase.IncreasePremiado (this.pagaFake);
 			pagaFake = 0;
 			ResetPremio ();
 			pagandoPremio = false;
@@ -1529,7 +1529,6 @@ public class MainScript : MonoBehaviour
 				animaRolos ();
 				SetDbValues ();
 				this.dbase.IncreaseApostado (ap);
-				dbase.IncreaseApostado(lineBet * apBet);
 				dbase.SetAcumefect (1, dbase.GetAcumefect (1) + ((double)ap * (dbase.acupor / 100.0)));
 				dbase.SetAcumefect (2, dbase.GetAcumefect (2) + ((double)ap * (dbase.acupor / 100.0)));
 				dbase.SetAcumefect (3, dbase.GetAcumefect (3) + ((double)ap * (dbase.acupor / 100.0)));

@@ -343,7 +343,7 @@ public class SystemConfig : MonoBehaviour
         // Enum.Parse throws if the stored string is not a CountryName member name. Brazil is the
         // default when the key is missing.
         parameters.country = (CountryName)System.Enum.Parse(typeof(CountryName), PlayerPrefs.GetString(PF_COUNTRY, CountryName.Brazil.ToString()));
-        parameters.timePrice = 1;            
+        parameters.timePrice = PlayerPrefs.GetFloat(PF_TIME_PRICE, 1);            
         parameters.configurationPassword = PlayerPrefs.GetString(PF_CONFIGURATION_PASSWORD, "cfg");
         parameters.gamesPassword = PlayerPrefs.GetString(PF_GAMES_PASSWORD, "1020");
         parameters.kioskStart = PlayerPrefs.GetInt("tipo-sys", 0) == 1;

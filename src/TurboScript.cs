@@ -107,6 +107,7 @@ public class TurboScript : MonoBehaviour {
     public Text txtInfo;
     public Text txtCredito;
     public bool pagando = false;
+    private IEnumerator pagamento;
     public GameObject tampa;
 
 	public List<List<int> > cards = new List<List<int>>();
@@ -348,6 +349,7 @@ public class TurboScript : MonoBehaviour {
         globo.SetActive(false);
         bolao.SetActive(true);
         pagando = true;
+        pagamento = null;
         naometoque = true;
         novarodada = false;
         txtInfo.text = "Boa Sorte";
@@ -452,7 +454,7 @@ public class TurboScript : MonoBehaviour {
         // Payment starts only once no extra is pending and all 33 balls are out.
         if (TemExtra==false && sorteadas >= 33)
         {
-            StartCoroutine(doPagamento());
+            StartCoroutine(pagamento = doPagamento());
         }
     }
     IEnumerator doPagamento()
@@ -740,7 +742,7 @@ public class TurboScript : MonoBehaviour {
 			TemExtra = false;
 			cancelaExtra();
 			CancelInvoke("extraInf");
-			StartCoroutine(doPagamento());
+			StartCoroutine(pagamento = doPagamento());
 		}
 
 
@@ -814,7 +816,10 @@ public class TurboScript : MonoBehaviour {
 
     IEnumerator VerLeitura()
     {
-        StartCoroutine(doPagamento());
+        // A pending prize is paid at once before leaving (the scene change would stop the payment
+        // before it credits): the payment under way goes on, else the round's is made.
+        if (pagando && pagamento == null) pagamento = doPagamento();
+        while (pagamento != null && pagamento.MoveNext()) { }
         yield return new WaitForSeconds(1f);
         SceneManager.LoadScene("leitura");
         yield break;
@@ -1368,7 +1373,10 @@ public class TurboScript : MonoBehaviour {
         if (!cardsStarted)
             return;
 
-        StartCoroutine(doPagamento());
+        // A pending prize is paid at once before leaving (the scene change would stop the payment
+        // before it credits): the payment under way goes on, else the round's is made.
+        if (pagando && pagamento == null) pagamento = doPagamento();
+        while (pagamento != null && pagamento.MoveNext()) { }
         raffleManager.FinishGame();
 
         SceneUtils.LoadGameMenu(true);

@@ -170,9 +170,7 @@ public  bool  MaxRateWasExtrapolated (int prize) {
 
         if (premio > 0)
         {
-            int credito = PlayerPrefs.GetInt("hallo-credito", 0);
-            credito += premio;
-            PlayerPrefs.SetInt("hallo-credito", credito);
+            GlobalDatabase.Instance.Credits += premio;
             PlayerPrefs.SetInt("hallo-premio", 0);
             PlayerPrefs.Save();
         }

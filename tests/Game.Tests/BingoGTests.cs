@@ -210,6 +210,27 @@ public class BingoGTests
         Assert.Equal(credit + pending, GlobalDatabase.Instance.Credits);
     }
 
+    [Theory]
+    [InlineData("Hot Bingo")]
+    [InlineData("Turbo 90")]
+    public void APrizePendingDuringAnOfferOrBeingCountedIsPaidBeforeLeaving(string scene)
+    {
+        foreach (var counting in new[] { false, true })
+        {
+            using var h = Open(scene, 38);
+            using var round = new Round();
+            h.Type("key P", "key P", "key P", "key P", "wait 2", "key B");
+            int credit = Credit(h);
+            for (int i = 0; i < 20 && !Offered(h); i++) h.Type("wait 1");
+            if (counting) h.Type("wait 1", "key B");
+            for (int i = 0; counting && i < 200 && !Regex.IsMatch(h.Show(), "(PAGO|\t\tPago): [1-9]"); i++) h.Type("wait 0.03");
+            h.Type(counting ? "hold Y+N 0.2" : "key Alpha4", "wait 2");
+            Assert.Equal(counting ? "GameMenu" : "leitura", h.ActiveScene);
+            Assert.True(round.Prize > 0);
+            Assert.Equal(credit + round.Prize, GlobalDatabase.Instance.Credits);
+        }
+    }
+
     [Fact]
     public void HotBingoSpinnerPausesTheDrawStopsAndMultipliesThePrizes()
     {

@@ -45,6 +45,16 @@ public class KioskTests
     }
 
     [Fact]
+    public void TheSavedPriceIsReadAtTheStartAndTheBrowserShowsTheTimeLeft()
+    {
+        using var h = new Harness("{\"username\":\"operador\",\"dispositivo\":\"KIOSK01\",\"TimePrice\":1.5}");
+        h.Type("wait 1");
+        Assert.Contains("txtPreco: R$1.50", h.Show());
+        h.Type("key Alpha1", "click app0", "wait 59.5");
+        Assert.Contains("tempoRestante: 00:39:00", h.Show());
+    }
+
+    [Fact]
     public void PasswordsOpenTheSettingsTheGameMenuOrTheLinks()
     {
         using var h = Open();

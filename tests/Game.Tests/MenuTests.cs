@@ -57,12 +57,15 @@ public class MenuTests
     }
 
     [Fact]
-    public void CashOutZeroesTheCreditsIntoSaida()
+    public void BillsAndRemoteCreditAddUpAndCashOutTakesThemAll()
     {
-        using var h = new Harness(Term01 + ",\"Credits\":5000}");
-        h.Type("wait 1", "click btnSacarCredito");
-        Assert.Equal(0, GlobalDatabase.Instance.Credits);
-        Assert.Equal(5000, GlobalDatabase.Instance.Saida);
+        using var h = new Harness(Term01 + ",\"Credits\":2000}");
+        h.Type("wait 1", "key Joystick1Button4", "wait 2");
+        h.Operator("credit?id=TERM01&amount=10");
+        h.Type("wait 6");
+        Assert.Contains("creditos: R$ 35,00", h.Show());
+        h.Type("key Joystick1Button4", "wait 2", "click btnSacarCredito");
+        Assert.Equal((0, 4000), (GlobalDatabase.Instance.Credits, GlobalDatabase.Instance.Saida));
     }
 
     [Fact]

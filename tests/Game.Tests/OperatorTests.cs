@@ -12,8 +12,8 @@ public class OperatorTests
         h.Operator("credit?id=TERM01&amount=10");
         h.Operator("credit?id=TERM01&amount=-7");
         h.Type("wait 8", "scene GameClassico", "wait 1", "key Alpha4", "wait 1.5");
-        Assert.Contains("txtEntrada: 2000", h.Show());
-        Assert.Contains("txtBalanco: 2000", h.Show());
+        Assert.Contains("txtEntrada: 1000", h.Show());
+        Assert.Contains("txtBalanco: 1000", h.Show());
         h.Type("key Y", "wait 1");
         Assert.Contains("txtValor0: R$ 10,00", h.Show());
         h.Type("key B", "wait 1", "key N", "wait 1");

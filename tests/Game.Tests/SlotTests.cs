@@ -61,6 +61,22 @@ public class SlotTests
     }
 
     [Fact]
+    public void TheReadingsCountTheBetOnceAndThePrizePaid()
+    {
+        using var h = Open("GameClassico");
+        h.Type("key P", "key P", "key P", "wait 2");
+        h.Operator("destrava?id=TERM01&value=4");
+        h.Type("wait 7", "key B");
+        int bet = 300 - Credit(h);
+        h.Type("wait 4", "key B", "wait 3");
+        int prize = Credit(h) - 300 + bet;
+        Assert.True(prize > 0);
+        h.Type("key Alpha4", "wait 1.5");
+        Assert.Contains("txtAposta: " + bet + "\n", h.Show());
+        Assert.Contains("txtPremios: " + prize + "\n", h.Show());
+    }
+
+    [Fact]
     public void ABlockedDeviceLeavesTheSlotForBloqueado()
     {
         using var h = Open("AmazoniaFantasy", game: Skin.GameName.AmazoniaFantasy);

@@ -72,11 +72,11 @@ public class StartupTests
     [Fact]
     public void AnExceptionKeepsThePrizeSendsTheLogAndShowsTheExceptionScene()
     {
-        using var h = new Harness("{\"username\":\"operador\",\"dispositivo\":\"SHORT01\",\"hallo-credito\":100}");
+        using var h = new Harness("{\"username\":\"operador\",\"dispositivo\":\"SHORT01\",\"Credits\":100}");
         PlayerPrefs.SetInt("hallo-premio", 500);
         h.Type("wait 1");
         Assert.Equal("Exception", h.ActiveScene);
-        Assert.Equal(600, PlayerPrefs.GetInt("hallo-credito"));
+        Assert.Equal(600, GlobalDatabase.Instance.Credits);
         Assert.Equal(0, PlayerPrefs.GetInt("hallo-premio"));
         Assert.Contains("crashlog platform=", h.Operator("readings?id=SHORT01", post: false));
         h.Type("click btnContinue");
