@@ -79,6 +79,7 @@ public static partial class Scenes
     /// <summary>The controller with ServerGame on its object, its buttons (keys B, F, G, N, V, Y+N; the controller's handlers, when they are named otherwise), `pagamento`, `sndPainel` and the statistics overlay.</summary>
     static T BingoGame<T>(string name, params string[] handlers) where T : MonoBehaviour
     {
+        KioskConfig();
         var root = new GameObject(name);
         root.AddComponent<ServerGame>();
         var game = root.AddComponent<T>();

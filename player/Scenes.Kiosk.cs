@@ -22,9 +22,10 @@ public static partial class Scenes
         ("Spanish", new[] { Country.Spain }), ("French", new[] { Country.France }),
         ("German", new[] { Country.Germany, Country.Switzerland }) };
 
-    /// <summary>SystemConfig's countries (currency, app tiles) and the credit keys: 1, 2, 5, 0 (10) and C (a 0.05 coin).</summary>
-    static void KioskConfig(SystemConfig config)
+    /// <summary>The scene's SystemConfig: its countries (currency, app tiles) and the credit keys: 1, 2, 5, 0 (10) and C (a 0.05 coin).</summary>
+    static void KioskConfig()
     {
+        var config = Make<SystemConfig>("SystemConfig");
         Set(config, "countriesConfigs", Countries.Select(c =>
         {
             var country = new SystemConfig.CountryConfig();
@@ -51,6 +52,7 @@ public static partial class Scenes
 
     static void KioskHome()
     {
+        KioskConfig();
         Make<BlockChecker>("BlockChecker");
         new GameObject("Main Camera", typeof(Camera)) { tag = "MainCamera" };
         Make<EventSystemChecker>("EventSystemChecker");

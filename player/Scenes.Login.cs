@@ -9,6 +9,7 @@ public static partial class Scenes
     // WebGLAuth is in the scene too; off WebGL it turns itself off and CommonAuth logs in.
     static void Login()
     {
+        KioskConfig();
         var auth = Make<KioskAuth.CommonAuth>("Login");
         var menuFrame = Child(auth.gameObject, "menuFrame");
         Set(auth, "menuFrame", menuFrame);

@@ -34,6 +34,7 @@ public static partial class Scenes
 
     static void GameMenu(Settings settings, bool cardGames)
     {
+        KioskConfig();
         var root = new GameObject(cardGames ? "GameMenu" : "GameMenuSlot");
         Label(root, "creditos", "");
         Label(root, "dispositivo", "");

@@ -10,11 +10,12 @@ public static partial class Scenes
     {
         foreach (var name in new[] { "GameClassico", "GameNovo", "Tiger", "AmazoniaFantasy" })
             UnityEngine.SceneManagement.SceneManager.Register(name, () => SlotGame(name));
-        UnityEngine.SceneManagement.SceneManager.Register("leitura", () => Make<VerLeitura>("leitura"));
+        UnityEngine.SceneManagement.SceneManager.Register("leitura", () => { KioskConfig(); Make<VerLeitura>("leitura"); });
     }
 
     static void SlotGame(string scene)
     {
+        KioskConfig();
         var main = Make<MainScript>("Main Camera");
         Make<GeneratorNew2>("Generator");
         Make<ConfigGlobal>("ConfigGlobal");

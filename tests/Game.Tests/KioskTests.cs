@@ -31,6 +31,14 @@ public class KioskTests
     }
 
     [Fact]
+    public void TheStoredCountrysLanguageComesUpAfterARestart()
+    {
+        using var h = new Harness("{\"username\":\"operador\",\"dispositivo\":\"KIOSK01\",\"Country\":\"England\"}");
+        h.Type("wait 1");
+        Assert.Contains("txtPrecoHora: Price per hour", h.Show());
+    }
+
+    [Fact]
     public void ACoinBuysThreeMinutesThatEndTheSessionAndHideTheBrowser()
     {
         using var h = Open();
