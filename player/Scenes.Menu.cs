@@ -10,7 +10,7 @@ using GameName = GamesManager.GameName;
 public static partial class Scenes
 {
     /// <summary>The carousel's slot items: the game's name, with "-lines" where the item sets them.</summary>
-    static readonly string[] SlotItems = { "Halloween-20", "HalloIV", "HalloweenEx", "Bucaneiros",
+    static readonly string[] SlotItems = { "Halloween-20", "HalloIV", "HalloweenEx-30", "Bucaneiros",
         "FrutinhaEx", "Pantanal", "Tiger", "AmazoniaFantasy" };
 
     /// <summary>The bingo games: carousel item and button name, scene name.</summary>

@@ -33,6 +33,15 @@ public class MenuTests
     }
 
     [Fact]
+    public void TheThirtyLineItemPlaysOnThirtyLines()
+    {
+        using var h = new Harness(Term01 + "}");
+        h.Type("wait 1", "click HalloweenEx-30", "wait 0.5", "click HalloweenEx-30");
+        Assert.Equal("GameClassico", h.ActiveScene);
+        Assert.Equal(30, Skin.Manager.Instance.GameLines);
+    }
+
+    [Fact]
     public void BillsCreditTheMachineInTheCountrysCurrency()
     {
         using var h = new Harness(Term01 + ",\"Country\":\"Portugal\"}");
