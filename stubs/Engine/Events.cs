@@ -19,7 +19,7 @@ namespace UnityEngine.Events
         public void RemoveListener(UnityAction call) { calls.Remove(call); }
         public void RemoveAllListeners() { calls.Clear(); }
         public int GetPersistentEventCount() { return 0; }
-        public void Invoke() { foreach (var c in calls.ToArray()) c(); }
+        public void Invoke() { try { foreach (var c in calls.ToArray()) c(); } catch (Exception e) { Debug.LogException(e); } }
     }
 
     [Serializable]
@@ -29,7 +29,7 @@ namespace UnityEngine.Events
         public void AddListener(UnityAction<T0> call) { calls.Add(call); }
         public void RemoveListener(UnityAction<T0> call) { calls.Remove(call); }
         public void RemoveAllListeners() { calls.Clear(); }
-        public void Invoke(T0 arg) { foreach (var c in calls.ToArray()) c(arg); }
+        public void Invoke(T0 arg) { try { foreach (var c in calls.ToArray()) c(arg); } catch (Exception e) { Debug.LogException(e); } }
     }
 }
 

@@ -35,6 +35,15 @@ public class OperatorTests
     }
 
     [Fact]
+    public void AnExceptionInAButtonIsLoggedAndOpensTheExceptionScene()
+    {
+        using var h = new Harness("{\"username\":\"operador\",\"dispositivo\":\"TERM01\"}");
+        h.Type("wait 1", "scene RaffleSettings", "type maxRate abc", "click btnSalvar");
+        Assert.Contains("Exception: FormatException: The input string 'abc' was not in a correct format.", h.Logs);
+        Assert.Equal("Exception", h.ActiveScene);
+    }
+
+    [Fact]
     public void ParametersSaveWithNReloadWithYAndLeaveWithB()
     {
         using var h = new Harness("{\"username\":\"operador\",\"dispositivo\":\"TERM01\",\"hallo-entrada\":300,\"hallo-saida\":200,\"hallo-credito\":40}");
