@@ -107,6 +107,7 @@ namespace UnityEngine.UI
         public override void Select() { (EventSystem.current?.currentSelectedGameObject?.GetComponent<InputField>())?.DeactivateInputField(); base.Select(); ActivateInputField(); }
         public void OnPointerClick(PointerEventData eventData) { if (IsInteractable()) Select(); }
         public void SetTextWithoutNotify(string v) { value = v ?? ""; }
+        void OnDisable() { DeactivateInputField(); }
         public virtual void OnSubmit(BaseEventData eventData) { }
     }
 

@@ -28,6 +28,8 @@ public class KioskTests
         Assert.Equal(4, h.Logs.Count(l => l == "Log: Browser: www.example.com"));
         h.Type("click btnInicio");
         Assert.DoesNotContain("endereco", h.Show());
+        h.Type("key Return");
+        Assert.Equal(4, h.Logs.Count(l => l == "Log: Browser: www.example.com"));
     }
 
     [Fact]
