@@ -10,7 +10,6 @@ namespace EvbeVia
     public class MathStatsUI : MonoBehaviour
     {
         [SerializeField] private GameObject root = null;
-        [SerializeField] private TorveRo.Gameplay.GameController controller = null;
 
         [SerializeField] private Text entrada = null;
         [SerializeField] private Text saida = null;
