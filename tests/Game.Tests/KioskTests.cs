@@ -28,6 +28,16 @@ public class KioskTests
         Assert.Equal(4, h.Logs.Count(l => l == "Log: Browser: www.example.com"));
         h.Type("click btnInicio");
         Assert.DoesNotContain("endereco", h.Show());
+        h.Type("key Return");
+        Assert.Equal(4, h.Logs.Count(l => l == "Log: Browser: www.example.com"));
+    }
+
+    [Fact]
+    public void TheStoredCountrysLanguageComesUpAfterARestart()
+    {
+        using var h = new Harness("{\"username\":\"operador\",\"dispositivo\":\"KIOSK01\",\"Country\":\"England\"}");
+        h.Type("wait 1");
+        Assert.Contains("txtPrecoHora: Price per hour", h.Show());
     }
 
     [Fact]
