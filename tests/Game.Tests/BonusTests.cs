@@ -51,6 +51,20 @@ public class BonusTests : System.IDisposable
     }
 
     [Fact]
+    public void ARoundOpensFromPlayWithTheShippedParameters()
+    {
+        using var h = Open();
+        GeneratorNew2.GetInstance().rand = new System.Random(1);
+        for (int spin = 0; spin < 100 && variaveis.curScene == variaveis.mainScene; spin++)
+        {
+            if (Main.credito < Main.apBet * Main.lineBet) h.Type("key P", "wait 2");
+            h.Type("key B", "wait 3");
+        }
+        Assert.Contains(new[] { "caldeirao", "morango", "roleta", "dados" }, Loaded);
+        Assert.DoesNotContain(h.Logs, l => l.StartsWith("Exception"));
+    }
+
+    [Fact]
     public void WheelStopsOnTheGeneratorsSlotAndPaysItsMultiple()
     {
         using var h = Open();

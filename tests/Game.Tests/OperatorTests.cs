@@ -37,7 +37,7 @@ public class OperatorTests
     [Fact]
     public void ParametersSaveWithNReloadWithYAndLeaveWithB()
     {
-        using var h = new Harness("{\"username\":\"operador\",\"dispositivo\":\"TERM01\",\"hallo-entrada\":300,\"hallo-saida\":200,\"hallo-credito\":40}");
+        using var h = new Harness("{\"username\":\"operador\",\"dispositivo\":\"TERM01\",\"hallo-entrada\":300,\"hallo-saida\":200,\"hallo-credito\":40,\"hallo-dificul\":95}");
         h.Type("wait 1", "scene parametros", "wait 0.5", "type TextAcum1Atu 33", "key N", "type TextAcum1Atu 99", "key Y");
         Assert.Contains("TextAcum1Atu: [33.00]", h.Show());
         Assert.Equal("33", PlayerPrefs.GetString("hallo-Acum1"));
