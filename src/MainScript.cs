@@ -17,7 +17,7 @@ public class MainScript : MonoBehaviour
 
 	bool CanDouble {
 		get {
-			return this.canDouble;
+			return false;
 		}
 		set {
 			this.canDouble = value;

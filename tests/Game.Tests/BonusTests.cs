@@ -125,14 +125,17 @@ public class BonusTests : System.IDisposable
     }
 
     [Fact]
-    public void DoubleUpDoublesOrClearsThePrize()
+    public void ALineKeyAfterAWinSetsTheLinesAndTheDoubleUpDoublesOrClearsThePrize()
     {
         using var h = Open();
         Main.SetPremio(20);
         Main.canDouble = true;
         h.Type("key Y", "wait 1");
-        Assert.Equal(variaveis.dobraScene, variaveis.curScene);
-        h.Type("key N", "wait 1.5");
+        Assert.Equal(variaveis.mainScene, variaveis.curScene);
+        Assert.False(Loaded("dobra"));
+        Assert.Contains("TextLinha: 1", h.Show());
+        variaveis.curScene = variaveis.dobraScene;
+        h.Type("scene +dobra", "key N", "wait 1.5");
         var dobra = Object.FindObjectOfType<ScriptDobra>();
         bool ganhou = dobra.morango[dobra.morIndex].GetInteger("state") == 1;
         Assert.Equal(ganhou ? 40 : 0, Main.GetPremio());
