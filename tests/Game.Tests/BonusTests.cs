@@ -51,6 +51,20 @@ public class BonusTests : System.IDisposable
     }
 
     [Fact]
+    public void ARoundOpensFromPlayWithTheShippedParameters()
+    {
+        using var h = Open();
+        GeneratorNew2.GetInstance().rand = new System.Random(1);
+        for (int spin = 0; spin < 100 && variaveis.curScene == variaveis.mainScene; spin++)
+        {
+            if (Main.credito < Main.apBet * Main.lineBet) h.Type("key P", "wait 2");
+            h.Type("key B", "wait 3");
+        }
+        Assert.Contains(new[] { "caldeirao", "morango", "roleta", "dados" }, Loaded);
+        Assert.DoesNotContain(h.Logs, l => l.StartsWith("Exception"));
+    }
+
+    [Fact]
     public void WheelStopsOnTheGeneratorsSlotAndPaysItsMultiple()
     {
         using var h = Open();
@@ -111,14 +125,17 @@ public class BonusTests : System.IDisposable
     }
 
     [Fact]
-    public void DoubleUpDoublesOrClearsThePrize()
+    public void ALineKeyAfterAWinSetsTheLinesAndTheDoubleUpDoublesOrClearsThePrize()
     {
         using var h = Open();
         Main.SetPremio(20);
         Main.canDouble = true;
         h.Type("key Y", "wait 1");
-        Assert.Equal(variaveis.dobraScene, variaveis.curScene);
-        h.Type("key N", "wait 1.5");
+        Assert.Equal(variaveis.mainScene, variaveis.curScene);
+        Assert.False(Loaded("dobra"));
+        Assert.Contains("TextLinha: 1", h.Show());
+        variaveis.curScene = variaveis.dobraScene;
+        h.Type("scene +dobra", "key N", "wait 1.5");
         var dobra = Object.FindObjectOfType<ScriptDobra>();
         bool ganhou = dobra.morango[dobra.morIndex].GetInteger("state") == 1;
         Assert.Equal(ganhou ? 40 : 0, Main.GetPremio());
