@@ -57,11 +57,11 @@ public class KioskTests
     [Fact]
     public void TheSavedPriceIsReadAtTheStartAndTheBrowserShowsTheTimeLeft()
     {
-        using var h = new Harness("{\"username\":\"operador\",\"dispositivo\":\"KIOSK01\",\"TimePrice\":1.5}");
+        using var h = new Harness("{\"username\":\"operador\",\"dispositivo\":\"KIOSK01\",\"TimePrice\":2}");
         h.Type("wait 1");
-        Assert.Contains("txtPreco: R$1.50", h.Show());
+        Assert.Contains("txtPreco: R$2.00", h.Show());
         h.Type("key Alpha1", "click app0", "wait 59.5");
-        Assert.Contains("tempoRestante: 00:39:00", h.Show());
+        Assert.Contains("tempoRestante: 00:29:00", h.Show());
     }
 
     [Fact]
