@@ -1243,12 +1243,19 @@ public class HotBingo : MonoBehaviour
 
     private IEnumerator VerLeitura()
     {
-        // A pending prize is paid at once before leaving (the scene change would stop the payment
-        // before it credits): the payment under way goes on, else the round's is made.
-        if (pagando && pagamento == null) pagamento = doPagamento();
-        while (pagamento != null && pagamento.MoveNext()) { }
+        pagaPendente();
         yield return new WaitForSeconds(1f);
         SceneManager.LoadScene("leitura");
+    }
+
+    /// <summary>
+    /// Pays a pending prize at once before leaving (the scene change would stop the payment before
+    /// it credits): the payment under way goes on, else the round's is made.
+    /// </summary>
+    private void pagaPendente()
+    {
+        if (pagando && pagamento == null) pagamento = doPagamento();
+        while (pagamento != null && pagamento.MoveNext()) { }
     }
 
 
@@ -1937,10 +1944,7 @@ public class HotBingo : MonoBehaviour
     private void showMenu()
     {
         if (!cardsStarted) return;
-        // A pending prize is paid at once before leaving (the scene change would stop the payment
-        // before it credits): the payment under way goes on, else the round's is made.
-        if (pagando && pagamento == null) pagamento = doPagamento();
-        while (pagamento != null && pagamento.MoveNext()) { }
+        pagaPendente();
         raffleManager.FinishGame();
         SceneUtils.LoadGameMenu(true);
     }

@@ -816,13 +816,20 @@ public class TurboScript : MonoBehaviour {
 
     IEnumerator VerLeitura()
     {
-        // A pending prize is paid at once before leaving (the scene change would stop the payment
-        // before it credits): the payment under way goes on, else the round's is made.
-        if (pagando && pagamento == null) pagamento = doPagamento();
-        while (pagamento != null && pagamento.MoveNext()) { }
+        pagaPendente();
         yield return new WaitForSeconds(1f);
         SceneManager.LoadScene("leitura");
         yield break;
+    }
+
+    /// <summary>
+    /// Pays a pending prize at once before leaving (the scene change would stop the payment before
+    /// it credits): the payment under way goes on, else the round's is made.
+    /// </summary>
+    private void pagaPendente()
+    {
+        if (pagando && pagamento == null) pagamento = doPagamento();
+        while (pagamento != null && pagamento.MoveNext()) { }
     }
 	
 
@@ -1373,10 +1380,7 @@ public class TurboScript : MonoBehaviour {
         if (!cardsStarted)
             return;
 
-        // A pending prize is paid at once before leaving (the scene change would stop the payment
-        // before it credits): the payment under way goes on, else the round's is made.
-        if (pagando && pagamento == null) pagamento = doPagamento();
-        while (pagamento != null && pagamento.MoveNext()) { }
+        pagaPendente();
         raffleManager.FinishGame();
 
         SceneUtils.LoadGameMenu(true);
