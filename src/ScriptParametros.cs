@@ -120,6 +120,7 @@ public class ScriptParametros : MonoBehaviour
         if (Input.GetKeyDown(KeyCode.Y))
         {
             // Reloads the stored values and discards unsaved edits.
+            dbase.GetAdmin();
             CarregaValores();
         }
         if (Input.GetKeyDown(KeyCode.B))

@@ -44,7 +44,7 @@ public class StatisticsUIslot : MonoBehaviour
 			// Stored as ints and held as floats, so the rate below uses floating-point division.
 			float entrada = PlayerPrefs.GetInt("hallo-entrada", 0);
 			// The outgoing total adds the stored credit to the saida count.
-			float saida = PlayerPrefs.GetInt("hallo-saida", 0)+ PlayerPrefs.GetInt("hallo-credito", 0);
+			float saida = PlayerPrefs.GetInt("hallo-saida", 0)+ GlobalDatabase.Instance.Credits;
 			
 			gain = entrada.ToString();
 			spent = saida.ToString();

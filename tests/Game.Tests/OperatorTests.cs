@@ -46,14 +46,21 @@ public class OperatorTests
     [Fact]
     public void ParametersSaveWithNReloadWithYAndLeaveWithB()
     {
-        using var h = new Harness("{\"username\":\"operador\",\"dispositivo\":\"TERM01\",\"hallo-entrada\":300,\"hallo-saida\":200,\"hallo-credito\":40,\"hallo-dificul\":95}");
-        h.Type("wait 1", "scene parametros", "wait 0.5", "type TextAcum1Atu 33", "key N", "type TextAcum1Atu 99", "key Y");
+        using var h = new Harness("{\"username\":\"operador\",\"dispositivo\":\"TERM01\",\"hallo-dificul\":95}");
+        h.Type("wait 1", "scene parametros", "wait 0.5", "type TextAcum1Atu 33", "type TextAcum3Max 1234.5", "key N", "type TextAcum1Atu 99", "type TextAcum3Max 7", "key Y");
         Assert.Contains("TextAcum1Atu: [33.00]", h.Show());
+        Assert.Contains("TextAcum3Max: [1234.50]", h.Show());
         Assert.Equal("33", PlayerPrefs.GetString("hallo-Acum1"));
         h.Type("key B", "wait 0.5");
         Assert.DoesNotContain("TextAcum1Atu", h.Show());
+    }
 
-        h.Type("scene estatisticas");
-        Assert.Contains("rateText: Taxa: 80.00%", h.Show());
+    [Fact]
+    public void SlotStatisticsCountTheStoredCreditAsOut()
+    {
+        using var h = new Harness("{\"username\":\"operador\",\"dispositivo\":\"TERM01\",\"hallo-entrada\":1000,\"hallo-saida\":300,\"Credits\":200}");
+        h.Type("wait 1", "scene estatisticas");
+        Assert.Contains("spentText: Saida: 500", h.Show());
+        Assert.Contains("rateText: Taxa: 50.00%", h.Show());
     }
 }
