@@ -14,7 +14,11 @@ public class SlotTests
         h.Type("wait 1");
         Skin.Manager.Instance.CurrentGame = game;
         Skin.Manager.Instance.GameLines = lines;
-        h.Type("scene " + scene, "wait 1");
+        h.Type("scene " + scene);
+        // The game draws with its own System.Random: a fixed seed gives every run the same spins.
+        GeneratorNew2.GetInstance().rand = new System.Random(1);
+        UnityEngine.Random.InitState(1);
+        h.Type("wait 1");
         return h;
     }
 
