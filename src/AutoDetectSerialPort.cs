@@ -18,6 +18,7 @@ public class AutoDetectSerialPort : MonoBehaviour
 	byte STX = 0b_01111111;
 	byte[] package;
     int credito = 0;
+    byte[] rxBuffer = new byte[0];
 
     void Start()
     {
@@ -112,11 +113,15 @@ public class AutoDetectSerialPort : MonoBehaviour
         if (serialPort != null && serialPort.IsOpen){
             
             try{
-                // Whatever has arrived is handled as one reply; a reply split across frames is
-                // handled as separate pieces.
-                if (serialPort.BytesToRead > 0){
+                // Bytes are collected across frames until a whole reply (length byte plus five
+                // framing bytes) has arrived.
+                if (serialPort.BytesToRead > 0 || rxBuffer.Length > 0){
                     byte[] readBuffer = new byte[serialPort.BytesToRead];
-                    int readCount = serialPort.Read(readBuffer, 0, readBuffer.Length);
+                    int readCount = readBuffer.Length > 0 ? serialPort.Read(readBuffer, 0, readBuffer.Length) : 0;
+                    readBuffer = juntarResposta(readBuffer, readCount);
+                    if (readBuffer == null){
+                        return;
+                    }
 
                     Debug.Log("Recebidos: " + BitConverter.ToString(readBuffer));
                     string[] recebido = BitConverter.ToString(readBuffer).Split('-');
@@ -125,14 +130,14 @@ public class AutoDetectSerialPort : MonoBehaviour
 					string[] enviado = BitConverter.ToString(package).Split('-');
 					byte[] enviar = {0x02, 0x0A, 0x07, 0x56, 0x08, 0x11, 0x57, 0xEB};
 
-					// Only replies whose fourth byte is F0 are handled; a reply shorter than four
-					// bytes throws and lands in the catch.
+					// Only replies whose fourth byte is F0 are handled; a shorter piece waits for
+					// the rest of its reply.
 					if(recebido[3] == "F0"){
 						// The first such reply closes the port, resets seq and reopens it; replies
 						// are acted on only after that.
 						if(reiniciado == true){
-							// Every byte of the reply is matched below, not only a fixed status
-							// position.
+							// Only the status and data bytes of the reply are matched below, not
+							// the header or CRC.
 							for (int i = 0; i < recebido.Length; i++){
 								if(i == 0 && iniciado == false){
 									// All sends wait the same 0.5 s, so those started in one pass
@@ -147,6 +152,10 @@ public class AutoDetectSerialPort : MonoBehaviour
 								
 								if(i == 2){
 									StartCoroutine(envia(enviar[i], new byte[] {}));
+								}
+
+								if(i < 3 || i >= 3 + readBuffer[2]){
+									continue;
 								}
 
 								switch (recebido[i])
@@ -198,6 +207,7 @@ public class AutoDetectSerialPort : MonoBehaviour
 						else{
 							seq = 0x00;
 							OnDestroy();
+							rxBuffer = new byte[0];
 							StartCoroutine(openPort());
 							reiniciado = true;
 						}
@@ -214,6 +224,23 @@ public class AutoDetectSerialPort : MonoBehaviour
 	IEnumerator envia(byte comando, byte[] data){
 		yield return new WaitForSeconds(0.5f);
 		enviar(comando, data);
+	}
+
+	private byte[] juntarResposta(byte[] chunk, int count){
+		byte[] junto = new byte[rxBuffer.Length + count];
+		Array.Copy(rxBuffer, junto, rxBuffer.Length);
+		Array.Copy(chunk, 0, junto, rxBuffer.Length, count);
+		rxBuffer = junto;
+		if (rxBuffer.Length < 3 || rxBuffer.Length < rxBuffer[2] + 5){
+			return null;
+		}
+		int total = rxBuffer[2] + 5;
+		byte[] completa = new byte[total];
+		Array.Copy(rxBuffer, completa, total);
+		byte[] resto = new byte[rxBuffer.Length - total];
+		Array.Copy(rxBuffer, total, resto, 0, resto.Length);
+		rxBuffer = resto;
+		return completa;
 	}
 
 	/// <summary>

@@ -74,6 +74,15 @@ public class DeviceTests
         Assert.Contains("Log: Seu saldo: 10", h.Logs);
         // Four commands went out in turn half a second later (02, 0A, 07, then 57 for the note):
         Assert.Equal("7F-80-01-57-F2-03", BitConverter.ToString((byte[])Field(driver, "package")));
+
+        // The same reply split over two frames is read once whole: a second note on channel 3.
+        device.Write(0x7F, 0x80, 0x03, 0xF0, 0xEE);
+        SpinWait.SpinUntil(() => line.BytesToRead == 5, 2000);
+        h.Type("wait 0.1");
+        device.Write(0x03, 0xC6, 0x4C);
+        SpinWait.SpinUntil(() => line.BytesToRead == 3, 2000);
+        h.Type("wait 1");
+        Assert.Equal(20, Field(driver, "credito"));
         UnityEngine.Object.Destroy(driver.gameObject);
     }
 }
