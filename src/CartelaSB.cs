@@ -1374,10 +1374,10 @@ public class CartelaSB : MonoBehaviour
         {
             if (this.premioMelado[i])
             {
-                // Each float factor is cast to int before multiplying, so 0.3, 0.4 and 0.5 become
-                // 0 and only indexes 9, 10 and 11 add anything. With aposta 2 and only
+                // Each float factor is multiplied by aposta before the int cast, so the fractional
+                // factors add their share of the bet. With aposta 2 and only
                 // premioMelado[11] set, extraPrice grows by 3 * 2 = 6.
-                this.extraPrice += ((int)this.adcional[i]) * this.aposta;
+                this.extraPrice += (int)(this.adcional[i] * this.aposta);
             }
         }
     }
