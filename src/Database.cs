@@ -179,6 +179,10 @@ public class Database{
 
 		int saldo;
 
+		if(entrada==0){
+			return 0;
+		}
+
 		if(GetMatematicaSlot()==1){
 			// The cast truncates the summed total before the multiply, and the division is
 			// integer. Example: 400.7 becomes 400, then 40000/1000 gives 40.

@@ -177,6 +177,19 @@ public class SlotTests
         }
     }
 
+    [Fact]
+    public void ASpinWithCreditFromTheMenuAndNoEntradaYetPlays()
+    {
+        using var h = new Harness("{\"username\":\"operador\",\"dispositivo\":\"TERM01\",\"Credits\":300}");
+        h.Type("wait 1");
+        Skin.Manager.Instance.CurrentGame = Skin.GameName.Halloween;
+        Skin.Manager.Instance.GameLines = 25;
+        h.Type("scene GameNovo", "wait 1");
+        new Database().SetMatematicaSlot(2);
+        h.Type("key B", "wait 5");
+        Assert.Equal("GameNovo", h.ActiveScene);
+    }
+
     [Theory]
     [InlineData("Tiger")]
     [InlineData("AmazoniaFantasy")]
