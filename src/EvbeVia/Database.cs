@@ -100,6 +100,16 @@ namespace EvbeVia
 
         private void RegisterIntCallback(string key, Action<int> callback, Dictionary<string, List<Action<int>>> dictionary)
         {
+            key = GetFullKey(key);
+
+            List<Action<int>> callbackList;
+            if (!dictionary.TryGetValue(key, out callbackList))
+            {
+                callbackList = new List<Action<int>>();
+                dictionary.Add(key, callbackList);
+            }
+
+            callbackList.Add(callback);
         }
 
         private void UnregisterIntCallback(string key, Action<int> callback, Dictionary<string, List<Action<int>>> dictionary)
@@ -241,6 +251,27 @@ namespace EvbeVia
 
             PlayerPrefs.SetInt(key, value);
             PlayerPrefs.Save();
+
+            List<Action<int>> funcs;
+            if (intUpdateListeners.TryGetValue(key, out funcs))
+            {
+                funcs.ForEach(listener => listener.Invoke(value));
+            }
+
+            if (increase)
+            {
+                if (intIncreaseListeners.TryGetValue(key, out funcs))
+                {
+                    funcs.ForEach(listener => listener.Invoke(diff));
+                }
+            }
+            else
+            {
+                if (intDecreaseListeners.TryGetValue(key, out funcs))
+                {
+                    funcs.ForEach(listener => listener.Invoke(-diff));
+                }
+            }
         }
 
         public void IncreaseInt(string key, int value)
@@ -579,7 +610,7 @@ namespace EvbeVia
         {
             GlobalDatabase.Instance.IncreaseEntrada(amount);
             SetCredito(credito + amount);
-            entrada += amount;
+            entrada = PlayerPrefs.GetInt("hallo-entrada", 0) + amount;
             PlayerPrefs.SetInt("hallo-entrada", entrada);
             PlayerPrefs.Save();
         }
@@ -597,7 +628,7 @@ namespace EvbeVia
         public void CashOut()
         {
             // Identifica quantos creditos reais já teve de saída
-            saida += credito;
+            saida = PlayerPrefs.GetInt("hallo-saida", 0) + credito;
             PlayerPrefs.SetInt("hallo-saida", saida);
             PlayerPrefs.Save();
             // Both the saida total and GlobalDatabase take credito before SetCredito(0) zeroes it;
