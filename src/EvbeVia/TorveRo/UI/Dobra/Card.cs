@@ -35,6 +35,8 @@ namespace EvbeVia.TorveRo.UI.Dobra
 
 		private CardConfiguration config;
 
+		private Sprite createdSprite;
+
 		public CardConfiguration CurrentConfiguration => config;
 
 		public void Set(CardConfiguration configuration)
@@ -61,7 +63,13 @@ namespace EvbeVia.TorveRo.UI.Dobra
 		{
 			a10.backgroundImage.gameObject.SetActive(value: true);
 			jqk.backgroundImage.gameObject.SetActive(value: false);
-			a10.backgroundImage.sprite = CreateA10Sprite();
+			if (createdSprite != null)
+			{
+				Destroy(createdSprite.texture);
+				Destroy(createdSprite);
+			}
+			createdSprite = CreateA10Sprite();
+			a10.backgroundImage.sprite = createdSprite;
 		}
 
 		private void SetJQK()
