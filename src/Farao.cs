@@ -472,7 +472,7 @@ public class Farao : MonoBehaviour {
 					Jogou = true;
           StartCoroutine (paga());
         } else if (!pagando) {
-          if (ValorAposta <= creditos) {
+          if (ValorAposta <= creditos || curBall >= 33) {
             if ((!Jogou) && (!painel_aberto) && (curBall == 0)) {
               Jogou = true;
               bolao.SetActive (true);
@@ -680,10 +680,14 @@ public class Farao : MonoBehaviour {
 				dbase.SetCreditoBingo(creditos);
 
 				doClone(txtSorteado.text);
-				cart_script1.check(bolas[curBall]);
-				cart_script2.check(bolas[curBall]);
-				cart_script3.check(bolas[curBall]);
-				cart_script4.check(bolas[curBall]);
+				if (cart1a)
+					cart_script1.check(bolas[curBall]);
+				if (cart2a)
+					cart_script2.check(bolas[curBall]);
+				if (cart3a)
+					cart_script3.check(bolas[curBall]);
+				if (cart4a)
+					cart_script4.check(bolas[curBall]);
 				// A free ball hides its marker once it has been used.
 				if(Price == 0) StartCoroutine(removeGratis());
 				curBall++;

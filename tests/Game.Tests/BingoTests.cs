@@ -123,6 +123,23 @@ public class BingoTests
         Assert.Contains("btnTurboLabel: Turbo", h.Show());
     }
 
+    [Fact]
+    public void FaraoAfterARoundWithoutPrizeAndTooLittleCreditLetsTheStakeBeLowered()
+    {
+        using var h = Open("Farao");
+        h.Type("key X", "wait 2");
+        for (int i = 0; i < 9; i++) h.Type("key G");
+        h.Type("wait 0.5");
+        Assert.Equal(40, Number("Farao", "txtValor"));
+        StatsParameters.MaxRate = 0;
+        foreach (var mode in new[] { StatsParameters.BadMode, StatsParameters.MediumMode, StatsParameters.NeutralMode, StatsParameters.LuckMode, StatsParameters.ModerateMode })
+            mode.PrizesProbability = 0;
+        h.Type("key F", "wait 6");
+        Assert.Equal(10, Credit("Farao"));
+        h.Type("key B", "wait 1", "key G", "wait 0.5");
+        Assert.Equal(4, Number("Farao", "txtValor"));
+    }
+
     [Theory, MemberData(nameof(Games))]
     public void BetCardsNewNumbersAndAutoPlay(string game)
     {
