@@ -47,6 +47,11 @@ public class GainCoinsFX : MonoBehaviour
     {
         // Integer division drops the remainder, e.g. prize 1050 with coinValue 100 gives 10 coins.
         coinsAmount = prize / coinValue;
+        if (coinsAmount == 0)
+        {
+            gainText.text = (startCoins + prize).ToString();
+            yield break;
+        }
         // Clamped to 0..1. E.g. min {10 coins, 1s}, max {50 coins, 3s} and 30 coins give 0.5, so
         // 2s in total and one coin every 0.067s.
         float inverseLerp = Mathf.InverseLerp(allAnimationMinTime.coins, allAnimationMaxTime.coins, coinsAmount);
