@@ -1805,7 +1805,8 @@ public class GeneratorNew2 : MonoBehaviour
         linhasPremio[5, 2] = 8;
         linhasPremio[5, 3] = 11;
         linhasPremio[5, 4] = 13;
-        int linhaSorteada = this.rand.Next(5);
+        // Only rows whose payline is scored at the current linhas are chosen.
+        int linhaSorteada = this.rand.Next(this.linhas > 9 ? 5 : this.linhas > 5 ? 3 : this.linhas > 1 ? 2 : 1);
         // Next(4) gives 0..3, so the cell left out is one of the first four.
         int posicaoFaltante = this.rand.Next(4);
         // The cell left out keeps the symbol randomizar gave it, which is never iSlot, so the line

@@ -190,6 +190,19 @@ public class SlotTests
         Assert.Equal("GameNovo", h.ActiveScene);
     }
 
+    [Fact]
+    public void AJackpotReleasedWhileOneLineIsPlayedLandsOnThatLine()
+    {
+        using var h = Open("GameClassico");
+        h.Type("key P", "wait 2", "key Y", "wait 1");
+        h.Operator("destrava?id=TERM01&value=4");
+        h.Type("wait 7");
+        int before = Credit(h);
+        h.Type("key B", "wait 2", "key B", "wait 3");
+        Assert.Equal(1, GeneratorNew2.GetInstance().linhas);
+        Assert.True(Credit(h) > before + 10000);
+    }
+
     [Theory]
     [InlineData("Tiger")]
     [InlineData("AmazoniaFantasy")]
