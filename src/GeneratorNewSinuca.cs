@@ -1203,10 +1203,6 @@ public class GeneratorNewSinuca : MonoBehaviour
 		{
 			nBonus += aposta * 500;
 			premios.Add(new Premio(iPar1, 9));
-			if (aposta >= 2 && linhas == 30)
-			{
-				saiuac4 = true;
-			}
 		}
 		else if ((tabela[iPar2] == 9 && tabela[iPar3] == 9 && tabela[iPar4] == 9) || (tabela[iPar4] == 9 && tabela[iPar5] == 9 && tabela[iPar6] == 9))
 		{
