@@ -298,11 +298,13 @@ public class HotBingo : MonoBehaviour
         // Refreshed so that the balls beyond those already drawn are available.
         bolas = raffleManager.GetAllRaffledNumbers().ToArray();
         extra.SetActive(true);
+        // Count of balls drawn before the first extra was bought.
+        int inicio = sorteadas - extracnt;
         if (!compro1)
         {
-            // Each unbought slot shows the ball it would have drawn. Slot k reads bolas[sorteadas
-            // + k], the index doExtra would have written, so bolas must reach sorteadas + 9.
-            int cor = bolas[sorteadas + 1];
+            // Each unbought slot shows the ball it would have drawn. Slot k reads bolas[inicio
+            // + k], the index doExtra would have written, so bolas must reach inicio + 9.
+            int cor = bolas[inicio + 1];
             clone = Instantiate(Extras[0], extraFim1.position, extraFim1.rotation);
             AdjustCloneScale(clone);
             myPathHot score = clone.GetComponent<myPathHot>();
@@ -312,7 +314,7 @@ public class HotBingo : MonoBehaviour
         }
         if (!compro2)
         {
-            int cor2 = bolas[sorteadas + 2];
+            int cor2 = bolas[inicio + 2];
             clone = Instantiate(Extras[1], extraFim2.position, extraFim2.rotation);
             AdjustCloneScale(clone);
             myPathHot score2 = clone.GetComponent<myPathHot>();
@@ -322,7 +324,7 @@ public class HotBingo : MonoBehaviour
         }
         if (!compro3)
         {
-            int cor3 = bolas[sorteadas + 3];
+            int cor3 = bolas[inicio + 3];
             clone = Instantiate(Extras[2], extraFim3.position, extraFim3.rotation);
             AdjustCloneScale(clone);
             myPathHot score3 = clone.GetComponent<myPathHot>();
@@ -332,7 +334,7 @@ public class HotBingo : MonoBehaviour
         }
         if (!compro4)
         {
-            int cor4 = bolas[sorteadas + 4];
+            int cor4 = bolas[inicio + 4];
             clone = Instantiate(Extras[3], extraFim4.position, extraFim4.rotation);
             AdjustCloneScale(clone);
             myPathHot score4 = clone.GetComponent<myPathHot>();
@@ -342,7 +344,7 @@ public class HotBingo : MonoBehaviour
         }
         if (!compro5)
         {
-            int cor5 = bolas[sorteadas + 5];
+            int cor5 = bolas[inicio + 5];
             clone = Instantiate(Extras[4], extraFim5.position, extraFim5.rotation);
             AdjustCloneScale(clone);
             myPathHot score5 = clone.GetComponent<myPathHot>();
@@ -352,7 +354,7 @@ public class HotBingo : MonoBehaviour
         }
         if (!compro6)
         {
-            int cor6 = bolas[sorteadas + 6];
+            int cor6 = bolas[inicio + 6];
             clone = Instantiate(Extras[5], extraFim6.position, extraFim6.rotation);
             AdjustCloneScale(clone);
             myPathHot score6 = clone.GetComponent<myPathHot>();
@@ -362,7 +364,7 @@ public class HotBingo : MonoBehaviour
         }
         if (!compro7)
         {
-            int cor7 = bolas[sorteadas + 7];
+            int cor7 = bolas[inicio + 7];
             clone = Instantiate(Extras[6], extraFim7.position, extraFim7.rotation);
             AdjustCloneScale(clone);
             myPathHot score7 = clone.GetComponent<myPathHot>();
@@ -372,7 +374,7 @@ public class HotBingo : MonoBehaviour
         }
         if (!compro8)
         {
-            int cor8 = bolas[sorteadas + 8];
+            int cor8 = bolas[inicio + 8];
             clone = Instantiate(Extras[7], extraFim8.position, extraFim8.rotation);
             AdjustCloneScale(clone);
             myPathHot score8 = clone.GetComponent<myPathHot>();
@@ -382,7 +384,7 @@ public class HotBingo : MonoBehaviour
         }
         if (!compro9)
         {
-            int cor9 = bolas[sorteadas + 9];
+            int cor9 = bolas[inicio + 9];
             clone = Instantiate(Extras[8], extraFim9.position, extraFim9.rotation);
             AdjustCloneScale(clone);
             myPathHot score9 = clone.GetComponent<myPathHot>();
@@ -1132,8 +1134,8 @@ public class HotBingo : MonoBehaviour
                 else
                 {
                     // During an extra offer Joga acts as Cancela: unbought extras are revealed and
-                    // payment starts.
-                    bool tEmExtra = TemExtra;
+                    // payment starts. It waits while a bought extra is still being drawn.
+                    bool tEmExtra = TemExtra && !comproux;
                     if (tEmExtra)
                     {
                         TemExtra = false;
@@ -1263,8 +1265,7 @@ public class HotBingo : MonoBehaviour
     {
         server.resetActivity();
         // Converts the inserted amount into credits using the machine's value per credit.
-        valor /= dbase.GetCentavosBingo();
-        eFix += valor;
+        eFix += (double)valor / dbase.GetCentavosBingo();
 
         if (waiter <= 0)
         {
@@ -1365,6 +1366,7 @@ public class HotBingo : MonoBehaviour
             bool flag2 = sPgt && credito > 0;
             if (flag2)
             {
+                if (credito != (int)dbase.GetCreditoBingo()) dbase.SetCreditoBingo(credito);
                 dbase.CashOutBingo();
                 credito = 0;
                 GetDbValues();
