@@ -178,7 +178,7 @@ namespace KioskAuth
 
 		private IEnumerator RegisterProcess(string nomePonto)
 		{
-            string url = Configs.Instance.Server.Address + "cadastrar.php?idprod=" + WWW.EscapeURL(username) + "&dono=" + WWW.EscapeURL(username) + "&ponto=" + WWW.EscapeURL(nomePonto);
+            string url = Configs.Instance.Server.Address + "cadastrar.php?idprod=" + WWW.EscapeURL(serialId) + "&dono=" + WWW.EscapeURL(username) + "&ponto=" + WWW.EscapeURL(nomePonto);
 
 			WWW www = new WWW(url);
 			yield return www;
@@ -200,7 +200,7 @@ namespace KioskAuth
 			erro_alerta.SetActive(false);
 			//guarda os dados do login globalmente
 			GlobalDatabase.Instance.Username = username;
-			GlobalDatabase.Instance.DeviceID = username;
+			GlobalDatabase.Instance.DeviceID = serialId;
 
             string content = www.text;
 
@@ -209,6 +209,7 @@ namespace KioskAuth
 			if (retorno[0].Equals("C"))
 			{
 				SceneManager.LoadScene("Main");
+				yield break;
 			}
 			else if (retorno[0].Equals("U"))
 			{

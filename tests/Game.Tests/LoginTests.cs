@@ -10,16 +10,19 @@ public class LoginTests
     static string[] Lines(string commands) { return commands.Split('|'); }
 
     [Fact]
-    public void LoginFillsThePontosRegistersTheTerminalAndOpensTheGameMenu()
+    public void LoginFillsThePontosRegistersTheTerminalAndOpensTheHomeThenTheGameMenu()
     {
         using var h = new Harness();
         h.Type("scene Login", "type usuario operador", "type senha op1234", "click btnEntrar");
         var pontos = GameObject.Find("ponto").GetComponent<Dropdown>().options.Select(o => o.text);
         Assert.Equal(new[] { "SELECIONE", "BAR CENTRAL", "LANCHONETE NORTE" }, pontos);
         h.Type("wait 0.5");
-        Assert.Contains("cadastrar.php?idprod=operador&dono=operador&ponto=BAR+CENTRAL", h.Operator("calls", post: false));
+        string serial = SystemInfo.deviceUniqueIdentifier.Substring(0, 4).ToUpper();
+        Assert.Contains("cadastrar.php?idprod=" + serial + "&dono=operador&ponto=BAR+CENTRAL", h.Operator("calls", post: false));
         Assert.Equal("operador", GlobalDatabase.Instance.Username);
-        Assert.Equal("operador", GlobalDatabase.Instance.DeviceID);
+        Assert.Equal(serial, GlobalDatabase.Instance.DeviceID);
+        Assert.Equal("Main", h.ActiveScene);
+        h.Type("scene Login", "type usuario operador", "type senha op1234", "click btnEntrar", "wait 0.5");
         Assert.Equal("GameMenu", h.ActiveScene);
     }
 
