@@ -158,6 +158,10 @@ public class Launcher : MonoBehaviour {
         else
         {
             Debug.Log("WWW Error: " + www.error);
+            if (GlobalDatabase.Instance.IsRegistered)
+                StartCoroutine(CheckConnectionProcess());
+            else
+                SceneManager.LoadScene("Login");
 
         }
       

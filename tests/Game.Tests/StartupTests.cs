@@ -64,7 +64,7 @@ public class StartupTests
     {
         using var h = new Harness(Term01, address: "http://127.0.0.1:9/");
         h.Type("wait 2");
-        Assert.Equal("Launcher", h.ActiveScene);
+        Assert.Equal("Bloqueado", h.ActiveScene);
         Assert.Contains(h.Logs, l => l.StartsWith("Log: WWW Error"));
         Assert.DoesNotContain(h.Logs, l => l.StartsWith("Exception"));
     }
