@@ -21,6 +21,12 @@ public class MenuControl : MonoBehaviour {
         }
     }
 
+    void OnDestroy()
+    {
+        SwipeDetector.OnSwipeLeft -= HandleOnSwipeLeft;
+        SwipeDetector.OnSwipeRight -= HandleOnSwipeRight;
+    }
+
     private void HandleOnSwipeLeft()
     {
         LevelMenu2D.I.gotoNextItem();
