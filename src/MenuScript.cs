@@ -257,6 +257,7 @@ public class MenuScript : MonoBehaviour {
 			{
 				lastSync = 0;
 				string creditos = verify.text;
+				try {
 				string[] cut = creditos.Split('#');
 				if (cut[1] == "OFF")
 				{
@@ -277,6 +278,9 @@ public class MenuScript : MonoBehaviour {
 						dbase.InsertCreditsFromExternal(usocs);
 						txtGanho.text = GetCreditosFormatado();
 					}
+				}
+				} catch (Exception e) {
+					UnityEngine.Debug.Log("Realtime reply error: " + e.Message);
 				}
 			} else {
 				if (lastSync >= 40) {
