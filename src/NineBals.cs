@@ -1287,6 +1287,7 @@ public class NineBals : MonoBehaviour
         }
         else
         {
+            this.modoAuto = false;
             this.btnAuto.GetComponent<Button>().interactable = false;
             base.CancelInvoke("jogaAuto");
             base.CancelInvoke("atraso");

@@ -216,6 +216,20 @@ public class BingoTests
     }
 
     [Fact]
+    public void NineBallsAutoStoppedByLowCreditStartsAgainWithV()
+    {
+        using var h = new Harness(Term01);
+        h.Type("wait 1");
+        GlobalDatabase.Instance.Credits = 5;
+        h.Type("click btnNineBalls", "wait 1", "key V", "wait 15");
+        Assert.Equal(1, Credit("NineBalls"));
+        h.Type("key P", "wait 2");
+        int credit = Credit("NineBalls");
+        h.Type("key V", "wait 6");
+        Assert.True(Credit("NineBalls") < credit);
+    }
+
+    [Fact]
     public void StatisticsShowTheRaffleAndAHoldOpensItsSettings()
     {
         using var h = Open("NineBalls");
