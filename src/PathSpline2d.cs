@@ -22,7 +22,7 @@ public class PathSpline2d : MonoBehaviour {
         sprite2 = GameObject.Find("sprite2");
         
         sprite1.AddComponent<SpriteRenderer>();
-        sprite1.GetComponent<SpriteRenderer>().sprite = Sprite.Create(spriteTexture,new Rect(0,0,100,100), new Vector2(50,50), 10f);
+        sprite1.GetComponent<SpriteRenderer>().sprite = Sprite.Create(spriteTexture,new Rect(0,0,100,100), new Vector2(0.5f,0.5f), 10f);
         
         sprite2.AddComponent<SpriteRenderer>();
         // At 10 pixels per unit, the 100x100 pixel region spans 10 world units.
