@@ -112,6 +112,8 @@ public class ScriptDeposito : MonoBehaviour
             if (www.isNetworkError || www.isHttpError)
             {
                 Debug.LogError("Erro na requisição POST: " + www.error);
+                painelLoading.SetActive(false);
+                qrcodeGerado = false;
             }
             else
             {
@@ -143,6 +145,8 @@ public class ScriptDeposito : MonoBehaviour
             if (www.isNetworkError || www.isHttpError)
             {
                 Debug.LogError("Erro na requisição POST: " + www.error);
+                painelLoading.SetActive(false);
+                qrcodeGerado = false;
             }
             else
             {
@@ -180,6 +184,7 @@ public class ScriptDeposito : MonoBehaviour
             if (www.isNetworkError || www.isHttpError)
             {
                 StartCoroutine(MsgAvisoSaque("Erro", 10f, "Saque não autorizado! Entre em contato com o sac."));
+                saqueIniciado = false;
                 Debug.LogError("Erro na requisição POST: " + www.error);
             }
             else
