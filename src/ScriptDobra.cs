@@ -72,7 +72,7 @@ public class ScriptDobra : MonoBehaviour {
         }
 		else
 		{
-            if (dbase.Sobra(premio * 2) < 0 && rand.Next(10) > 6)
+            if (dbase.Sobra(premio * 2) >= 0 && rand.Next(10) > 6)
             {
                 bPode = true;
            
