@@ -89,12 +89,12 @@ public class ScriptMorango : MonoBehaviour {
 		escolhas++;
 
 
-		if(escolhas == 1 && moraPrizes[escolhas] == 0 && dbase.GetMatematicaSlot() == 1){
+		if(escolhas == 1 && moraPrizes[morIndex] >= 6 && dbase.GetMatematicaSlot() == 1){
 			bool result = false;
 			for(int v = 0; v < 11 && !result; v++){
 				if(moraPrizes[v] < 6){
-					int swp = moraPrizes[0];
-					moraPrizes[0] = moraPrizes[v];
+					int swp = moraPrizes[morIndex];
+					moraPrizes[morIndex] = moraPrizes[v];
 					moraPrizes[v] = swp;
 					result = true;
 					Debug.Log("NÃO DEIXOU PERDER NA PRIMEIRA ESCOLHA");
