@@ -346,9 +346,9 @@ public class SystemConfig : MonoBehaviour
         parameters.timePrice = PlayerPrefs.GetFloat(PF_TIME_PRICE, 1);            
         parameters.configurationPassword = PlayerPrefs.GetString(PF_CONFIGURATION_PASSWORD, "cfg");
         parameters.gamesPassword = PlayerPrefs.GetString(PF_GAMES_PASSWORD, "1020");
-        parameters.kioskStart = PlayerPrefs.GetInt("tipo-sys", 0) == 1;
+        parameters.kioskStart = PlayerPrefs.GetInt(PF_KIOSK_START, PlayerPrefs.GetInt("tipo-sys", 0)) == 1;
         // Card games are on when the key is absent, because of the default of 1.
-        parameters.enableCardGames = PlayerPrefs.GetInt("tipo-tela", 1) == 1;
+        parameters.enableCardGames = PlayerPrefs.GetInt(PF_ENABLE_CARD_GAMES, PlayerPrefs.GetInt("tipo-tela", 1)) == 1;
     }
 
     private void Start()
