@@ -477,8 +477,9 @@ public class TurboScript : MonoBehaviour {
             int tmppg3 = premio;
 
             // The prize is recorded, and premio is cleared and saved, before any credit is counted
-            // in. credito reaches the database only after the loop ends.
+            // in. The credit including the whole prize is saved first, and again after the loop ends.
             dbase.IncreasePremiadoBingo(premio);
+            dbase.SetCreditoBingo((int)credito + tmppg3);
             ResetPremio();
 
             // Pays the prize in ticks so the counter animates. Each tick moves 1000 while more
@@ -956,6 +957,7 @@ public class TurboScript : MonoBehaviour {
 			
 			
 		} else if (sPgt==true && credito >0) {
+			if ((int)credito != (int)dbase.GetCreditoBingo()) dbase.SetCreditoBingo((int)credito);
 			dbase.CashOutBingo ();
 			credito = 0;
             GetDbValues();
