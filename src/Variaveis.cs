@@ -77,13 +77,13 @@ public class UniWebViewEdgeInsets {
     
     public static bool operator ==(UniWebViewEdgeInsets inset1, UniWebViewEdgeInsets inset2)
     {
-        // Both operators call Equals on the left operand, so a null left side throws.
-        return inset1.Equals(inset2);
+        // Both operators compare through object.Equals, so null operands are handled.
+        return object.Equals(inset1, inset2);
     }
     
     public static bool operator !=(UniWebViewEdgeInsets inset1, UniWebViewEdgeInsets inset2)
     {
-        return !inset1.Equals(inset2);
+        return !object.Equals(inset1, inset2);
     }
     
     public override int GetHashCode()
