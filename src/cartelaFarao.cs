@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -273,7 +274,7 @@ public class cartelaFarao : MonoBehaviour
 
     public bool marcouCheia()
     {
-        if (curPatern == fullPatern)
+        if (curPatern.SequenceEqual(fullPatern))
         {
             if (!notificou4)
                 notifica();
@@ -349,6 +350,8 @@ public class cartelaFarao : MonoBehaviour
                 extraPrice = 30;
                 meladoBingo = true;
             }
+            else if (!fez_linha3)
+                extraPrice = 10;
         }
         else if ((fez_linha1 && fez_linha2 && piscando_l3) ||
                 (fez_linha1 && fez_linha3 && piscando_l2) ||
