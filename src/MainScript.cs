@@ -2595,6 +2595,7 @@ private IEnumerator SincronizarMeuParametros ()
 			if (string.IsNullOrEmpty (www.error)) {
 				this.lastSync = 0;
 				string text = www.text;
+				try {
 				string[] parts = text.Split ('#');
 				//Atualiza status on/off
 				if (parts [1] == "OFF") {
@@ -2624,6 +2625,9 @@ private IEnumerator SincronizarMeuParametros ()
 					if (tmpCred == -7) {
 						this.Paga ();
 					}
+				}
+				} catch (Exception e) {
+					UnityEngine.Debug.Log ("Realtime reply error: " + e.Message);
 				}
 			} else {
 				this.lastSync += 5;

@@ -347,6 +347,7 @@ public class ServerGame : MonoBehaviour
             {
                 erros = 0;
                 string ret = www.text;
+                try {
                 String[] valores = ret.Split("#"[0]);
                 // "OFF" in field 1 blocks the terminal whatever the other fields hold.
                 if (valores[1] == "OFF")
@@ -374,6 +375,9 @@ public class ServerGame : MonoBehaviour
                         if (useCentavosBingo)
                             valor /= dbase.GetCentavosBingo();
                     }
+                }
+                } catch (Exception e) {
+                    Debug.Log("Realtime reply error: " + e.Message);
                 }
             }
             else
