@@ -1378,7 +1378,7 @@ public class GeneratorNewSinuca : MonoBehaviour
 		array[5, 2] = 8;
 		array[5, 3] = 11;
 		array[5, 4] = 13;
-		int num = rand.Next(5);
+		int num = rand.Next(linhas > 9 ? 5 : linhas > 5 ? 3 : linhas > 1 ? 2 : 1);
 		int num2 = rand.Next(4);
 		// For iQual 4 the cell chosen by num2 keeps its random symbol, which is never iSlot, so
 		// the line holds exactly four. Any other line sharing three of the forced cells still
