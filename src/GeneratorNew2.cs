@@ -33,7 +33,7 @@ public class GeneratorNew2 : MonoBehaviour
     public int ctrbd;
     /// <summary>
     /// Scoring raises these when a jackpot combination lands at a qualifying bet and line count: 1
-    /// for five 7s, 2 for four 7s, 3 for five 8s, 4 for four or five 9s.
+    /// for five 7s, 2 for four 7s, 3 for five 8s, 4 for five 9s.
     /// </summary>
     public bool saiuac1;
     public bool saiuac2;
@@ -1567,8 +1567,6 @@ public class GeneratorNew2 : MonoBehaviour
         {
             this.nBonus += this.aposta * 500;
             this.premios.Add(new Premio(iLin, 9));
-            if (this.aposta >= 2 && this.linhas == 30)
-                this.saiuac4 = true;
         }
         else if (this.tabela[iPar2] == 9 && this.tabela[iPar3] == 9 && this.tabela[iPar4] == 9 || this.tabela[iPar4] == 9 && this.tabela[iPar5] == 9 && this.tabela[iPar6] == 9)
         {
