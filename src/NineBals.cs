@@ -896,10 +896,14 @@ public class NineBals : MonoBehaviour
                 this.extraI = 0;
             }
             this.doClone(this.bolas[this.curBall].ToString());
-            this.cart_script1.check(this.bolas[this.curBall]);
-            this.cart_script2.check(this.bolas[this.curBall]);
-            this.cart_script3.check(this.bolas[this.curBall]);
-            this.cart_script4.check(this.bolas[this.curBall]);
+            if (this.cart1a)
+                this.cart_script1.check(this.bolas[this.curBall]);
+            if (this.cart2a)
+                this.cart_script2.check(this.bolas[this.curBall]);
+            if (this.cart3a)
+                this.cart_script3.check(this.bolas[this.curBall]);
+            if (this.cart4a)
+                this.cart_script4.check(this.bolas[this.curBall]);
             if (this.Price == 0)
             {
                 StartCoroutine(this.removeGratis());

@@ -1027,10 +1027,14 @@ public class SilverBall : MonoBehaviour
             clone.GetComponentInChildren<Animator>().SetInteger("state", bolas[curBall]);
             clone.tag = "clone";
             extraI++;
-            cart_script1.check(bolas[curBall]);
-            cart_script2.check(bolas[curBall]);
-            cart_script3.check(bolas[curBall]);
-            cart_script4.check(bolas[curBall]);
+            if (cart1a)
+                cart_script1.check(bolas[curBall]);
+            if (cart2a)
+                cart_script2.check(bolas[curBall]);
+            if (cart3a)
+                cart_script3.check(bolas[curBall]);
+            if (cart4a)
+                cart_script4.check(bolas[curBall]);
             curBall++;
             StartCoroutine(check_Premio());
         }

@@ -141,6 +141,25 @@ public class BingoTests
     }
 
     [Theory, MemberData(nameof(Games))]
+    public void ExtraBallsLeaveARemovedCardUnmarked(string game)
+    {
+        using var h = Open(game);
+        h.Type("key P", "key P", "key P", "wait 2", "key Y", "wait 0.5");
+        var script = UnityEngine.Object.FindObjectOfType(game == "NineBalls" ? typeof(NineBals) : game == "SilverBall" ? typeof(SilverBall) : typeof(Farao));
+        for (int round = 0; round < 150 && !h.Show().Contains("btnTurboLabel: Extra"); round++)
+        {
+            if (round > 0) Decline(h);
+            Generous();
+            h.Type("key F", "wait 5");
+        }
+        for (int i = 0; i < 9; i++) h.Type("key F", "wait 1");
+        Assert.True((int)Field(script, "curBall") > 33);
+        Assert.DoesNotContain(true, (bool[])Field(Field(script, "cart_script1"), "curPatern"));
+    }
+
+    static object Field(object target, string name) { return target.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic).GetValue(target); }
+
+    [Theory, MemberData(nameof(Games))]
     public void BetCardsNewNumbersAndAutoPlay(string game)
     {
         using var h = Open(game);
