@@ -609,7 +609,7 @@ namespace EvbeVia
         public void InsertCreditsFromExternal(int amount)
         {
             GlobalDatabase.Instance.IncreaseEntrada(amount);
-            SetCredito(credito + amount);
+            SetCredito(GetCredito() + amount);
             entrada = PlayerPrefs.GetInt("hallo-entrada", 0) + amount;
             PlayerPrefs.SetInt("hallo-entrada", entrada);
             PlayerPrefs.Save();
@@ -622,13 +622,13 @@ namespace EvbeVia
             amount = amount * GetCentavosBingo();
 
             GlobalDatabase.Instance.IncreaseEntrada(amount);
-            SetCredito(credito + amount);
+            SetCredito(GetCredito() + amount);
         }
 
         public void CashOut()
         {
             // Identifica quantos creditos reais já teve de saída
-            saida = PlayerPrefs.GetInt("hallo-saida", 0) + credito;
+            saida = PlayerPrefs.GetInt("hallo-saida", 0) + GetCredito();
             PlayerPrefs.SetInt("hallo-saida", saida);
             PlayerPrefs.Save();
             // Both the saida total and GlobalDatabase take credito before SetCredito(0) zeroes it;
@@ -641,7 +641,7 @@ namespace EvbeVia
         {
             // The bingo cash-out leaves hallo-saida unchanged, so it never enters the payout
             // percentage.
-            GlobalDatabase.Instance.CashOut(credito);
+            GlobalDatabase.Instance.CashOut(GetCredito());
             SetCredito(0);
         }
 
