@@ -800,9 +800,10 @@ public class HotBingo : MonoBehaviour
             yield return new WaitForSeconds(2f);
             int tmppg2 = 0;
             int tmppg3 = premio;
-            // The prize is recorded and the saved prize is cleared before counting starts. credito
-            // is written to the database only after the loop ends.
+            // The prize is recorded and the saved prize is cleared before counting starts. The credit
+            // including the whole prize is saved first, and again after the loop ends.
             dbase.IncreasePremiadoBingo(premio);
+            dbase.SetCreditoBingo(credito + tmppg3);
 
             ResetPremio();
             // Counts the prize into credit in visible steps: 1000 while more than 10000 remains,
