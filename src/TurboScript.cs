@@ -139,11 +139,11 @@ public class TurboScript : MonoBehaviour {
         bolas = raffleManager.GetAllRaffledNumbers().ToArray();
 
 		beep.Stop();
-		// Each unbought extra slot k shows bolas[sorteadas + k + 1], so the raffled list must hold
-		// at least sorteadas + 4 numbers. sorteadas already counts any extras bought.
+		// Each unbought extra slot k shows bolas[sorteadas - extracnt + k + 1], the balls counted
+		// before the first extra was bought, so the raffled list must hold that + 4 numbers.
 		if(compradas[0]==false)
 		{
-            int bni = bolas[sorteadas + 1];
+            int bni = bolas[sorteadas - extracnt + 1];
 			clone = Instantiate(Extras[0], extraFim1.position,extraFim1.rotation);
             AdjustCloneScale(clone);
 			myPathTurbo cs0=clone.GetComponent<myPathTurbo>();
@@ -153,7 +153,7 @@ public class TurboScript : MonoBehaviour {
 		}
 		if(compradas[1]==false)
 		{
-            int bni = bolas[sorteadas + 2];
+            int bni = bolas[sorteadas - extracnt + 2];
 			clone = Instantiate(Extras[1], extraFim2.position,extraFim2.rotation);
             AdjustCloneScale(clone);
 			myPathTurbo cs0=clone.GetComponent<myPathTurbo>();
@@ -163,7 +163,7 @@ public class TurboScript : MonoBehaviour {
 		}
 		if(compradas[2]==false)
 		{
-            int bni = bolas[sorteadas + 3];
+            int bni = bolas[sorteadas - extracnt + 3];
 			clone = Instantiate(Extras[2], extraFim3.position,extraFim3.rotation);
             AdjustCloneScale(clone);
 			myPathTurbo cs0=clone.GetComponent<myPathTurbo>();
@@ -738,7 +738,7 @@ public class TurboScript : MonoBehaviour {
 			reset();
 		}
 		else
-		if(TemExtra == true)
+		if(TemExtra == true && comprou == false)
 		{ 
 			TemExtra = false;
 			cancelaExtra();
@@ -839,10 +839,9 @@ public class TurboScript : MonoBehaviour {
 
         server.resetActivity();
 
-		// Integer division: 100 at 10 cents per credit gives 10 credits. A cents value of zero
-		// throws DivideByZeroException.
-		valor /= dbase.GetCentavosBingo();
-		eFix += valor;
+		// 100 at 10 cents per credit gives 10 credits; a fraction is kept, so two coins of half a
+		// credit make one.
+		eFix += (double)valor / dbase.GetCentavosBingo();
 		// Coin pulses are debounced. Each pulse sets waiter back to 33 and only the first starts
 		// the countdown. A burst is therefore summed in eFix and inserted once, roughly 33 frames
 		// after the last pulse.
