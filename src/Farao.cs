@@ -528,10 +528,9 @@ public class Farao : MonoBehaviour {
 
 		public void poeCredito(int valor){
 			server.resetActivity();
-			// Integer division turns the raw amount into credits and drops the remainder. For
-			// example, 100 with 25 per credit gives 4, and 50 with 30 gives 1.
-			valor = valor/dbase.GetCentavosBingo();
-			eFix = eFix+valor;
+			// The raw amount becomes credits and keeps the fraction. For example, 100 with 25 per
+			// credit gives 4, and 50 with 100 gives 0.5.
+			eFix = eFix+(double)valor/dbase.GetCentavosBingo();
 
 			// Debounce for credit input. Each call sets the countdown back to 33, and a new preFix
 			// chain starts only when none is counting. So a burst of key presses is committed in

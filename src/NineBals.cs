@@ -534,11 +534,9 @@ public class NineBals : MonoBehaviour
     public void poeCredito(int valor)
     {
         this.server.resetActivity();
-        // Integer division turns the raw value into credits at the database rate and drops any
-        // remainder. For example, 100 at a rate of 25 gives 4 credits, and 50 at a rate of 100
-        // gives 0.
-        valor /= this.dbase.GetCentavosBingo();
-        this.eFix += (double)valor;
+        // The raw value becomes credits at the database rate and keeps any fraction. For example,
+        // 100 at a rate of 25 gives 4 credits, and 50 at a rate of 100 gives 0.5.
+        this.eFix += (double)valor / this.dbase.GetCentavosBingo();
         // Debounce: every insert rewinds waiter to 33 and only the first one starts the countdown,
         // so a burst of inserts is booked as a single FixEntrada once input stops.
         if (this.waiter <= 0)

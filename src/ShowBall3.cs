@@ -1184,10 +1184,9 @@ public class ShowBall3 : MonoBehaviour
     public void poeCredito(int valor)
     {
         server.resetActivity();
-        // Integer division turns money units into credits and drops any remainder. For example,
-        // 100 at 25 per credit gives 4, and 50 at 20 gives 2.
-        valor = (valor / dbase.GetCentavosBingo());
-        eFix += valor;
+        // Money units become credits and keep any fraction. For example, 100 at 25 per credit
+        // gives 4, and 50 at 100 gives 0.5.
+        eFix += (double)valor / dbase.GetCentavosBingo();
 
         // Debounce: each insert pushes the countdown back to 33. The credits are committed in a
         // single FixEntrada call only after 33 ticks pass with no new insert.

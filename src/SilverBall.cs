@@ -611,14 +611,12 @@ public class SilverBall : MonoBehaviour
     }
 
     /// <summary>
-    /// Integer division. Example: 100 at 25 per credit gives 4. Values below the rate give 0, and a
-    /// rate of 0 throws DivideByZeroException.
+    /// Example: 100 at 25 per credit gives 4. Values below the rate add their fraction.
     /// </summary>
     public void poeCredito(int valor)
     {
         server.resetActivity();
-        valor /= dbase.GetCentavosBingo();
-        eFix += valor;
+        eFix += (double)valor / dbase.GetCentavosBingo();
         // Each insert resets the countdown to 33, so credit is committed about 33 steps after the
         // last insert.
         if (waiter <= 0)
