@@ -231,6 +231,45 @@ public class BingoGTests
         }
     }
 
+    [Theory]
+    [InlineData("Hot Bingo", "txte_price: ")]
+    [InlineData("Turbo 90", "Bola Extra: ")]
+    public void ACancelWhileABoughtExtraIsDrawnPaysThePrizeOnce(string scene, string price)
+    {
+        using var h = Open(scene, 38);
+        using var round = new Round();
+        h.Type("key P", "key P", "key P", "key P", "wait 2", "key B");
+        for (int i = 0; i < 20 && !Offered(h); i++) h.Type("wait 1");
+        for (int i = 0; i < 40 && Number(h, price) < 0; i++) h.Type("wait 0.1");
+        int premiado = PlayerPrefs.GetInt("hallo-premiado");
+        h.Type("key F", "wait 0.1", "key B", "wait 0.6");
+        for (int i = 0; i < 30; i++) { h.Type("wait 1"); if (Offered(h)) h.Type("key F"); }
+        Assert.True(round.Prize > 0);
+        Assert.Equal(round.Prize, PlayerPrefs.GetInt("hallo-premiado") - premiado);
+    }
+
+    [Theory]
+    [InlineData("Hot Bingo")]
+    [InlineData("Turbo 90")]
+    public void ACashOutOrABlockWhileThePrizeIsCountedKeepsCreditAndPrizeOnce(string scene)
+    {
+        foreach (var block in new[] { false, true })
+        {
+            using var h = Open(scene, 38);
+            using var round = new Round();
+            h.Type("key P", "key P", "key P", "key P", "wait 2");
+            for (int i = 0; i < 9; i++) h.Type("key G");
+            h.Type("wait 0.5", "key B");
+            int credit = Credit(h), saida = GlobalDatabase.Instance.Saida;
+            for (int i = 0; i < 20 && !Offered(h); i++) h.Type("wait 1");
+            h.Type("wait 1", "key B");
+            for (int i = 0; i < 200 && !Regex.IsMatch(h.Show(), "(PAGO|\t\tPago): [1-9]"); i++) h.Type("wait 0.03");
+            h.Type(block ? new[] { "scene Bloqueado", "wait 1" } : new[] { "key R", "key R", "wait 15" });
+            Assert.True(round.Prize > 0);
+            Assert.Equal(credit + round.Prize, GlobalDatabase.Instance.Saida - saida + GlobalDatabase.Instance.Credits);
+        }
+    }
+
     [Fact]
     public void HotBingoSpinnerPausesTheDrawStopsAndMultipliesThePrizes()
     {
