@@ -1,4 +1,4 @@
-// Part G: Hot Bingo, Turbo 90 and Show Ball, driven by their keys: P/X credit, B play (and decline
+// Hot Bingo, Turbo 90 and Show Ball, driven by their keys: P/X credit, B play (and decline
 // the extras), F turbo or extra, G bet, Y/J/H/M cards, N new numbers, V auto, R pay out, Y+N menu,
 // 4 readings. The raffle is let pay (MaxRate high, a prize each game) and seeded for the cases that
 // need a given draw.

@@ -1,4 +1,4 @@
-// Part F: Nine Balls, Silver Ball and Faraó opened from the menu and played by their keys (TERM01:
+// Nine Balls, Silver Ball and Faraó opened from the menu and played by their keys (TERM01:
 // keyboard credit on, one credit a cent): P/X credit, B play (and decline an extra), F turbo (and
 // buy an extra), G bet, Y/J/H/M cards, N new numbers, V auto, R pay, Y+N menu, 4 readings.
 using System.Linq;

@@ -1,4 +1,4 @@
-// Part E: the slot's bonus rounds, called by the slot as after a spin whose outcome named them,
+// The slot's bonus rounds, called by the slot as after a spin whose outcome named them,
 // driven by the Hallo keys (Y J H M N pick, B opens or stops) and paid into the slot's prize.
 using System.Linq;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Part I: HardLock reading a bill from the bill-acceptor stand-in, in a player started as a user
+// HardLock reading a bill from the bill-acceptor stand-in, in a player started as a user
 // starts it; the other bill-acceptor driver (AutoDetectSerialPort), on a line of the stand-in that
 // the test opens itself, since the driver takes only the ports the system lists.
 using System.Diagnostics;

@@ -1,4 +1,4 @@
-// Part H: the kiosk home (Main) of KIOSK01: app tiles and browser, time sale, passwords, settings.
+// The kiosk home (Main) of KIOSK01: app tiles and browser, time sale, passwords, settings.
 // Credit keys: 1, 2, 5, 0 and C (a 0.05 coin); the price is 1 an hour; games password 1397.
 using System.Linq;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Part B: login, player registration and the prepaid code, from the Login scene on.
+// Login, player registration and the prepaid code, from the Login scene on.
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;

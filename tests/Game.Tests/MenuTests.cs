@@ -1,4 +1,4 @@
-// Part C: the game menu, credit in and out, PIX deposit and withdrawal.
+// The game menu, credit in and out, PIX deposit and withdrawal.
 using UnityEngine;
 using Xunit;
 

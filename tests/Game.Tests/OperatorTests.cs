@@ -1,4 +1,4 @@
-// Part H: the operator's screens: readings with the server's last entries and exits, Security,
+// The operator's screens: readings with the server's last entries and exits, Security,
 // ScriptParametros (N saves, Y reloads, B leaves) and StatisticsUIslot.
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// Part D: the slot game scenes, driven by the Hallo interface keys of TERM01's row (interface 0):
+// The slot game scenes, driven by the Hallo interface keys of TERM01's row (interface 0):
 // P credit, G bet, Y/J/H/M/N lines, F maximum bet, V auto, B play, R pay, 4 readings.
 using System.Linq;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Part A: the start-up path, from the Launcher scene on.
+// The start-up path, from the Launcher scene on.
 using UnityEngine;
 using Xunit;
 
