@@ -405,8 +405,7 @@ public class HotBingo : MonoBehaviour
 
     private void setTxtAcumulado(bool aberto)
     {
-        bool flag = aberto;
-        if (flag)
+        if (aberto)
         {
         }
     }
@@ -415,14 +414,12 @@ public class HotBingo : MonoBehaviour
     {
         // Joga and Turbo are locked only while a round is running. Auto stays usable in auto mode
         // so it can be switched off.
-        bool flag = limpar;
-        if (flag)
+        if (limpar)
         {
             btnJoga.GetComponent<Button>().interactable = false;
             btnTurbo.GetComponent<Button>().interactable = false;
         }
-        bool flag2 = !modoAuto;
-        if (flag2)
+        if (!modoAuto)
         {
             btnAuto.GetComponent<Button>().interactable = false;
         }
@@ -433,9 +430,8 @@ public class HotBingo : MonoBehaviour
     private void enableButton()
     {
         btnAuto.GetComponent<Button>().interactable = true;
-        bool flag = modoAuto;
         // Bet and card change stay locked in auto mode.
-        if (!flag)
+        if (!modoAuto)
         {
             btnAposta.GetComponent<Button>().interactable = true;
             btnTroca.GetComponent<Button>().interactable = true;
@@ -639,8 +635,7 @@ public class HotBingo : MonoBehaviour
             // includes sorteadas++. This is what moves the loop on; without it the condition would
             // never change.
             StartCoroutine(doClone());
-            bool flag = !turbo;
-            if (flag)
+            if (!turbo)
             {
                 yield return new WaitForSeconds(0.15f);
             }
@@ -668,8 +663,7 @@ public class HotBingo : MonoBehaviour
             // count the first loop shows before its call.
             int sort = sorteadas;
             txtBola.text = sort.ToString();
-            bool flag2 = !turbo;
-            if (flag2)
+            if (!turbo)
             {
                 yield return new WaitForSeconds(0.1f);
             }
@@ -701,20 +695,16 @@ public class HotBingo : MonoBehaviour
     {
         TemExtra = false;
         // An extra is offered while any card reports one and fewer than nine have been bought.
-        bool flag = Cartela1.temExtra() && extracnt < 9 || (Cartela2.temExtra() && extracnt < 9 ||
-                                                                (Cartela3.temExtra() && extracnt < 9 || Cartela4.temExtra() && extracnt < 9));
-        if (flag)
+        if (Cartela1.temExtra() && extracnt < 9 || (Cartela2.temExtra() && extracnt < 9 ||
+                                                    (Cartela3.temExtra() && extracnt < 9 || Cartela4.temExtra() && extracnt < 9)))
         {
-            bool flag2 = extracnt <= 9;
-            if (flag2)
+            if (extracnt <= 9)
             {
                 // Auto mode never offers extras, so the round goes straight to payment.
-                bool flag3 = !modoAuto;
-                if (flag3)
+                if (!modoAuto)
                 {
                     // invocou keeps extraInf from being scheduled more than once per offer.
-                    bool flag4 = !invocou;
-                    if (flag4)
+                    if (!invocou)
                     {
                         invocou = true;
                         InvokeRepeating("extraInf", 1f, 1f);
@@ -762,17 +752,15 @@ public class HotBingo : MonoBehaviour
             txte_price.text = string.Empty;
             frameExtra.SetActive(false);
         }
-        bool flag5 = extracnt == 0;
         // The extra panel is toggled only before the first purchase; later offers leave it as it
         // is.
-        if (flag5)
+        if (extracnt == 0)
         {
             extra.SetActive(TemExtra);
             frameExtra.SetActive(TemExtra);
         }
         // Payment starts here only after the full 33-ball draw and only when no offer is open.
-        bool flag6 = !TemExtra && sorteadas >= 33;
-        if (flag6)
+        if (!TemExtra && sorteadas >= 33)
         {
             StartCoroutine(pagamento = doPagamento());
         }
@@ -784,9 +772,8 @@ public class HotBingo : MonoBehaviour
         // Each card's premio is per unit of bet, so it is scaled by aposta.
         SetPremio(Cartela1.premio * aposta + Cartela2.premio * aposta + Cartela3.premio * aposta + Cartela4.premio * aposta);
         raffleManager.FinishGame(premio);
-        bool flag = premio > 0;
 
-        if (flag)
+        if (premio > 0)
         {
             // A jackpot win on any card resets the stored jackpot and restarts the display from
             // acum6ini.
@@ -812,8 +799,7 @@ public class HotBingo : MonoBehaviour
             while (tmppg3 > 0)
             {
 
-                bool flag2 = tmppg3 > 10000;
-                if (flag2)
+                if (tmppg3 > 10000)
                 {
                     tmppg3 -= 1000;
                     tmppg2 += 1000;
@@ -821,8 +807,7 @@ public class HotBingo : MonoBehaviour
                 }
                 else
                 {
-                    bool flag3 = tmppg3 > 1000;
-                    if (flag3)
+                    if (tmppg3 > 1000)
                     {
                         tmppg3 -= 100;
                         tmppg2 += 100;
@@ -830,8 +815,7 @@ public class HotBingo : MonoBehaviour
                     }
                     else
                     {
-                        bool flag4 = tmppg3 > 100;
-                        if (flag4)
+                        if (tmppg3 > 100)
                         {
                             tmppg3 -= 10;
                             tmppg2 += 10;
@@ -839,8 +823,7 @@ public class HotBingo : MonoBehaviour
                         }
                     }
                 }
-                bool flag5 = tmppg3 > 0;
-                if (flag5)
+                if (tmppg3 > 0)
                 {
                     tmppg3--;
                     tmppg2++;
@@ -915,43 +898,37 @@ public class HotBingo : MonoBehaviour
         pais = PlayerPrefs.GetString("Country", string.Empty);
         // The culture for dates and currency follows the saved country; any other value keeps the
         // pt-BR default.
-        bool flag = pais == "Brazil";
-        if (flag)
+        if (pais == "Brazil")
         {
             ci = CultureInfo.CreateSpecificCulture("pt-BR");
         }
         else
         {
-            bool flag2 = pais == "Portugal";
-            if (flag2)
+            if (pais == "Portugal")
             {
                 ci = CultureInfo.CreateSpecificCulture("pt-PT");
             }
             else
             {
-                bool flag3 = pais == "Spain";
-                if (flag3)
+                if (pais == "Spain")
                 {
                     ci = CultureInfo.CreateSpecificCulture("es-ES");
                 }
                 else
                 {
-                    bool flag4 = pais == "France";
-                    if (flag4)
+                    if (pais == "France")
                     {
                         ci = CultureInfo.CreateSpecificCulture("fr-FR");
                     }
                     else
                     {
-                        bool flag5 = pais == "England";
-                        if (flag5)
+                        if (pais == "England")
                         {
                             ci = CultureInfo.CreateSpecificCulture("en-GB");
                         }
                         else
                         {
-                            bool flag6 = pais == "Germany";
-                            if (flag6)
+                            if (pais == "Germany")
                             {
                                 ci = CultureInfo.CreateSpecificCulture("de-DE");
                             }
@@ -1016,16 +993,12 @@ public class HotBingo : MonoBehaviour
     {
         server.resetActivity();
         if (!cardsStarted) return;
-        bool flag = !pagando;
-        if (flag)
+        if (!pagando)
         {
-            bool flag2 = modoAuto;
-            bool flag3 = !flag2;
-            if (flag3)
+            if (!modoAuto)
             {
                 // The bet per card cycles from 1 to 20, then back to 1.
-                bool flag4 = aposta < 20;
-                if (flag4)
+                if (aposta < 20)
                 {
                     aposta++;
                 }
@@ -1040,8 +1013,7 @@ public class HotBingo : MonoBehaviour
 
     private void atualizaAposta()
     {
-        bool flag = !pagando;
-        if (flag)
+        if (!pagando)
         {
             Cartela1.setAposta(aposta);
             Cartela2.setAposta(aposta);
@@ -1098,14 +1070,11 @@ public class HotBingo : MonoBehaviour
             RetirarPagamento();
         }
         cliques = 0;
-        bool flag = !varcolorHot.pausa;
-        if (flag)
+        if (!varcolorHot.pausa)
         {
-            bool flag2 = !limpar && !pagando;
-            if (flag2)
+            if (!limpar && !pagando)
             {
-                bool flag3 = valorAposta <= credito;
-                if (flag3)
+                if (valorAposta <= credito)
                 {
                     Jogou = true;
                     // The stake is taken and saved before the draw, and it feeds the jackpot.
@@ -1117,8 +1086,7 @@ public class HotBingo : MonoBehaviour
                 }
                 else
                 {
-                    bool flag4 = !modoAuto;
-                    if (flag4)
+                    if (!modoAuto)
                     {
                     }
                 }
@@ -1127,8 +1095,7 @@ public class HotBingo : MonoBehaviour
             {
                 // When the round is over and nothing is being paid, Joga clears the board; the
                 // next Joga starts a round.
-                bool flag5 = !naometoque && !pagando;
-                if (flag5)
+                if (!naometoque && !pagando)
                 {
                     reset();
                 }
@@ -1136,8 +1103,7 @@ public class HotBingo : MonoBehaviour
                 {
                     // During an extra offer Joga acts as Cancela: unbought extras are revealed and
                     // payment starts. It waits while a bought extra is still being drawn.
-                    bool tEmExtra = TemExtra && !comproux;
-                    if (tEmExtra)
+                    if (TemExtra && !comproux)
                     {
                         TemExtra = false;
                         cancelaExtra();
@@ -1160,85 +1126,69 @@ public class HotBingo : MonoBehaviour
 
     private void onKey()
     {
-        bool flag = dbase.GetCreditosPorTeclado();
-        if (flag)
+        if (dbase.GetCreditosPorTeclado())
         {
             // Coin keys work only when keyboard credits are enabled in the database.
-            bool keyDown = Input.GetKeyDown(KeyCode.P);
-            if (keyDown)
+            if (Input.GetKeyDown(KeyCode.P))
             {
                 poeCredito(100);
             }
-            bool keyDown2 = Input.GetKeyDown(KeyCode.X);
-            if (keyDown2)
+            if (Input.GetKeyDown(KeyCode.X))
             {
                 poeCredito(50);
             }
         }
-        bool keyDown3 = Input.GetKeyDown(KeyCode.T);
-        if (keyDown3)
+        if (Input.GetKeyDown(KeyCode.T))
         {
         }
-        bool keyDown4 = Input.GetKeyDown(KeyCode.Alpha4);
-        if (keyDown4)
+        if (Input.GetKeyDown(KeyCode.Alpha4))
         {
             StartCoroutine(VerLeitura());
         }
         // Holding Y and N opens the menu; Y alone also toggles card 1 further down.
-        bool flag2 = Input.GetKey(KeyCode.Y) && Input.GetKey(KeyCode.N);
-        if (flag2)
+        if (Input.GetKey(KeyCode.Y) && Input.GetKey(KeyCode.N))
         {
             showMenu();
         }
-        bool keyDown5 = Input.GetKeyDown(KeyCode.R);
-        if (keyDown5)
+        if (Input.GetKeyDown(KeyCode.R))
         {
             RetirarPagamento();
         }
         // Button hotkeys follow the button's interactable state, so they obey the same locks.
-        bool flag3 = Input.GetKeyDown(KeyCode.F) && btnTurbo.GetComponent<Button>().interactable;
-        if (flag3)
+        if (Input.GetKeyDown(KeyCode.F) && btnTurbo.GetComponent<Button>().interactable)
         {
             Extra();
         }
-        bool flag4 = Input.GetKeyDown(KeyCode.V) && btnAuto.GetComponent<Button>().interactable;
-        if (flag4)
+        if (Input.GetKeyDown(KeyCode.V) && btnAuto.GetComponent<Button>().interactable)
         {
             btAuto();
         }
-        bool flag5 = Input.GetKeyDown(KeyCode.G) && btnAposta.GetComponent<Button>().interactable;
-        if (flag5)
+        if (Input.GetKeyDown(KeyCode.G) && btnAposta.GetComponent<Button>().interactable)
         {
             setAposta();
         }
-        bool flag6 = Input.GetKeyDown(KeyCode.B) && btnJoga.GetComponent<Button>().interactable;
-        if (flag6)
+        if (Input.GetKeyDown(KeyCode.B) && btnJoga.GetComponent<Button>().interactable)
         {
             joga();
         }
 
-        bool keyDown6 = Input.GetKeyDown(KeyCode.Y);
-        if (keyDown6)
+        if (Input.GetKeyDown(KeyCode.Y))
         {
             abre_fecha(0);
         }
-        bool keyDown7 = Input.GetKeyDown(KeyCode.J);
-        if (keyDown7)
+        if (Input.GetKeyDown(KeyCode.J))
         {
             abre_fecha(1);
         }
-        bool keyDown8 = Input.GetKeyDown(KeyCode.H);
-        if (keyDown8)
+        if (Input.GetKeyDown(KeyCode.H))
         {
             abre_fecha(2);
         }
-        bool keyDown9 = Input.GetKeyDown(KeyCode.M);
-        if (keyDown9)
+        if (Input.GetKeyDown(KeyCode.M))
         {
             abre_fecha(3);
         }
-        bool flag7 = Input.GetKeyDown(KeyCode.N) && btnTroca.GetComponent<Button>().interactable;
-        if (flag7)
+        if (Input.GetKeyDown(KeyCode.N) && btnTroca.GetComponent<Button>().interactable)
         {
             numera();
         }
@@ -1284,11 +1234,9 @@ public class HotBingo : MonoBehaviour
 
     public IEnumerator preFix()
     {
-        bool flag = waiter < 1;
-        if (flag)
+        if (waiter < 1)
         {
-            bool flag2 = eFix > 0.0;
-            if (flag2)
+            if (eFix > 0.0)
             {
                 FixEntrada();
             }
@@ -1312,8 +1260,7 @@ public class HotBingo : MonoBehaviour
 
     public void FixEntrada()
     {
-        bool flag = eFix > 0.0;
-        if (flag)
+        if (eFix > 0.0)
         {
             // Only the whole part is credited; eFix is then zeroed, so any fraction is dropped.
             credito += (int)eFix;
@@ -1326,8 +1273,7 @@ public class HotBingo : MonoBehaviour
     {
         cliques++;
         // The payout screen opens on the third click; joga and Extra set the count back to zero.
-        bool flag = cliques >= 3 && !sPgt;
-        if (flag)
+        if (cliques >= 3 && !sPgt)
         {
             RetirarPagamento();
         }
@@ -1345,8 +1291,7 @@ public class HotBingo : MonoBehaviour
         server.resetActivity();
         // Cash-out takes two steps: the first call shows the payout screen, and a second call
         // while it is shown empties the credit. Nothing happens with zero credit.
-        bool flag = !sPgt && credito > 0;
-        if (flag)
+        if (!sPgt && credito > 0)
         {
             desableButton();
             btnTurbo.GetComponent<Button>().interactable = false;
@@ -1364,8 +1309,7 @@ public class HotBingo : MonoBehaviour
         }
         else
         {
-            bool flag2 = sPgt && credito > 0;
-            if (flag2)
+            if (sPgt && credito > 0)
             {
                 if (credito != (int)dbase.GetCreditoBingo()) dbase.SetCreditoBingo(credito);
                 dbase.CashOutBingo();
@@ -1399,8 +1343,7 @@ public class HotBingo : MonoBehaviour
         num *= aposta;
         // Minimum price when no card gives an extra value. For example, values 2, 0, 5, 0 at
         // aposta 3 give 21; all zeros at aposta 3 give 3.
-        bool flag = num <= 0;
-        if (flag)
+        if (num <= 0)
         {
             num = aposta;
         }
@@ -1418,16 +1361,13 @@ public class HotBingo : MonoBehaviour
     private void cExtra()
     {
         int num = extraPrice();
-        bool flag = comproux;
-        if (!flag)
+        if (!comproux)
         {
-            bool tEmExtra = TemExtra;
-            if (tEmExtra)
+            if (TemExtra)
             {
                 // Affordability counts the prize won so far, so credito can go below zero here
                 // while a prize is pending.
-                bool flag2 = credito + premio >= num;
-                if (flag2)
+                if (credito + premio >= num)
                 {
                     // comproux blocks another purchase until doExtra has finished its closing
                     // wait.
@@ -1441,8 +1381,7 @@ public class HotBingo : MonoBehaviour
             }
             else
             {
-                bool flag3 = !pagando;
-                if (flag3)
+                if (!pagando)
                 {
                     // With no offer open, this button is Turbo: faster balls for one round.
                     turbo = true;
@@ -1490,8 +1429,7 @@ public class HotBingo : MonoBehaviour
     {
         frameExtra.SetActive(false);
         txte_price.text = string.Empty;
-        bool flag = extracnt <= 9;
-        if (flag)
+        if (extracnt <= 9)
         {
             int price = extraPrice();
             sndExtra.Play();
@@ -1518,23 +1456,19 @@ public class HotBingo : MonoBehaviour
             clone.tag = "clone";
             extracnt++;
             AdjustCloneScale(clone);
-            bool flag2 = cart1a;
-            if (flag2)
+            if (cart1a)
             {
                 Cartela1.check(bni);
             }
-            bool flag3 = cart2a;
-            if (flag3)
+            if (cart2a)
             {
                 Cartela2.check(bni);
             }
-            bool flag4 = cart3a;
-            if (flag4)
+            if (cart3a)
             {
                 Cartela3.check(bni);
             }
-            bool flag5 = cart4a;
-            if (flag5)
+            if (cart4a)
             {
                 Cartela4.check(bni);
             }
@@ -1564,36 +1498,31 @@ public class HotBingo : MonoBehaviour
         int bni = bolas[sorteadas];
         bolaoAnim.SetInteger("state", bni);
         // Launches alternate between two sides, and the second side's path runs left.
-        bool flag = vez == 0;
-        if (flag)
+        if (vez == 0)
         {
             bola1anim.SetInteger("state", bni);
             vez = 1;
             // The ball prefab depends on the draw position: under 15, under 28, under 30, under
             // 32, then the last prefab.
-            bool flag2 = sorteadas < 15;
-            if (flag2)
+            if (sorteadas < 15)
             {
                 clone = Instantiate(bola1, startPos.transform.position, startPos.transform.rotation);
             }
             else
             {
-                bool flag3 = sorteadas < 28;
-                if (flag3)
+                if (sorteadas < 28)
                 {
                     clone = Instantiate(bola3, startPos.transform.position, startPos.transform.rotation);
                 }
                 else
                 {
-                    bool flag4 = sorteadas < 30;
-                    if (flag4)
+                    if (sorteadas < 30)
                     {
                         clone = Instantiate(bola5, startPos.transform.position, startPos.transform.rotation);
                     }
                     else
                     {
-                        bool flag5 = sorteadas < 32;
-                        if (flag5)
+                        if (sorteadas < 32)
                         {
                             clone = Instantiate(bola7, startPos.transform.position, startPos.transform.rotation);
                         }
@@ -1612,8 +1541,7 @@ public class HotBingo : MonoBehaviour
             myPathHot cs0 = clone.GetComponent<myPathHot>();
             cs0.cor = bni;
             cs0.setCor(bni);
-            bool flag6 = turbo;
-            if (flag6)
+            if (turbo)
             {
                 cs0.speed = 40f;
             }
@@ -1624,29 +1552,25 @@ public class HotBingo : MonoBehaviour
         {
             bola2anim.SetInteger("state", bni);
             vez = 0;
-            bool flag7 = sorteadas < 15;
-            if (flag7)
+            if (sorteadas < 15)
             {
                 clone = Instantiate(bola2, startPos.transform.position, startPos.transform.rotation);
             }
             else
             {
-                bool flag8 = sorteadas < 28;
-                if (flag8)
+                if (sorteadas < 28)
                 {
                     clone = Instantiate(bola4, startPos.transform.position, startPos.transform.rotation);
                 }
                 else
                 {
-                    bool flag9 = sorteadas < 30;
-                    if (flag9)
+                    if (sorteadas < 30)
                     {
                         clone = Instantiate(bola6, startPos.transform.position, startPos.transform.rotation);
                     }
                     else
                     {
-                        bool flag10 = sorteadas < 32;
-                        if (flag10)
+                        if (sorteadas < 32)
                         {
                             clone = Instantiate(bola8, startPos.transform.position, startPos.transform.rotation);
                         }
@@ -1664,8 +1588,7 @@ public class HotBingo : MonoBehaviour
             cs2.esquerda = true;
             cs2.cor = bni;
             cs2.setCor(bni);
-            bool flag11 = turbo;
-            if (flag11)
+            if (turbo)
             {
                 cs2.speed = 40f;
             }
@@ -1677,23 +1600,19 @@ public class HotBingo : MonoBehaviour
         }
         clone.tag = "clone";
         // Only cards in play are marked.
-        bool flag12 = cart1a;
-        if (flag12)
+        if (cart1a)
         {
             Cartela1.check(bni);
         }
-        bool flag13 = cart2a;
-        if (flag13)
+        if (cart2a)
         {
             Cartela2.check(bni);
         }
-        bool flag14 = cart3a;
-        if (flag14)
+        if (cart3a)
         {
             Cartela3.check(bni);
         }
-        bool flag15 = cart4a;
-        if (flag15)
+        if (cart4a)
         {
             Cartela4.check(bni);
         }
@@ -1721,8 +1640,7 @@ public class HotBingo : MonoBehaviour
     public void SetAcumulado(int n)
     {
         double num = n;
-        bool flag = acumMin < dbase.acum6max;
-        if (flag)
+        if (acumMin < dbase.acum6max)
         {
             // Adds acupor percent of the stake; a stake of 12 with acupor 5 adds 0.6. The cap is
             // checked before adding, so one addition can take acumMin past acum6max.
@@ -1753,8 +1671,7 @@ public class HotBingo : MonoBehaviour
     {
         // Called every 0.3 s, and switching the text makes the label blink. Each call also
         // schedules atraso.
-        bool flag = txtAuto.text == string.Empty;
-        if (flag)
+        if (txtAuto.text == string.Empty)
         {
             txtAuto.text = "Joga\nAuto";
         }
@@ -1762,8 +1679,7 @@ public class HotBingo : MonoBehaviour
         {
             txtAuto.text = string.Empty;
         }
-        bool flag2 = modoAuto;
-        if (flag2)
+        if (modoAuto)
         {
             StartCoroutine(atraso());
         }
@@ -1774,8 +1690,7 @@ public class HotBingo : MonoBehaviour
         // Each scheduled call runs joga 5 s later. joga's own state checks decide whether it
         // starts a round, clears a finished one or does nothing.
         yield return new WaitForSeconds(5f);
-        bool flag = modoAuto && !varcolorHot.pausa;
-        if (flag)
+        if (modoAuto && !varcolorHot.pausa)
         {
             joga();
         }
@@ -1787,8 +1702,7 @@ public class HotBingo : MonoBehaviour
         server.resetActivity();
         if (!cardsStarted) return;
         modoAuto = !modoAuto;
-        bool flag = modoAuto;
-        if (flag)
+        if (modoAuto)
         {
             // Turning auto on plays a round at once.
             joga();
@@ -1806,23 +1720,19 @@ public class HotBingo : MonoBehaviour
     private int contaCartela()
     {
         int num = 0;
-        bool flag = cart1a;
-        if (flag)
+        if (cart1a)
         {
             num++;
         }
-        bool flag2 = cart2a;
-        if (flag2)
+        if (cart2a)
         {
             num++;
         }
-        bool flag3 = cart3a;
-        if (flag3)
+        if (cart3a)
         {
             num++;
         }
-        bool flag4 = cart4a;
-        if (flag4)
+        if (cart4a)
         {
             num++;
         }
@@ -1834,14 +1744,11 @@ public class HotBingo : MonoBehaviour
         server.resetActivity();
         // Cards are locked after a paid play until reset, in auto mode and during payment.
         if (Jogou || modoAuto) return;
-        bool flag3 = pagando;
-        if (flag3) return;
-        bool flag4 = cn == 0;
-        if (flag4)
+        if (pagando) return;
+        if (cn == 0)
         {
             // At least one card always stays in play.
-            bool flag5 = cart1a && contaCartela() > 1;
-            if (flag5)
+            if (cart1a && contaCartela() > 1)
             {
                 cart1a = false;
                 Cartela_1.SetActive(false);
@@ -1850,8 +1757,7 @@ public class HotBingo : MonoBehaviour
             }
             else
             {
-                bool flag6 = !cart1a;
-                if (flag6)
+                if (!cart1a)
                 {
                     cart1a = true;
                     Cartela_1.SetActive(true);
@@ -1860,18 +1766,15 @@ public class HotBingo : MonoBehaviour
                 }
             }
         }
-        bool flag7 = cn == 1;
-        if (flag7)
+        if (cn == 1)
         {
             // With the payout screen shown, this key closes it instead of toggling card 2.
-            bool tsPgt = sPgt;
-            if (tsPgt)
+            if (sPgt)
             {
                 cancelarPagamento();
                 return;
             }
-            bool flag8 = cart2a && contaCartela() > 1;
-            if (flag8)
+            if (cart2a && contaCartela() > 1)
             {
                 cart2a = false;
                 Cartela_2.SetActive(false);
@@ -1880,8 +1783,7 @@ public class HotBingo : MonoBehaviour
             }
             else
             {
-                bool flag9 = !cart2a;
-                if (flag9)
+                if (!cart2a)
                 {
                     cart2a = true;
                     Cartela_2.SetActive(true);
@@ -1890,11 +1792,9 @@ public class HotBingo : MonoBehaviour
                 }
             }
         }
-        bool flag10 = cn == 2;
-        if (flag10)
+        if (cn == 2)
         {
-            bool flag11 = cart3a && contaCartela() > 1;
-            if (flag11)
+            if (cart3a && contaCartela() > 1)
             {
                 cart3a = false;
                 Cartela_3.SetActive(cart3a);
@@ -1903,8 +1803,7 @@ public class HotBingo : MonoBehaviour
             }
             else
             {
-                bool flag12 = !cart3a;
-                if (flag12)
+                if (!cart3a)
                 {
                     cart3a = true;
                     Cartela_3.SetActive(cart3a);
@@ -1913,11 +1812,9 @@ public class HotBingo : MonoBehaviour
                 }
             }
         }
-        bool flag13 = cn == 3;
-        if (flag13)
+        if (cn == 3)
         {
-            bool flag14 = cart4a && contaCartela() > 1;
-            if (flag14)
+            if (cart4a && contaCartela() > 1)
             {
                 cart4a = false;
                 Cartela_4.SetActive(false);
@@ -1926,8 +1823,7 @@ public class HotBingo : MonoBehaviour
             }
             else
             {
-                bool flag15 = !cart4a;
-                if (flag15)
+                if (!cart4a)
                 {
                     cart4a = true;
                     Cartela_4.SetActive(true);
