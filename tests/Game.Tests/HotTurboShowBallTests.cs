@@ -8,7 +8,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-public class BingoGTests
+public class HotTurboShowBallTests
 {
     const string Term01 = "{\"username\":\"operador\",\"dispositivo\":\"TERM01\"}";
 

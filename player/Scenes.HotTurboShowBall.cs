@@ -9,7 +9,7 @@ using UnityEngine.UI;
 
 public static partial class Scenes
 {
-    static void RegisterBingoG()
+    static void RegisterHotTurboShowBall()
     {
         UnityEngine.SceneManagement.SceneManager.Register("Hot Bingo", () => LineBingo<HotBingo, CartelaHot, myPathHot>("HotBingo", 9, 9, 3));
         UnityEngine.SceneManagement.SceneManager.Register("Turbo 90", () => LineBingo<TurboScript, CartelaTurbo, myPathTurbo>("TurboScript", 2, 3, 6));
