@@ -8,9 +8,9 @@ public class SlotTests
 {
     const string Term01 = "{\"username\":\"operador\",\"dispositivo\":\"TERM01\"}";
 
-    static Harness Open(string scene, int lines = 25, Skin.GameName game = Skin.GameName.Halloween)
+    static Harness Open(string scene, int lines = 25, Skin.GameName game = Skin.GameName.Halloween, string prefs = Term01)
     {
-        var h = new Harness(Term01);
+        var h = new Harness(prefs);
         h.Type("wait 1");
         Skin.Manager.Instance.CurrentGame = game;
         Skin.Manager.Instance.GameLines = lines;
@@ -180,11 +180,7 @@ public class SlotTests
     [Fact]
     public void ASpinWithCreditFromTheMenuAndNoEntradaYetPlays()
     {
-        using var h = new Harness("{\"username\":\"operador\",\"dispositivo\":\"TERM01\",\"Credits\":300}");
-        h.Type("wait 1");
-        Skin.Manager.Instance.CurrentGame = Skin.GameName.Halloween;
-        Skin.Manager.Instance.GameLines = 25;
-        h.Type("scene GameNovo", "wait 1");
+        using var h = Open("GameNovo", prefs: "{\"username\":\"operador\",\"dispositivo\":\"TERM01\",\"Credits\":300}");
         new Database().SetMatematicaSlot(2);
         h.Type("key B", "wait 5");
         Assert.Equal("GameNovo", h.ActiveScene);
