@@ -34,7 +34,6 @@ public class BonusBau : MonoBehaviour
         btnBau.GetComponent<Button>();
         particleBau.GetComponent<ParticleSystem>();
         txtValor.GetComponent<Text>();
-        txtValorHiden.GetComponent<GameObject>();
         bauTransform.GetComponent<RectTransform>();
         // Saves the resting position so exitBau can put the chest back.
         restTransformBau = bauTransform.anchoredPosition;

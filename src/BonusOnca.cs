@@ -43,7 +43,6 @@ public class BonusOnca : MonoBehaviour
         txtCredito.GetComponent<Text>();
         txtPremio.GetComponent<Text>();
         txtValorPremio.GetComponent<Text>();
-        posOnca.GetComponent<GameObject>();
         txtValorPremio.gameObject.SetActive(false);
         animatorOnca.enabled = false;
         andando = false;

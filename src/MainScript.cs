@@ -505,11 +505,9 @@ public class MainScript : MonoBehaviour
 
 		if(nomeDaCena == "AmazoniaFantasy"){
 			txtAcumSena = GameObject.Find ("TxtAcumSena").GetComponent<Text>();
-			txtAtiveAcumSena = GameObject.Find("TxtAcumSena").GetComponent<GameObject>();
+			txtAtiveAcumSena = GameObject.Find("TxtAcumSena");
 			acumBomba = dbase.GetAcumAtuBomba();
-			mostraGanhoSena.GetComponent<GameObject>();
 			this.acumSena = dbase.GetAcumAtuSena();
-			telaInicial.GetComponent<GameObject>();
 			telaInicial.SetActive(true);
 			StartCoroutine(telaIni());
 			this.dbase.SetTravaAcumSena(1);
@@ -519,16 +517,13 @@ public class MainScript : MonoBehaviour
 			}
 			scriptBolao = (Bolao) UnityEngine.Object.FindObjectOfType(typeof(Bolao));
 			mostraSena();
-			fechaAcumSena.GetComponent<GameObject>();
 			fechaAcumSena.SetActive(false);
 		} else if (nomeDaCena == "Tiger"){
 			animatorTiger.SetInteger("animacao", 0);
 			txtAcumSena = GameObject.Find ("TxtAcumSena").GetComponent<Text>();
-			txtAtiveAcumSena = GameObject.Find("TxtAcumSena").GetComponent<GameObject>();
+			txtAtiveAcumSena = GameObject.Find("TxtAcumSena");
 			acumBomba = dbase.GetAcumAtuBomba();
-			mostraGanhoSena.GetComponent<GameObject>();
 			this.acumSena = dbase.GetAcumAtuSena();
-			telaInicial.GetComponent<GameObject>();
 			telaInicial.SetActive(true);
 			StartCoroutine(telaIni());
 			this.dbase.SetTravaAcumSena(1);
@@ -538,10 +533,8 @@ public class MainScript : MonoBehaviour
 			}
 			scriptBolao = (Bolao) UnityEngine.Object.FindObjectOfType(typeof(Bolao));
 			mostraSena();
-			fechaAcumSena.GetComponent<GameObject>();
 			fechaAcumSena.SetActive(false);
 		} else if (nomeDaCena == "GameNovo"){
-			telaInicial.GetComponent<GameObject>();
 			telaInicial.SetActive(true);
 			StartCoroutine(telaIni());
 		}
@@ -579,7 +572,6 @@ public class MainScript : MonoBehaviour
 
 		initSlot ();
 
-		painelBau.GetComponent<GameObject> ();
 		painelBau.SetActive (false);
 
 		if (dbase.GetCreditosPorTeclado())

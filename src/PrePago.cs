@@ -18,7 +18,7 @@ public class PrePago : MonoBehaviour
     {
         scriptPopup = FindObjectOfType(typeof(Popup)) as Popup;
         dispositivo = GlobalDatabase.Instance.DeviceID;
-        GameObject Codigo = codigoInvalido.GetComponent<GameObject>();
+        GameObject Codigo = codigoInvalido;
         Text txtPre = txtCodigo.GetComponent<Text>();
         Button valida = btnValidar.GetComponent<Button>();
         Button cancela = btnCancelar.GetComponent<Button>();

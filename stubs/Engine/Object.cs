@@ -114,7 +114,7 @@ namespace UnityEngine
 
         public T GetComponent<T>()
         {
-            if (this is T self) return self;
+            if (!typeof(Component).IsAssignableFrom(typeof(T)) && !typeof(T).IsInterface) throw new ArgumentException("GetComponent requires that the requested component '" + typeof(T).Name + "' derives from MonoBehaviour or Component or is an interface.");
             foreach (var c in components) if (c is T t && !c.destroyed) return t;
             return default(T);
         }
