@@ -483,8 +483,8 @@ public class SilverBall : MonoBehaviour
     }
 
     /// <summary>
-    /// Shows the balls left for extra slots extraI..7 and marks those slots cancelled. curBall is
-    /// advanced before each read, so the ball at the current index is skipped.
+    /// Shows the balls left for extra slots extraI..7 and marks those slots cancelled. Each slot
+    /// shows the ball at curBall, the one its extra would have drawn, and curBall then advances.
     /// </summary>
     private void cancelaExtra()
     {
@@ -495,9 +495,9 @@ public class SilverBall : MonoBehaviour
         }
         for (int j = extraI; j < 8; j++)
         {
-            curBall++;
             clone = Instantiate(bola, extraPos[j].position, extraPos[j].rotation);
             clone.GetComponentInChildren<Animator>().SetInteger("state", bolas[curBall]);
+            curBall++;
             clone.tag = "clone";
             cancelada[j].SetActive(value: true);
         }

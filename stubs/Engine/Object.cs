@@ -416,6 +416,12 @@ namespace UnityEngine
                 foreach (var item in list) copy.Add(Remap(item, map));
                 return copy;
             }
+            if (value is IDictionary dictionary && value.GetType().IsGenericType && value.GetType().GetGenericTypeDefinition() == typeof(Dictionary<,>))
+            {
+                var copy = (IDictionary)Activator.CreateInstance(value.GetType());
+                foreach (DictionaryEntry entry in dictionary) copy.Add(entry.Key, Remap(entry.Value, map));
+                return copy;
+            }
             return value;
         }
     }

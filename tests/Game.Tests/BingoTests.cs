@@ -117,6 +117,13 @@ public class BingoTests
         Assert.Contains(GameObject.FindGameObjectsWithTag("clone"), b => b.GetComponentInChildren<Animator>()?.GetInteger("state") == ball || b.GetComponentInChildren<Text>()?.text == ball.ToString());
         int prize = MarkedPrize(game);
         Assert.Equal(prize, Number(game, "txtPremio"));
+        if (game == "SilverBall")
+        {
+            // Declined, the seven slots left show the balls that their extras would have drawn.
+            h.Type("key B", "wait 0.5");
+            var shown = GameObject.FindGameObjectsWithTag("clone").Select(b => b.GetComponentInChildren<Animator>()?.GetInteger("state")).ToList();
+            Assert.All(RaffleManager.Instance.GetAllRaffledNumbers().Skip(34).Take(7), n => Assert.Contains(n, shown));
+        }
 
         Decline(h);
         Assert.Equal(credit - price + prize, Credit(game));
