@@ -91,7 +91,7 @@ public class HardLock : MonoBehaviour
 
         dados = string.Empty;
 
-        // Reopened here because the port is closed after every successful read.
+        // Reopened here when the port could not be opened before.
         if (!serialPort.IsOpen)
         {
             try
@@ -105,7 +105,6 @@ public class HardLock : MonoBehaviour
         {
             //Leitura:
             dados = serialPort.ReadLine();
-            serialPort.Close();
         }
         catch (System.Exception) { }
 

@@ -29,7 +29,7 @@ public sealed class BillAcceptor : IDisposable
         if (master < 0 || grantpt(master) != 0 || unlockpt(master) != 0)
             throw new IOException("no pseudo-terminal: " + Marshal.GetLastPInvokeError());
         string device = Marshal.PtrToStringAnsi(ptsname(master));
-        // Kept open so that the line stays up while HardLock closes and reopens the port.
+        // Kept open so that the line stays up while HardLock has the port closed.
         slave = open(device, O_RDWR | O_NOCTTY);
         Link = Path.GetFullPath(Path.Combine(folder, port));
         File.Delete(Link);
