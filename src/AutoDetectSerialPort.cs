@@ -179,21 +179,21 @@ public class AutoDetectSerialPort : MonoBehaviour
 										StartCoroutine(envia(enviar[6], new byte[] {}));
 										Debug.Log("channel: " + recebido[i+1]);
 
-										// Channels 1–5 read the same as hex or decimal: channel 3
-										// adds 10, and any other channel adds nothing.
-										if(int.Parse(recebido[i+1]) == 1){
+										// The channel byte is read as hex: channel 3 adds 10, and
+										// any other channel adds nothing.
+										if(int.Parse(recebido[i+1], System.Globalization.NumberStyles.HexNumber) == 1){
 											credito = credito + 2;
 										}
-										else if(int.Parse(recebido[i+1]) == 2){
+										else if(int.Parse(recebido[i+1], System.Globalization.NumberStyles.HexNumber) == 2){
 											credito = credito + 5;
 										}
-										else if(int.Parse(recebido[i+1]) == 3){
+										else if(int.Parse(recebido[i+1], System.Globalization.NumberStyles.HexNumber) == 3){
 											credito = credito + 10;
 										}
-										else if(int.Parse(recebido[i+1]) == 4){
+										else if(int.Parse(recebido[i+1], System.Globalization.NumberStyles.HexNumber) == 4){
 											credito = credito + 20;
 										}
-										else if(int.Parse(recebido[i+1]) == 5){
+										else if(int.Parse(recebido[i+1], System.Globalization.NumberStyles.HexNumber) == 5){
 											credito = credito + 50;
 										}
 

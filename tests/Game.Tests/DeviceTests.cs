@@ -3,6 +3,7 @@
 // the test opens itself, since the driver takes only the ports the system lists.
 using System.Diagnostics;
 using System.IO.Ports;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -83,6 +84,14 @@ public class DeviceTests
         SpinWait.SpinUntil(() => line.BytesToRead == 3, 2000);
         h.Type("wait 1");
         Assert.Equal(20, Field(driver, "credito"));
+
+        // A note on channel 10 (0A) adds nothing, and the note after it in the same reply is credited.
+        var reply = new byte[] { 0x80, 0x05, 0xF0, 0xEE, 0x0A, 0xEE, 0x03 };
+        var crc = BitConverter.GetBytes(driver.CalculateCRC16(reply));
+        device.Write(new byte[] { 0x7F }.Concat(reply).Concat(crc.Take(2)).ToArray());
+        SpinWait.SpinUntil(() => line.BytesToRead == 10, 2000);
+        h.Type("wait 1");
+        Assert.Equal(30, Field(driver, "credito"));
         UnityEngine.Object.Destroy(driver.gameObject);
     }
 }
