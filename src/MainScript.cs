@@ -1059,28 +1059,28 @@ public class MainScript : MonoBehaviour
 			playAcumulado ();
 			if (gen.saiuac1) {
 				gen.saiuac2 = false;
-				IncreasePremio ((int)acumMax * 100);
+				IncreasePremio ((int)Math.Round (acumMax * 100));
 				SetDbValues ();
 				dbase.SetAcumulado (2, dbase.acum3ini);
 				acumMax = dbase.GetAcumulado (2);
 				StartCoroutine (TravarAcumulado ());
 			}
 			if (gen.saiuac2) {
-				IncreasePremio ((int)acumMin * 100);
+				IncreasePremio ((int)Math.Round (acumMin * 100));
 				SetDbValues ();
 				dbase.SetAcumulado (0, dbase.acum1ini);
 				acumMin = dbase.GetAcumulado (0);
 				StartCoroutine (TravarAcumulado ());
 			}
 			if (gen.saiuac3) {
-				IncreasePremio ((int)acumMed * 100);
+				IncreasePremio ((int)Math.Round (acumMed * 100));
 				SetDbValues ();
 				dbase.SetAcumulado (1, dbase.acum2ini);
 				acumMed = dbase.GetAcumulado (1);
 				StartCoroutine (TravarAcumulado ());
 			}
 			if (gen.saiuac4) {
-				IncreasePremio ((int)acumMax2 * 100);
+				IncreasePremio ((int)Math.Round (acumMax2 * 100));
 				SetDbValues ();
 				dbase.SetAcumulado (3, dbase.acum4ini);
 				acumMax2 = dbase.GetAcumulado (3);

@@ -32,8 +32,8 @@ namespace EvbeVia
 
             Database d = new Database();
             
-            // The cast binds before the multiply: a stored jackpot of 30000 gives 3000000.
-            configureState.JackpotMax = (int)d.GetAcumulado(4) * 100;
+            // In cents, rounded: a stored jackpot of 300.25 gives 30025.
+            configureState.JackpotMax = (int)System.Math.Round(d.GetAcumulado(4) * 100);
 
             Databases.Player.SetInt ("EvbeVia-Credits", GlobalDatabase.Instance.Credits);
             

@@ -172,7 +172,7 @@ public class SlotTests
             int before = Credit(h);
             var acum = new Database().GetAcumulado(value == 4 ? 2 : value == 2 ? 0 : value == 3 ? 1 : 3);
             h.Type("key B", "wait 2", "key B", "wait 3");
-            Assert.True(Credit(h) >= before - 60 + (int)acum * 100, "jackpot " + value);
+            Assert.Equal(before - Main.apBet * Main.lineBet + GeneratorNew2.GetInstance().nBonus + (int)System.Math.Round(acum * 100), Credit(h));
             Assert.Equal(0, new Database().GetDestrava());
         }
     }
