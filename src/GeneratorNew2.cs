@@ -161,19 +161,19 @@ public class GeneratorNew2 : MonoBehaviour
                     acumuladoLiberado = true;
                     break;
                 }
-                // Pool release. It is only checked when an unlock code is also set. Example:
-                // aposta 2 and GetAcumulado(3) of 3 give a threshold of 2500 * 2 + 300 = 5300.
-                if (this.dbase.GetIncSlot(4) >= 2500 * this.aposta + this.dbase.GetAcumulado(3) * 100.0 && !this.bPagouAcumulado && sorteio == this.nsorte && this.gameLines == 30)
-                {
-                    this.paga_premio(9, 5);
-                    // Zeroing the pool after paying stops the same pool from releasing again at
-                    // once.
-                    this.dbase.SetIncSlot(4, 0.0f);
-                    this.bPagouAcumulado = true;
-                    this.calcula_premios();
-                    acumuladoLiberado = true;
-                    break;
-                }
+            }
+            // Pool release, with or without an unlock code. Example: aposta 2 and
+            // GetAcumulado(3) of 3 give a threshold of 2500 * 2 + 300 = 5300.
+            if (this.dbase.GetIncSlot(4) >= 2500 * this.aposta + this.dbase.GetAcumulado(3) * 100.0 && !this.bPagouAcumulado && sorteio == this.nsorte && this.gameLines == 30)
+            {
+                this.paga_premio(9, 5);
+                // Zeroing the pool after paying stops the same pool from releasing again at
+                // once.
+                this.dbase.SetIncSlot(4, 0.0f);
+                this.bPagouAcumulado = true;
+                this.calcula_premios();
+                acumuladoLiberado = true;
+                break;
             }
             // Each loop fills one reel, rows 1..3, into tabela[posicao + offset]. Every draw is
             // below the last threshold, so every cell gets a symbol. On reel 1 the 84 values split

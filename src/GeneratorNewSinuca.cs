@@ -143,13 +143,13 @@ public class GeneratorNewSinuca : MonoBehaviour
 					acumulado = 4;
 					break;
 				}
-				// num and nsorte stay fixed for the whole call, so this draw only matches when num
-				// lands on nsorte: each value 0..49 has a 1 in 100 chance.
-				if (dbase.GetIncSlot(4) >= 2500 * aposta + dbase.GetAcumulado(3) * 100.0 && !bPagouAcumulado && num == nsorte && gameLines == 30)
-				{
-					acumulado = 5;
-					break;
-				}
+			}
+			// num and nsorte stay fixed for the whole call, so this draw only matches when num
+			// lands on nsorte: each value 0..49 has a 1 in 100 chance.
+			if (dbase.GetIncSlot(4) >= 2500 * aposta + dbase.GetAcumulado(3) * 100.0 && !bPagouAcumulado && num == nsorte && gameLines == 30)
+			{
+				acumulado = 5;
+				break;
 			}
 			if (!flag)
 			{

@@ -178,6 +178,17 @@ public class SlotTests
     }
 
     [Fact]
+    public void TheFourthPoolPastItsThresholdIsReleasedAtThirtyLinesWithoutAnUnlockCode()
+    {
+        using var h = Open("GameClassico", lines: 30);
+        new Database().SetIncSlot(4, 1000000);
+        // The spin's draw that the pool's release asks for: the first of the seeded generator.
+        GeneratorNew2.GetInstance().nsorte = new System.Random(1).Next(100);
+        h.Type("key P", "wait 2", "key B", "wait 3");
+        Assert.Equal(0, new Database().GetIncSlot(4));
+    }
+
+    [Fact]
     public void ASpinWithCreditFromTheMenuAndNoEntradaYetPlays()
     {
         using var h = Open("GameNovo", prefs: "{\"username\":\"operador\",\"dispositivo\":\"TERM01\",\"Credits\":300}");
