@@ -664,7 +664,7 @@ public class ShowBall3 : MonoBehaviour
             clone.transform.eulerAngles = new Vector3(0, 0, 45);
             xExtra[i].SetActive(true);
             myPathShowBall cs0 = clone.GetComponent<myPathShowBall>();
-            cs0.setCor(bolas[sorteadas + i]);
+            cs0.setCor(bolas[sorteadas - extraIndex + i]);
             clone.tag = "clone";
         }
         if (!comprada[10])
@@ -672,7 +672,7 @@ public class ShowBall3 : MonoBehaviour
             showPrice = false;
             anic.SetActive(false);
             this.Bolao.SetActive(true);
-            bolaoCor.Play("b" + bolas[sorteadas + i + 1]);
+            bolaoCor.Play("b" + bolas[sorteadas - extraIndex + i + 1]);
             tampaExtra.SetActive(false);
         }
 

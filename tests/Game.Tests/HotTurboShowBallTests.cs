@@ -124,6 +124,13 @@ public class HotTurboShowBallTests
         h.Type("key F", "wait 2");
         Assert.Equal(credit - cost, Credit(h));
         Assert.Equal(balls + 1, Balls());
+        if (scene == "Show Ball")
+        {
+            // Declined, the nine slots left show the balls that their extras would have drawn.
+            h.Type("key B", "wait 0.5");
+            var shown = UnityEngine.Object.FindObjectsOfType<CaminhoBola>().Select(b => b.cor).ToList();
+            Assert.All(RaffleManager.Instance.GetAllRaffledNumbers().Skip(31).Take(9), n => Assert.Contains(n, shown));
+        }
 
         for (int i = 0; i < 5 && round.Prize == null; i++) h.Type("key B", "wait 1");
         Assert.NotNull(round.Prize);
