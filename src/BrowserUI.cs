@@ -39,7 +39,6 @@ public class BrowserUI : MonoBehaviour
         WebView.Instance.OnCurrentUrlUpdate += OnCurrentUrlUpdate;
         WebView.Instance.OnLoaded += OnLoaded;
         WebView.Instance.OnCanGoBackForwardUpdate += OnCanGoBackForwardUpdate;
-        addressInputField.OnInputSubmit += AddressInputField_OnInputSubmit;
     }
 
     /// <summary>
@@ -182,7 +181,7 @@ public class BrowserUI : MonoBehaviour
         // Submit is pressed. wasFocused is updated only after this check.
         if (Input.GetButtonDown("Submit") && wasFocused)
         {
-            LoadUrl();
+            AddressInputField_OnInputSubmit();
         }
         wasFocused = addressInputField.isFocused;
     }

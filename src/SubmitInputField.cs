@@ -27,15 +27,10 @@ public class SubmitInputField : InputField
     }
 
     /// <summary>
-    /// Raises the same event as Update's Submit-button check.
+    /// Only activates the field: Update's Submit-button check raises OnInputSubmit, once a press.
     /// </summary>
     public override void OnSubmit(BaseEventData eventData)
     {
         base.OnSubmit(eventData);
-
-        if (OnInputSubmit != null)
-        {
-            OnInputSubmit();
-        }
     }
 }

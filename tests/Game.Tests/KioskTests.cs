@@ -20,16 +20,18 @@ public class KioskTests
         Assert.Contains("txtPreco: R$1.00", h.Show());
         h.Type("click app1");
         Assert.Contains("endereco: [http://www.youtube.com]", h.Show());
+        h.Type("click endereco", "type endereco www.example.com", "key Return");
+        Assert.DoesNotContain("Log: Browser: www.example.com", h.Logs);
         h.Type("key Alpha1", "click endereco", "type endereco www.example.com", "key Return", "click btnAnterior");
         Assert.Contains("endereco: [http://www.youtube.com]", h.Show());
         Assert.Equal("btnAnterior is not interactable\n", h.Type("click btnAnterior"));
         h.Type("click btnProximo", "click btnRecarregar");
         Assert.Contains("endereco: [www.example.com]", h.Show());
-        Assert.Equal(4, h.Logs.Count(l => l == "Log: Browser: www.example.com"));
+        Assert.Equal(3, h.Logs.Count(l => l == "Log: Browser: www.example.com"));
         h.Type("click btnInicio");
         Assert.DoesNotContain("endereco", h.Show());
         h.Type("key Return");
-        Assert.Equal(4, h.Logs.Count(l => l == "Log: Browser: www.example.com"));
+        Assert.Equal(3, h.Logs.Count(l => l == "Log: Browser: www.example.com"));
     }
 
     [Fact]
