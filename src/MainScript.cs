@@ -2298,6 +2298,7 @@ void onKey ()
 				txtAposta.gameObject.active = true;
 				txtAposta2.gameObject.active = true;
 				txtCredito.gameObject.active = true;
+				txtLinha.gameObject.active = true;
 				txtPago.gameObject.active = true;
 				txtPremio.gameObject.active = true;
 			} else if (gameLines == 25) {
@@ -2315,6 +2316,7 @@ void onKey ()
 				txtAposta.gameObject.active = true;
 				txtAposta2.gameObject.active = true;
 				txtCredito.gameObject.active = true;
+				txtLinha.gameObject.active = true;
 				txtPago.gameObject.active = true;
 				txtPremio.gameObject.active = true;
 			} else if (gameLines == 30) {

@@ -77,6 +77,7 @@ public class BonusTests : System.IDisposable
         Assert.Equal(10 * multiplo, Main.GetPremio());
         Back(h, "roleta");
         Assert.Equal(100 + 10 * multiplo, Main.credito);
+        Assert.Contains("TextLinha: 25", h.Show());
     }
 
     [Fact]
