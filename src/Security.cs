@@ -36,8 +36,8 @@ public class Security : MonoBehaviour {
 	}
 
 	public void validarSenha(){
-		// The default applies when no password is stored.
-		if (senha.text.ToString().Equals (PlayerPrefs.GetString (PF_CONFIGURATION_PASSWORD, "reset"))) {
+		// Nothing unlocks while no password is stored (the settings set it).
+		if (PlayerPrefs.HasKey (PF_CONFIGURATION_PASSWORD) && senha.text.ToString().Equals (PlayerPrefs.GetString (PF_CONFIGURATION_PASSWORD))) {
 			if (action == 1) {
 				erro_alerta.SetActive (false);
 				SystemBlocker.Stop ();

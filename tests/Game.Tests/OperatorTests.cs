@@ -26,10 +26,13 @@ public class OperatorTests
     public void SecurityTakesOnlyTheConfigurationPasswordAndWipesTheData()
     {
         using var h = new Harness("{\"username\":\"operador\",\"dispositivo\":\"KIOSK01\"}");
-        h.Type("wait 1", "scene Main", "wait 1", "click btnZerar", "type senhaSeguranca 1234", "click btnValidar");
+        h.Type("wait 1", "scene Main", "wait 1", "click btnZerar", "type senhaSeguranca reset", "click btnValidar");
         Assert.Contains("erro: SENHA INVÁLIDA!", h.Show());
+        // As the settings save it.
+        PlayerPrefs.SetString("ConfigurationPassword", "4321");
+        h.Type("type senhaSeguranca 1234", "click btnValidar");
         Assert.True(PlayerPrefs.HasKey("dispositivo"));
-        h.Type("type senhaSeguranca reset", "click btnValidar", "wait 1");
+        h.Type("type senhaSeguranca 4321", "click btnValidar", "wait 1");
         Assert.False(PlayerPrefs.HasKey("dispositivo"));
         Assert.Equal("Main", h.ActiveScene);
     }
