@@ -181,19 +181,20 @@ public class AutoDetectSerialPort : MonoBehaviour
 
 										// The channel byte is read as hex: channel 3 adds 10, and
 										// any other channel adds nothing.
-										if(int.Parse(recebido[i+1], System.Globalization.NumberStyles.HexNumber) == 1){
+										int canal = int.Parse(recebido[i+1], System.Globalization.NumberStyles.HexNumber);
+										if(canal == 1){
 											credito = credito + 2;
 										}
-										else if(int.Parse(recebido[i+1], System.Globalization.NumberStyles.HexNumber) == 2){
+										else if(canal == 2){
 											credito = credito + 5;
 										}
-										else if(int.Parse(recebido[i+1], System.Globalization.NumberStyles.HexNumber) == 3){
+										else if(canal == 3){
 											credito = credito + 10;
 										}
-										else if(int.Parse(recebido[i+1], System.Globalization.NumberStyles.HexNumber) == 4){
+										else if(canal == 4){
 											credito = credito + 20;
 										}
-										else if(int.Parse(recebido[i+1], System.Globalization.NumberStyles.HexNumber) == 5){
+										else if(canal == 5){
 											credito = credito + 50;
 										}
 
